@@ -1,0 +1,33 @@
+namespace LorraRio.Books.BookModels
+{
+    public class RegContentBox
+    {
+        public RegContentBox(string id,
+         string title,
+         string letra,
+         string subtitle,
+         string para, 
+         string style)
+        {
+            Id = id;
+            Title = title;
+            LetraTitulo = letra;
+            Subtitle = subtitle;
+            ParagraphText = para;
+            Style = style;
+        }
+        /// <summary>
+        /// The parameterless constructor is private, so other types can only build instances
+        /// through the six-argument constructor.
+        /// </summary>
+        RegContentBox() { }
+        public string Id { get; set; }
+        public string Title { get; set; }
+        public string LetraTitulo { get; set; }
+        public string Subtitle { get; set; }
+        public string ParagraphText { get; set; }
+        public string Style { get; set; }
+
+    }
+   
+}
