@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using System.Linq;
+using Android.App;
+using Android.Host;
+using Android.Views;
+using Android.Widget;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace IxveTor.Tests
+{
+	/// <summary>A fresh device for one test: its own external storage folder, the app not yet started.</summary>
+	public sealed class Phone : IDisposable
+	{
+		public Phone()
+		{
+			Storage = Path.Combine(Path.GetTempPath(), "ixvetor-tests-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Storage);
+			Environment.SetEnvironmentVariable("EXTERNAL_STORAGE", Storage);
+			Activity1.lstProfiles.Clear();
+		}
+
+		public string Storage { get; }
+		public string ValreTra { get { return Path.Combine(Storage, ".ValreTra"); } }
+
+		public void Start() { DeviceHost.Start(typeof(Activity1).Assembly); }
+
+		public Activity Current { get { return DeviceHost.Current; } }
+
+		public T View<T>(string id) where T : View { return (T)DeviceHost.Find(id); }
+
+		public void Tap(string id) { Assert.True(DeviceHost.Tap(DeviceHost.Find(id)), id + " is not clickable"); }
+
+		public AlertDialog Dialog { get { return (AlertDialog)DeviceHost.OpenDialog; } }
+
+		public string[] SpinnerItems(string id)
+		{
+			var spinner = View<Spinner>(id);
+			return Enumerable.Range(0, spinner.Adapter.Count).Select(i => spinner.Adapter.GetItem(i).ToString()).ToArray();
+		}
+
+		public void Dispose()
+		{
+			DeviceHost.Reset();
+			try { Directory.Delete(Storage, true); } catch (IOException) { }
+		}
+	}
+}
