@@ -1649,13 +1649,13 @@ namespace IxveTor.Activities
                                   PageTitle = Pages.Element("PageTitle").Value,
                                   TitleLetter = Pages.Element("TitleLetter").Value,
                                   Epigraph = Pages.Element("Epigraph").Value,
-                                  FundamentoPedagogico = Pages.Element("FundamentoPedagogico").Value,
+                                  PedagogicFundament = Pages.Element("FundamentoPedagogico").Value,
                                   DigitalPageNumber = Pages.Element("DigitalPageNumber").Value,
                                   TextbookPageStart = Pages.Element("TextbookPageStart").Value,
                                   TextbookPageEnd = Pages.Element("TextbookPageEnd").Value,
                                   ChapterNumber = Pages.Element("Chapter").Value,
                                   Grade = Pages.Element("Grado").Value,
-                                  Subject = Pages.Element("Materia").Value,
+                                  Materia = Pages.Element("Materia").Value,
                                   ContentType = Pages.Element("ContentType").Value,
                                   PageStyle = Pages.Element("PageStyle").Value,
                                   NumberOfImages = Pages.Element("NumberImages").Value,
@@ -1724,8 +1724,8 @@ namespace IxveTor.Activities
                                  {
                                      GlosaryWord = glo.Element("GlosaryWord").Value,
                                      Definition = glo.Element("Definition").Value,
-                                     TextbookPageNumber = glo.Element("TextbookPageNumber").Value,
-                                     DigitalPageNumber = glo.Element("DigitalPageNumber").Value
+                                     TextBookPageNumber = glo.Element("TextbookPageNumber").Value,
+                                     DigitalBookPageNumber = glo.Element("DigitalPageNumber").Value
                                  };
                 lstFileGlosary.Add(lisGlosary);
             }

@@ -44,6 +44,23 @@ namespace LorraRio.Books.BookModels
         public IEnumerable<GenericExercise> GenericExerciseList { get; set; }
 
         #endregion
+
+        /// <summary>
+        /// Exercise kinds of the review pages, compared with Type in case labels, so they are
+        /// constants rather than an enum. They follow the Type codes of the ParaCrecerExercises
+        /// element in the same order: -1 box contents, 0 to 2 the exercises without a review view,
+        /// 3 cierto y falso, 4 contesta and 5 the generic instructions.
+        /// </summary>
+        public static class ExerciseType
+        {
+            public const int Contenidos = -1;
+            public const int Ejercicios = 0;
+            public const int Caja = 1;
+            public const int Completa = 2;
+            public const int CierroYFalso = 3;
+            public const int Contesta = 4;
+            public const int Instructions = 5;
+        }
     }
 
     /// <summary>

@@ -17,10 +17,10 @@ namespace LorraRio.Books.BookModels
             Style = style;
         }
         /// <summary>
-        /// The parameterless constructor is private, so other types can only build instances
-        /// through the six-argument constructor.
+        /// The parameterless constructor lets loaders create the object before they set its
+        /// properties.
         /// </summary>
-        RegContentBox() { }
+        public RegContentBox() { }
         public string Id { get; set; }
         public string Title { get; set; }
         public string LetraTitulo { get; set; }

@@ -1,0 +1,6 @@
+namespace LorraRio.Helpers
+{
+    public class BookMetadataWithChapter
+    {
+    }
+}
