@@ -1,0 +1,13 @@
+#!/usr/bin/env bash
+# Starts the publisher's service stand-in in the background and the stand-in device in front;
+# the device reads its commands from standard input. Stops the service when the device ends.
+set -euo pipefail
+cd "$(dirname "$0")"
+port="${PORTAL_PORT:-5080}"
+for project in stubs/PortalServer stubs/Device; do dotnet build -v q -nologo -clp:ErrorsOnly "$project" >&2; done
+dotnet run --no-build --project stubs/PortalServer -- "$port" >/dev/null &
+server=$!
+trap 'kill $server 2>/dev/null' EXIT
+export PORTAL_URL="${PORTAL_URL:-http://127.0.0.1:$port/}"
+export EXTERNAL_STORAGE="${EXTERNAL_STORAGE:-$PWD/sdcard}"
+dotnet run --no-build --project stubs/Device
