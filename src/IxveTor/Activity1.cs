@@ -362,7 +362,7 @@ namespace IxveTor
 
                    // The server reads the request JSON from the q_json form field.
                    StringContent profilecontent = new StringContent("q_json=" + JsonProfile.ToString(), System.Text.Encoding.UTF8, "application/x-www-form-urlencoded");
-                   var request = new HttpRequestMessage(HttpMethod.Post, "https://portal.publisher.example/service/");
+                   var request = new HttpRequestMessage(HttpMethod.Post, AppWebServices.Service);
                    request.Content = profilecontent;
                    // Turning off chunked transfer makes the body go out with a Content-Length
                    // header.

@@ -1,0 +1,6 @@
+namespace IxveTor.Activities
+{
+    public static class BookSettingsActivity
+    {
+    }
+}
