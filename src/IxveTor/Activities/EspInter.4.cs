@@ -22,25 +22,8 @@ namespace IxveTor.Activities
     /// Screen that lays out one book page: epigraph, title, body text with a right-aligned picture,
     /// a glossary panel and a swap to a boxed text. Landscape only, following the sensor.
     /// </summary>
-    [Activity(Label = "EspInter", Theme = "@style/myTheme", ScreenOrientation = Android.Content.PM.ScreenOrientation.SensorLandscape)]
-    public class EspInter : Activity, Html.IImageGetter
+    public partial class EspInter : Activity, Html.IImageGetter
     {
-        Typeface RegularFont;
-        Bitmap bmp1;
-        IEnumerable<ContentText> lstCurrentPageContentText;
-        IEnumerable<SpContentBox> lstcurrentPageSpContentBox;
-        IEnumerable<Glosary> lstCurrentPageGlosary;
-        IEnumerable<ImageContent> lstcurrentPageImages;
-        int currentPageNumber;
-        Button btn5, btn6;
-
-        int indexsp;
-        private bool tf;
-        private bool btncr;
-        private bool ys1;
-        private myParser parser;
-        private BookSettings currentPageSettings;
-        ObservableCollection<IEnumerable<ContentText>> lstFileContentText;
 
         /// <summary>
         /// Fills the page from currentPageNumber. A page with more than one ContentText gets the

@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.Linq;
 using Android.App;
 using Android.Content;

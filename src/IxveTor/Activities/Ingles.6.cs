@@ -26,8 +26,6 @@ namespace IxveTor.Activities
 {
 	public partial class Ingles : Activity, Android.Text.Html.IImageGetter
 	{
-		private IEnumerable<ContentText>lstPageContentText;
-
 		public Drawable GetDrawable(string source)
 		{
 			//--scale Image Size starts--

@@ -264,7 +264,7 @@ namespace IxveTor.Activities
         /// Click handler that fills and shows the vocabulary pop-up with one selectable text entry
         /// per glossary term, and an inline picture when the definition contains one.
         /// </summary>
-        void mf(object c, EventArgs d)
+        void AccobtnvocabularioClick(object c, EventArgs d)
         {
             RelativeLayout GloosaryPopUpControl = FindViewById<RelativeLayout>(Resource.Id.GloosaryPopUpControl);
             GloosaryPopUpControl.Visibility = ViewStates.Invisible;
