@@ -7,15 +7,12 @@ using Android.Views;
 using Android.Widget;
 using System.Collections.Generic;
 using LorraRio.Books.BookModels;
-using Teldazo_Android;
-using TacoHTTP_Android;
 
 
 using Newtonsoft.Json;
 using System.Xml.Serialization;
 using System.Runtime.Serialization.Json;
 
-using IxveTor.Services;
 using System.Linq;
 using Android.Graphics;
 using IxveTor.Classes;

@@ -18,7 +18,6 @@ using System.Timers;
 using Java.Lang;
 
 using LorraRio.Models;
-using PortableLibrary;
 
 namespace IxveTor.Activities
 {

@@ -5,9 +5,7 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Xamarin.Controls;
 using System.Collections.Generic;
-using Teldazo_Android;
 using Android.Util;
 using Android.Graphics;
 

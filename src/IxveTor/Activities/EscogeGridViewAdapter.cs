@@ -9,14 +9,12 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using LorraRio.Libros.Common;
 using LorraRio.Books.BookModels;
 using Android.Preferences;
 using IxveTor.Classes;
 using Newtonsoft.Json;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using LorraRio.Books.Common;
 
 
 

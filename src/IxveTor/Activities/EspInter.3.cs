@@ -4,8 +4,6 @@ using Android.Content;
 using Android.OS;
 using Android.Text;
 using Android.Widget;
-using LorraRio.Services;
-using LorraRio.Common;
 using LorraRio;
 using LorraRio.Books.BookModels;
 using Android.Graphics;
@@ -13,12 +11,10 @@ using System.Linq;
 using Android.Util;
 using Android.Views;
 using LorraRio.Books;
-using IxveTor.Services;
 using IxveTor.Classes;
 using Android.Webkit;
 using Android.Media;
 using Android.Runtime;
-using IxveTor.Adapter;
 using Android.Views.Animations;
 
 namespace IxveTor.Activities

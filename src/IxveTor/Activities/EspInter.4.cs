@@ -14,7 +14,6 @@ using Android.Text.Style;
 using Android.Text.Method;
 using IxveTor.Classes;
 using Android.Text;
-using LorraRio.Books.Implementation;
 
 namespace IxveTor.Activities
 {

@@ -7,7 +7,6 @@ using Android.Content;
 using Android.Views.InputMethods;
 using LorraRio.Books.BookModels;
 using System.Linq;
-using IxveTor.Utils;
 using Android.Graphics;
 using IxveTor.Activities;
 using IxveTor.Classes;

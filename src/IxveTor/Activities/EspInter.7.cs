@@ -10,8 +10,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using System.Net.Http;
-using BeliefEntities;
-using BeliefManagers;
 using Newtonsoft.Json;
 using LorraRio.Books;
 using LorraRio.Books.BookModels;

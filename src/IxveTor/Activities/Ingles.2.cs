@@ -16,7 +16,6 @@ using Java.Lang;
 using Newtonsoft.Json;
 using LorraRio.Books.BookModels;
 using IxveTor.Classes;
-using IxveTor.Fragments;
 using System;
 using System.Linq;
 using Uri = Android.Net.Uri;

@@ -16,7 +16,6 @@ using Android.Widget;
 
 using LorraRio.Books;
 using LorraRio.Books.BookModels;
-using LorraRio.Books.SupportClasses;
 
 using Android.Runtime;
 using Android.Webkit;

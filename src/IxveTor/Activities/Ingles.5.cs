@@ -18,7 +18,6 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 
 using LorraRio.Books.BookModels;
-using LorraRio.Books.Parser;
 
 
 using System.Net.Http;

@@ -18,7 +18,6 @@ using System.Xml.Linq;
 using System.Xml.Serialization;
 using System.Net.Http;
 
-using LorraRio.BooksController;
 using LorraRio.Models;
 using LorraRio.Books.BookModels;
 

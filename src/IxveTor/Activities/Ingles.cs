@@ -18,12 +18,10 @@ using System.Xml.Linq;
 using LorraRio.Books.BookModels;
 using LorraRio.Models;
 using IxveTor.Classes;
-using LorraRio.ViewModels.Common;
 using Android.Content.PM;
 using Android.Renderscripts;
 using Newtonsoft.Json;
 using System.Collections.ObjectModel;
-using IxveTor.Adapters;
 
 namespace IxveTor.Activities
 {

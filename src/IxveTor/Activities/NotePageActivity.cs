@@ -10,7 +10,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using LorraRio.Models;
-using LorraRio.ViewModels;
 using System;
 using System.Linq;
 

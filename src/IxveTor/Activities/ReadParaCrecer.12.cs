@@ -15,7 +15,6 @@ using Android.Views;
 using Android.Widget;
 using Android.Webkit;
 using Android.Util;
-using LorraRio.Books.BookModelsFunctions;
 using LorraRio.Books.BookModels;
 using Newtonsoft.Json;
 using Android.Views.InputMethods;

@@ -14,9 +14,7 @@ using Android.Graphics;
 using Android.OS;
 using Android.Text.Method;
 using System.Xml.Linq;
-using LorraRio.Books.BookLoad;
 using LorraRio.Books.BookModels;
-using LorraRio.Components;
 using LorraRio.Models;
 using Android.Views.Animations;
 
@@ -28,9 +26,7 @@ using Android.Media;
 using Android.Util;
 
 
-using LorraRio.Common;
 
-using LorraRio.Pages.ReaderPageElements.ParaCrecer;
 using IxveTor.Classes;
 using Android.Text.Style;
 using Java.Net;
@@ -43,9 +39,7 @@ using Android.Net;
 using Newtonsoft.Json;
 using System.Net.Http;
 using System.Runtime.Serialization.Json;
-using LorraRio.Models.Common;
 using FormUrlEncodedContent = System.Net.Http.FormUrlEncodedContent;
-using DataSetBookDownload;
 
 using Android.Text;
 using Java.Lang;

@@ -14,8 +14,6 @@ using Android.Graphics;
 using LorraRio.Books;
 using LorraRio.Books.BookModels;
 using IxveTor.Classes;
-using IxveTor.Services;
-using IxveTor.Fragments;
 
 namespace IxveTor.Activities
 {

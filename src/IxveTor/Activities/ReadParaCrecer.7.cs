@@ -13,13 +13,9 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using Android.Webkit;
 using Android.Util;
-using ActionPack.JavaScript.Interop;
 using ICSharpCode.SharpZipLib.Zip;
 using Newtonsoft.Json;
-using LorraRio.Activities;
-using LorraRio.Classes;
 using LorraRio.Books.BookModels;
-using LorraRio.Meta;
 using IxveTor.Classes;
 
 

@@ -23,11 +23,9 @@ using Android.Media;
 
 
 using LorraRio.Books.BookModels;
-using LorraRio.Common;
 using LorraRio.Books;
 
 
-using ActionPack.Android;
 using IxveTor.Classes;
 
 namespace IxveTor.Activities

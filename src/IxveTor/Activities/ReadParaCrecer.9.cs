@@ -15,7 +15,6 @@ using Android.Locations;
 using IxveTor.Classes;
 using LorraRio.Books.BookModels;
 using LorraRio.Models;
-using BestPractices.Library;
 using Android.Media;
 using Java.Util;
 using Android.Text.Method;

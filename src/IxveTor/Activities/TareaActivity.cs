@@ -7,7 +7,6 @@ using Android.OS;
 using System.Collections.Generic;
 using LorraRio.Models;
 using IxveTor.Classes;
-using LorraRio.Globals;
 using System.Linq;
 using System;
 using Android.Util;

@@ -23,9 +23,6 @@ using Android.Content.PM;
 
 using ICSharpCode.SharpZipLib.Zip;
 
-using IxveTor.DB;
-using IxveTor.DB.DAO;
-using IxveTor.DB.Model;
 using LorraRio.Books.BookModels;
 
 namespace IxveTor.Activities
