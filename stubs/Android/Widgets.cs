@@ -82,6 +82,35 @@ namespace Android.Widget
 		public CheckBox(Context context) : base(context) { }
 	}
 
+	public class RadioButton : CompoundButton
+	{
+		public RadioButton(Context context) : base(context) { }
+
+		/// <summary>A tap checks the button, and its group unchecks the others.</summary>
+		protected override void Toggle()
+		{
+			if (Parent is RadioGroup group)
+				group.Check(Id);
+			else
+				Checked = true;
+		}
+	}
+
+	public class RadioGroup : LinearLayout
+	{
+		public RadioGroup(Context context) : base(context) { }
+
+		public int CheckedRadioButtonId { get; private set; } = -1;
+
+		public void Check(int id)
+		{
+			foreach (View child in Children)
+				if (child is RadioButton radio)
+					radio.Checked = radio.Id == id;
+			CheckedRadioButtonId = id;
+		}
+	}
+
 	public class ImageView : View
 	{
 		public ImageView(Context context) : base(context) { }

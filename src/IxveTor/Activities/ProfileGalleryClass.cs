@@ -11,7 +11,7 @@ using Android.Widget;
 namespace IxveTor.Activities
 {
     /// <summary>
-    /// One avatar choice: id_AvatarImage picks the drawable named "Avatar" followed by the number.
+    /// One avatar choice: id_AvatarImage picks the drawable named "avatar" followed by the number.
     /// </summary>
     public class ProfileGalleryClass
     {
@@ -84,9 +84,9 @@ namespace IxveTor.Activities
               
             }
 
-            // For id 3 this looks up the drawable "Avatar3". GetIdentifier returns 0 when no such
+            // For id 3 this looks up the drawable "avatar3". GetIdentifier returns 0 when no such
             // drawable exists, and that 0 is then passed to SetImageResource.
-            int resID = context.Resources.GetIdentifier("Avatar" + item.id_AvatarImage.ToString(), "drawable", context.PackageName);
+            int resID = context.Resources.GetIdentifier("avatar" + item.id_AvatarImage.ToString(), "drawable", context.PackageName);
 
             
             //update my ImageViews image
