@@ -4,7 +4,9 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 port="${PORTAL_PORT:-5080}"
-for project in stubs/PortalServer stubs/Device; do dotnet build -v q -nologo -clp:ErrorsOnly "$project" >&2; done
+for project in stubs/PortalServer stubs/Device; do
+	out=$(dotnet build -v q -nologo "$project" 2>&1) || { echo "$out" >&2; exit 1; }
+done
 dotnet run --no-build --project stubs/PortalServer -- "$port" >/dev/null &
 server=$!
 trap 'kill $server 2>/dev/null' EXIT

@@ -66,6 +66,7 @@ namespace IxveTor
         private List<String> CoverPathList = new List<string>();
         private RelativeLayout cover;
         public const int DialogLongMessage = 1;
+        private string dialogMessage = string.Empty;
         private Appracatappra.ActionComponents.DownloadManager.DownloadManager downloadManager;
 
 
@@ -676,12 +677,13 @@ namespace IxveTor
                //Attach the "Failure" event handler to notify us when an error occurs...
                downloadManager.DownloadError += (string message) =>
                {
-                   // On a download error the activity is restarted, which resets all instance
+                   // On a download error the activity is restarted from the error dialog's OK, which resets all instance
                    // fields. Static fields such as lstProfiles survive the restart.
                    RunOnUiThread(() =>
                    {
                        
                        //Inform the user that something unexpectected happened...
+                       dialogMessage = message;
                        this.ShowDialog(DialogLongMessage);
                        
                     this.cover.Visibility = ViewStates.Gone;
@@ -692,7 +694,6 @@ namespace IxveTor
                     this.btnTwitter.Clickable = true;
                     this.btnYoutube.Clickable = true;
                     this.btnLinkin.Clickable = true;
-                           reloadActivity();
                       
                    });
                };
@@ -868,6 +869,30 @@ namespace IxveTor
 			lstProfiles = (List<Profile>)deserializer.Deserialize(sr);
 			sr.Close();
 		}
+        /// <summary>
+        /// The dialog ShowDialog(DialogLongMessage) asks for when a cover download fails. It shows
+        /// the error, and its OK restarts the activity.
+        /// </summary>
+        protected override Dialog OnCreateDialog(int id)
+        {
+            Dialog dialog = null;
+            base.OnCreateDialog(id);
+            switch (id)
+            {
+                case DialogLongMessage:
+                    AlertDialog.Builder builder = new AlertDialog.Builder(this);
+                    builder.SetIcon(Android.Resource.Drawable.IcDialogAlert);
+                    builder.SetTitle("¡Alerta!");
+                    builder.SetMessage(dialogMessage);
+                    builder.SetPositiveButton("OK", (s, e) => { reloadActivity(); });
+                    dialog = builder.Create();
+                    break;
+                default:
+                    break;
+            }
+
+            return dialog;
+        }
 		public override bool OnCreateOptionsMenu(IMenu menu){
 			return true;
 		}

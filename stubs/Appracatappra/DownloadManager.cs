@@ -22,21 +22,27 @@ namespace Appracatappra.ActionComponents.DownloadManager
 		public event DownloadErrorDelegate DownloadError;
 
 		readonly Queue<KeyValuePair<string, string>> queue = new Queue<KeyValuePair<string, string>>();
+		bool working;
 
 		/// <summary>The URL being downloaded now.</summary>
 		public string downloadingURL { get; private set; } = "";
 
 		public int filesInQueue { get { return queue.Count; } }
 
+		/// <summary>Queued files count as the device's work in progress until they are downloaded.</summary>
 		public void QueueFile(string url, string downloadDirectory)
 		{
 			queue.Enqueue(new KeyValuePair<string, string>(url, downloadDirectory));
+			if (!working)
+			{
+				working = true;
+				DeviceHost.BeginWork();
+			}
 		}
 
 		/// <summary>Downloads the queue on the calling thread; the first failure ends it with DownloadError.</summary>
 		public void StartDownloading()
 		{
-			DeviceHost.BeginWork();
 			try
 			{
 				int total = queue.Count, done = 0;
@@ -66,7 +72,11 @@ namespace Appracatappra.ActionComponents.DownloadManager
 			}
 			finally
 			{
-				DeviceHost.EndWork();
+				if (working)
+				{
+					working = false;
+					DeviceHost.EndWork();
+				}
 			}
 		}
 	}

@@ -33,6 +33,12 @@ namespace IxveTor.Tests
 
 		public void Tap(string id) { Assert.True(DeviceHost.Tap(DeviceHost.Find(id)), id + " is not clickable"); }
 
+		public void Type(string id, string text) { View<EditText>(id).Text = text; }
+
+		public void Press(string button) { Assert.True(Dialog.Press(button), "no button " + button); }
+
+		public void Wait() { Assert.True(DeviceHost.WaitIdle(30000), "the app stayed busy"); }
+
 		public AlertDialog Dialog { get { return (AlertDialog)DeviceHost.OpenDialog; } }
 
 		public string[] SpinnerItems(string id)
