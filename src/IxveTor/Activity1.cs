@@ -113,9 +113,14 @@ namespace IxveTor
             actionBar = ActionBar;
 			btnListView = FindViewById<Button>(Resource.Id.button2);
 			btnListView.Click += delegate {
+				// Before any profile was entered, or once it was deleted, there is none to show.
+				if (!lstProfiles.Contains(ActiveProfile))
+					return;
 				// The profile list is reloaded from disk before the book list opens. Unlike the
 				// call in OnCreate, this call is not wrapped in a try block.
 				LoadProfile();
+				// The reloaded list holds new objects, so the profile last entered is found again in it.
+				Datamanager.ActiveProfile = ActiveProfile = lstProfiles.First(p => p.Id == ActiveProfile.Id && p.UserName == ActiveProfile.UserName);
 				Intent newAct = new Intent(this, typeof(Activities.MyCustomListViewActivity));
 				StartActivity(newAct);
 			};

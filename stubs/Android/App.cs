@@ -44,6 +44,7 @@ namespace Android.Content
 	[Flags]
 	public enum ActivityFlags
 	{
+		ClearTop = 0x4000000,
 		ReorderToFront = 0x20000,
 		ResetTaskIfNeeded = 0x200000,
 		ClearTask = 0x8000,

@@ -169,6 +169,17 @@ namespace Android.Host
 					return;
 				}
 			}
+			if ((intent.Flags & ActivityFlags.ClearTop) != 0)
+			{
+				// The running instance and every activity above it close; a new instance takes its place.
+				int at = Activities.FindLastIndex(a => !a.IsFinishing && a.GetType() == intent.ComponentType);
+				foreach (Activity closed in at < 0 ? new List<Activity>() : Activities.Skip(at).ToList())
+				{
+					Activities.Remove(closed);
+					Dialogs.RemoveAll(d => d.Context == closed);
+					closed.Destroy();
+				}
+			}
 			var activity = (Activity)Activator.CreateInstance(intent.ComponentType);
 			activity.Intent = intent;
 			Activities.Add(activity);

@@ -31,10 +31,9 @@ namespace Device
 					break;
 				try
 				{
-					if (!Run(() => Do(command, words.Skip(1).ToArray(), line)))
-						continue;
+					Run(() => Do(command, words.Skip(1).ToArray(), line));
 				}
-				catch (ArgumentException e)
+				catch (UsageException e)
 				{
 					Console.WriteLine("? " + e.Message);
 					continue;
@@ -45,19 +44,24 @@ namespace Device
 			return 0;
 		}
 
+		/// <summary>A command the device does not understand or cannot carry out.</summary>
+		sealed class UsageException : Exception
+		{
+			public UsageException(string message) : base(message) { }
+		}
+
 		/// <summary>Runs the app's work; when the app throws, says so as Android does and goes on.</summary>
-		static bool Run(Action action)
+		static void Run(Action action)
 		{
 			try
 			{
 				action();
-				return true;
 			}
-			catch (AppCrashException e)
+			catch (Exception e) when (!(e is UsageException))
 			{
-				Console.WriteLine("!! " + e.Message);
-				Console.WriteLine(e.InnerException);
-				return true;
+				Exception cause = e is AppCrashException ? e.InnerException : e;
+				Console.WriteLine("!! The app stopped: " + cause.GetBaseException().Message);
+				Console.WriteLine(cause);
 			}
 		}
 
@@ -69,32 +73,32 @@ namespace Device
 					break;
 				case "tap":
 					string target = line.Substring(4).Trim();
-					View view = DeviceHost.Find(target) ?? throw new ArgumentException("nothing on screen is " + target);
+					View view = DeviceHost.Find(target) ?? throw new UsageException("nothing on screen is " + target);
 					if (!DeviceHost.Tap(view))
 						Console.WriteLine("(not clickable)");
 					break;
 				case "type":
 					Need(args, 2);
-					View field = DeviceHost.Find(args[0]) ?? throw new ArgumentException("no view " + args[0]);
+					View field = DeviceHost.Find(args[0]) ?? throw new UsageException("no view " + args[0]);
 					Type(field, args[1]);
 					break;
 				case "select":
 					Need(args, 2);
-					Spinner spinner = DeviceHost.Find(args[0]) as Spinner ?? throw new ArgumentException("no spinner " + args[0]);
+					Spinner spinner = DeviceHost.Find(args[0]) as Spinner ?? throw new UsageException("no spinner " + args[0]);
 					spinner.SetSelection(int.Parse(args[1]));
 					DeviceHost.RunPending();
 					break;
 				case "item":
 					Need(args, 2);
-					AdapterView list = DeviceHost.Find(args[0]) as AdapterView ?? throw new ArgumentException("no list " + args[0]);
+					AdapterView list = DeviceHost.Find(args[0]) as AdapterView ?? throw new UsageException("no list " + args[0]);
 					if (!list.PerformItemClick(int.Parse(args[1])))
 						Console.WriteLine("(no such row)");
 					DeviceHost.RunPending();
 					break;
 				case "button":
-					var dialog = DeviceHost.OpenDialog as AlertDialog ?? throw new ArgumentException("no dialog open");
+					var dialog = DeviceHost.OpenDialog as AlertDialog ?? throw new UsageException("no dialog open");
 					if (!dialog.Press(line.Substring(6).Trim()))
-						throw new ArgumentException("the dialog has no button " + line.Substring(6).Trim());
+						throw new UsageException("the dialog has no button " + line.Substring(6).Trim());
 					break;
 				case "back":
 					DeviceHost.Back();
@@ -107,7 +111,7 @@ namespace Device
 					Need(args, 1);
 					string[] parts = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 					System.Type type = typeof(IxveTor.Activity1).Assembly.GetTypes().FirstOrDefault(t => t.Name == parts[1] || t.FullName == parts[1])
-						?? throw new ArgumentException("no activity " + parts[1]);
+						?? throw new UsageException("no activity " + parts[1]);
 					var intent = new Android.Content.Intent(DeviceHost.Current, type);
 					foreach (string pair in parts.Skip(2))
 					{
@@ -122,14 +126,14 @@ namespace Device
 					DeviceHost.NetworkOn = args[0] == "on";
 					break;
 				default:
-					throw new ArgumentException("unknown command " + command);
+					throw new UsageException("unknown command " + command);
 			}
 		}
 
 		static string[] Need(string[] args, int count)
 		{
 			if (args.Length < count)
-				throw new ArgumentException("missing arguments");
+				throw new UsageException("missing arguments");
 			return args;
 		}
 
@@ -150,7 +154,7 @@ namespace Device
 					time.CurrentMinute = new Java.Lang.Integer(t.Minutes);
 					break;
 				default:
-					throw new ArgumentException("not a text field");
+					throw new UsageException("not a text field");
 			}
 		}
 

@@ -15,7 +15,7 @@ namespace IxveTor.Activities
     /// Edits the active profile: name, last name, age, e-mail, school, grade, kind of parent, town,
     /// gender and avatar. The spinners' positions are the stored numbers (Grade, ParentType,
     /// SchoolCity) and the avatar number N is the drawable avatarN. Saving writes Profiles.xml and
-    /// opens the home screen again, so it shows the new avatar.
+    /// opens the home screen anew.
     /// </summary>
     [Activity(Label = "Editar Perfil", Theme = "@style/myTheme", ScreenOrientation = ScreenOrientation.SensorLandscape)]
     public class EditProfileActivity : Activity
@@ -99,8 +99,10 @@ namespace IxveTor.Activities
             Datamanager.SaveProfilesToIsolatedStorage();
             Toast.MakeText(this, "Perfil guardado", ToastLength.Short).Show();
 
-            Finish();
+            // ClearTop closes this screen and the home screen below it, and starts the home screen
+            // anew, so it shows the new avatar.
             var intent = new Intent(this, typeof(MyCustomListViewActivity));
+            intent.AddFlags(ActivityFlags.ClearTop);
             StartActivity(intent);
         }
     }
