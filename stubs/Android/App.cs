@@ -75,7 +75,6 @@ namespace Android.Content
 		public Android.Net.Uri Data { get; set; }
 		public string Type { get; private set; }
 		public ActivityFlags Flags { get; set; }
-		public IReadOnlyDictionary<string, object> Extras { get { return extras; } }
 
 		public virtual Intent SetAction(string action) { Action = action; return this; }
 		public virtual Intent SetType(string type) { Type = type; return this; }

@@ -173,7 +173,7 @@ namespace Android.Host
 			{
 				// The running instance and every activity above it close; a new instance takes its place.
 				int at = Activities.FindLastIndex(a => !a.IsFinishing && a.GetType() == intent.ComponentType);
-				foreach (Activity closed in at < 0 ? new List<Activity>() : Activities.Skip(at).ToList())
+				foreach (Activity closed in Activities.Skip(at < 0 ? Activities.Count : at).ToList())
 				{
 					Activities.Remove(closed);
 					Dialogs.RemoveAll(d => d.Context == closed);
