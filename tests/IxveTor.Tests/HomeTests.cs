@@ -120,13 +120,10 @@ namespace IxveTor.Tests
 
 			Assert.IsType<MyCustomListViewActivity>(phone.Current);
 			Assert.Equal(Resource.Drawable.head5, phone.View<ImageView>("EditarPerfil").ImageResource);
-			using (var reader = new StreamReader(Path.Combine(phone.ValreTra, "Profiles.xml")))
-			{
-				Profile saved = ((List<Profile>)new XmlSerializer(typeof(List<Profile>)).Deserialize(reader)).Single();
-				Assert.Equal("5", saved.Avatar);
-				Assert.Equal(11, saved.Age);
-				Assert.Equal(5, saved.Grade);
-			}
+			Profile saved = Assert.Single(phone.SavedProfiles());
+			Assert.Equal("5", saved.Avatar);
+			Assert.Equal(11, saved.Age);
+			Assert.Equal(5, saved.Grade);
 			DeviceHost.Back();
 			Assert.IsType<Activity1>(phone.Current);
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
 using Android.Host;
 using Android.Views;
 using LorraRio.Models;
@@ -37,12 +36,6 @@ namespace IxveTor.Tests
 			phone.Wait();
 		}
 
-		static Profile[] SavedProfiles(Phone phone)
-		{
-			using (var reader = new StreamReader(Path.Combine(phone.ValreTra, "Profiles.xml")))
-				return ((System.Collections.Generic.List<Profile>)new XmlSerializer(typeof(System.Collections.Generic.List<Profile>)).Deserialize(reader)).ToArray();
-		}
-
 		[Fact]
 		public void LookingUpAnAccountSavesItsProfileBooksAndCovers()
 		{
@@ -54,7 +47,7 @@ namespace IxveTor.Tests
 			Assert.Contains("preparacion completada", DeviceHost.Toasts);
 			Assert.Equal(ViewStates.Gone, phone.View<Android.Views.View>("cover")?.Visibility ?? ViewStates.Gone);
 			Assert.Equal(new[] { "Ana Ruiz" }, phone.SpinnerItems("spinner1"));
-			Profile saved = Assert.Single(SavedProfiles(phone));
+			Profile saved = Assert.Single(phone.SavedProfiles());
 			Assert.Equal("ana", saved.UserName);
 			string textbookCover = Path.Combine(phone.ValreTra, "Book Cover", "Libros de Texto", "ciencias5.png");
 			string workbookCover = Path.Combine(phone.ValreTra, "Book Cover", "Cuadernos", "cuaderno-ciencias5.png");
@@ -137,7 +130,7 @@ namespace IxveTor.Tests
 
 			Assert.Contains("Perfil Borrado", DeviceHost.Toasts);
 			Assert.Empty(phone.SpinnerItems("spinner1"));
-			Assert.Empty(SavedProfiles(phone));
+			Assert.Empty(phone.SavedProfiles());
 		}
 
 		[Fact]

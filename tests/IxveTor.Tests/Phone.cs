@@ -1,10 +1,13 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Serialization;
 using Android.App;
 using Android.Host;
 using Android.Views;
 using Android.Widget;
+using LorraRio.Models;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -45,6 +48,13 @@ namespace IxveTor.Tests
 		{
 			var spinner = View<Spinner>(id);
 			return Enumerable.Range(0, spinner.Adapter.Count).Select(i => spinner.Adapter.GetItem(i).ToString()).ToArray();
+		}
+
+		/// <summary>The profiles the app saved in Profiles.xml.</summary>
+		public Profile[] SavedProfiles()
+		{
+			using (var reader = new StreamReader(Path.Combine(ValreTra, "Profiles.xml")))
+				return ((List<Profile>)new XmlSerializer(typeof(List<Profile>)).Deserialize(reader)).ToArray();
 		}
 
 		public void Dispose()
