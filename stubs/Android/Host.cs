@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.Views;
@@ -28,6 +29,7 @@ namespace Android.Host
 		static int busy;
 		static int pendingStarts;
 		static Thread uiThread;
+		static HttpWatch httpWatch;
 		static Type resource;
 
 		public static Assembly App { get; private set; }
@@ -49,6 +51,7 @@ namespace Android.Host
 		/// <summary>Makes the calling thread the app's UI thread and starts its MainLauncher activity.</summary>
 		public static void Start(Assembly app)
 		{
+			httpWatch = httpWatch ?? new HttpWatch();
 			Reset();
 			App = app;
 			AppDirectory = Path.GetDirectoryName(app.Location);
@@ -119,6 +122,26 @@ namespace Android.Host
 			catch (Exception e)
 			{
 				throw new AppCrashException(e);
+			}
+		}
+
+		/// <summary>Counts the app's HTTP requests as work in progress from the call that sends one,
+		/// also one whose task nobody awaits, until a moment after its answer, by when the code that
+		/// awaits it is posted.</summary>
+		sealed class HttpWatch : System.Diagnostics.Tracing.EventListener
+		{
+			protected override void OnEventSourceCreated(System.Diagnostics.Tracing.EventSource source)
+			{
+				if (source.Name == "System.Net.Http")
+					EnableEvents(source, System.Diagnostics.Tracing.EventLevel.Informational);
+			}
+
+			protected override void OnEventWritten(System.Diagnostics.Tracing.EventWrittenEventArgs e)
+			{
+				if (e.EventName == "RequestStart")
+					BeginWork();
+				else if (e.EventName == "RequestStop")
+					Task.Delay(100).ContinueWith(_ => EndWork());
 			}
 		}
 

@@ -27,21 +27,12 @@ namespace IxveTor.Tests
 			Environment.SetEnvironmentVariable("PORTAL_URL", null);
 		}
 
-		void LookUp(string user, string password)
-		{
-			phone.Tap("button4");
-			phone.Type("editTxtUser", user);
-			phone.Type("editTxtPssw", password);
-			phone.Press("Buscar");
-			phone.Wait();
-		}
-
 		[Fact]
 		public void LookingUpAnAccountSavesItsProfileBooksAndCovers()
 		{
 			phone.Start();
 
-			LookUp("ana", "secreto");
+			phone.LookUp("ana", "secreto");
 
 			Assert.Equal("Perfil encontrado, preparando para primer uso ", phone.Dialog.Message);
 			Assert.Contains("preparacion completada", DeviceHost.Toasts);
@@ -66,7 +57,7 @@ namespace IxveTor.Tests
 		{
 			phone.Start();
 
-			LookUp(user, password);
+			phone.LookUp(user, password);
 
 			Assert.Equal(message, phone.Dialog.Message);
 			Assert.Empty(phone.SpinnerItems("spinner1"));
@@ -81,7 +72,7 @@ namespace IxveTor.Tests
 			Environment.SetEnvironmentVariable("PORTAL_URL", address);
 			phone.Start();
 
-			LookUp("ana", "secreto");
+			phone.LookUp("ana", "secreto");
 
 			Assert.Equal("Error de Connecion", phone.Dialog.Message);
 			Assert.Empty(phone.SpinnerItems("spinner1"));
@@ -93,7 +84,7 @@ namespace IxveTor.Tests
 			phone.Start();
 			DeviceHost.NetworkOn = false;
 
-			LookUp("ana", "secreto");
+			phone.LookUp("ana", "secreto");
 
 			Assert.Equal("No hay conexión de Internet", phone.Dialog.Message);
 			Assert.Empty(phone.SpinnerItems("spinner1"));
@@ -107,7 +98,7 @@ namespace IxveTor.Tests
 			phone.Start();
 			var first = phone.Current;
 
-			LookUp("ana", "secreto");
+			phone.LookUp("ana", "secreto");
 
 			Assert.Equal("¡Alerta!", phone.Dialog.Title);
 			Assert.NotEmpty(phone.Dialog.Message);
@@ -121,7 +112,7 @@ namespace IxveTor.Tests
 		public void DeletingAProfileRemovesItFromTheListAndTheFile()
 		{
 			phone.Start();
-			LookUp("ana", "secreto");
+			phone.LookUp("ana", "secreto");
 			phone.Press("Ok");
 
 			phone.Tap("btnDeletePfl");

@@ -42,6 +42,16 @@ namespace IxveTor.Tests
 
 		public void Wait() { Assert.True(DeviceHost.WaitIdle(30000), "the app stayed busy"); }
 
+		/// <summary>Looks up an account on the service from the launcher ("Buscar perfil").</summary>
+		public void LookUp(string user, string password)
+		{
+			Tap("button4");
+			Type("editTxtUser", user);
+			Type("editTxtPssw", password);
+			Press("Buscar");
+			Wait();
+		}
+
 		public AlertDialog Dialog { get { return (AlertDialog)DeviceHost.OpenDialog; } }
 
 		public string[] SpinnerItems(string id)
