@@ -212,6 +212,15 @@ namespace Android.Host
 			RunPending();
 		}
 
+		/// <summary>The action bar's app icon, which the activity gets as its options item.</summary>
+		public static void Home()
+		{
+			Current?.OnOptionsItemSelected(new HomeItem());
+			RunPending();
+		}
+
+		sealed class HomeItem : Java.Lang.Object, IMenuItem { }
+
 		// Resources
 
 		/// <summary>Name of a value in one of the app's Resource classes (Id, Layout, Drawable...), or null.</summary>

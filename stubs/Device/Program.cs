@@ -103,6 +103,9 @@ namespace Device
 				case "back":
 					DeviceHost.Back();
 					break;
+				case "home":
+					DeviceHost.Home();
+					break;
 				case "wait":
 					if (!DeviceHost.WaitIdle())
 						Console.WriteLine("(still busy)");
