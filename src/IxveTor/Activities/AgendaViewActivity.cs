@@ -147,6 +147,7 @@ namespace IxveTor.Activities
 
                 StartDate.Text = startDate;
                 EndDate.Text = endDate;
+                IDtoplay = Intent.GetIntExtra("idEventSelect", 0);
             }
             else
             {
