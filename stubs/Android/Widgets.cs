@@ -379,7 +379,7 @@ namespace Android.Widget
 		protected AbsSpinner(Context context) : base(context) { }
 
 		/// <summary>An adapter with items selects item 0 once the spinner is laid out, and that
-		/// selection is reported, as on Android.</summary>
+		/// selection is reported, as on Android; a gone spinner is not laid out until it is shown.</summary>
 		public override ISpinnerAdapter Adapter
 		{
 			get { return adapter; }
@@ -387,9 +387,21 @@ namespace Android.Widget
 			{
 				adapter = value;
 				SelectedItemPosition = -1;
-				if (value != null && value.Count > 0)
-					DeviceHost.Post(() => { if (adapter == value && SelectedItemPosition == -1) Select(0); });
+				LayOut();
 			}
+		}
+
+		public override ViewStates Visibility
+		{
+			get { return base.Visibility; }
+			set { base.Visibility = value; LayOut(); }
+		}
+
+		void LayOut()
+		{
+			ISpinnerAdapter shown = adapter;
+			if (shown != null && shown.Count > 0)
+				DeviceHost.Post(() => { if (adapter == shown && SelectedItemPosition == -1 && Visibility != ViewStates.Gone) Select(0); });
 		}
 
 		/// <summary>A user's choice of item N: reported when it changes the selection.</summary>
