@@ -103,6 +103,9 @@ namespace Device
 				case "back":
 					DeviceHost.Back();
 					break;
+				case "menu":
+					DeviceHost.Current?.OnOptionsItemSelected(null);
+					break;
 				case "wait":
 					if (!DeviceHost.WaitIdle())
 						Console.WriteLine("(still busy)");
