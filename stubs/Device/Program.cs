@@ -78,9 +78,9 @@ namespace Device
 						Console.WriteLine("(not clickable)");
 					break;
 				case "type":
-					Need(args, 2);
+					Need(args, 1);
 					View field = DeviceHost.Find(args[0]) ?? throw new UsageException("no view " + args[0]);
-					Type(field, args[1]);
+					Type(field, args.Length > 1 ? args[1] : string.Empty);
 					break;
 				case "select":
 					Need(args, 2);
@@ -102,6 +102,9 @@ namespace Device
 					break;
 				case "back":
 					DeviceHost.Back();
+					break;
+				case "menu":
+					DeviceHost.Current?.OnOptionsItemSelected(null);
 					break;
 				case "wait":
 					if (!DeviceHost.WaitIdle())
