@@ -290,14 +290,18 @@ namespace IxveTor.Activities
                 case "Ciencias":
                     {
                         var intent = new Intent(this, typeof(ReadScienceBook));
-                        intent.PutExtra("selectedBook", position.ToString());
+                        intent.PutExtra("BookPosition", position.ToString());
+                        intent.PutExtra("SelectedPage", "0");
+                        intent.PutExtra("ChapterNumber", "1");
                         StartActivity(intent);
                         break;
                     }
                 case "":
                     {
                         var intent = new Intent(this, typeof(ReadScienceBook));
-                        intent.PutExtra("selectedBook", position.ToString());
+                        intent.PutExtra("BookPosition", position.ToString());
+                        intent.PutExtra("SelectedPage", "0");
+                        intent.PutExtra("ChapterNumber", "1");
                         StartActivity(intent);
                         break;
                     }

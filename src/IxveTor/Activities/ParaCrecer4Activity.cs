@@ -70,6 +70,7 @@ namespace IxveTor.Activities
            
 
             base.OnCreate(bundle);
+            SetContentView(Resource.Layout.ParaCrecer4Layout_obsoleto);
 
             string newitemStr = "0";
 
