@@ -559,6 +559,9 @@ namespace IxveTor.Activities
         {
             ScrollView scroll = FindViewById<ScrollView>(Resource.Id.idScrollTTextos);
             scroll.ScrollTo(0, 0);
+            // A single-image page before this one hid the scroll view behind its picture.
+            FindViewById<LinearLayout>(Resource.Id.PictureLinearLayout).Visibility = ViewStates.Gone;
+            scroll.Visibility = ViewStates.Visible;
             DisplayMetrics metrics = Resources.DisplayMetrics;
 
             RelativeLayout Texts = FindViewById<RelativeLayout>(Resource.Id.TTextos);
@@ -845,6 +848,9 @@ namespace IxveTor.Activities
 
             var LrPage = FindViewById<TextView>(Resource.Id.LRpg);
             LrPage.Visibility = ViewStates.Gone;
+
+            var MasLec = FindViewById<RelativeLayout>(Resource.Id.RMasLec);
+            MasLec.Visibility = ViewStates.Gone;
         }
 
         private void LoadXML(string path)
