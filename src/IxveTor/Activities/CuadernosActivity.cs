@@ -275,6 +275,7 @@ namespace IxveTor.Activities
             imgView9.SetImageBitmap(bmp1);
 
             LinearLayout imagescroll = FindViewById<LinearLayout>(Resource.Id.cuadernoApertura2CoachingScrollLayout1);
+            imagescroll.RemoveAllViews();
 
             var display = WindowManager.DefaultDisplay;
             var size = new Android.Graphics.Point();
