@@ -1,5 +1,8 @@
 // Stand-in of Appracatappra ActionComponents' ActionTray, written from the app's calls: a panel
-// that holds its settings and opens or closes; no drawing or dragging.
+// that holds its settings and opens or closes; its content shows only while open, and a user's
+// drag of its tab (a tap on the device) opens or closes it; no drawing.
+using System.Collections.Generic;
+using System.Linq;
 using Android.Content;
 using Android.Graphics;
 using Android.Widget;
@@ -22,7 +25,7 @@ namespace Appracatappra.ActionComponents.ActionTray
 
 	public class UIActionTray : RelativeLayout
 	{
-		public UIActionTray(Context context) : base(context) { }
+		public UIActionTray(Context context) : base(context) { Clickable = true; }
 
 		public UIActionTrayType trayType;
 		public UIActionTrayOrientation orientation;
@@ -35,6 +38,15 @@ namespace Appracatappra.ActionComponents.ActionTray
 		public bool isOpen { get; private set; } = true;
 
 		public void CloseTray(bool animated) { isOpen = false; }
+
+		public override IEnumerable<Android.Views.View> ShownChildren() { return isOpen ? Children : Enumerable.Empty<Android.Views.View>(); }
+
+		/// <summary>The user drags the tab: the tray opens, or closes when open.</summary>
+		public override bool PerformClick()
+		{
+			isOpen = !isOpen;
+			return true;
+		}
 	}
 }
 
