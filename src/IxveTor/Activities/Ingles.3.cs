@@ -22,7 +22,6 @@ namespace IxveTor.Activities
             Typeface myfont = Typeface.CreateFromAsset(Assets, "Impact.ttf");
             RelativeLayout principal = (RelativeLayout)FindViewById(Resource.Id.rlprin);
             principal.Visibility = ViewStates.Visible;
-            bool Foo = false;
 
             //layout
             RelativeLayout TextWithImage = new RelativeLayout(this);
@@ -126,13 +125,12 @@ namespace IxveTor.Activities
                 }
             }
 
-            // Foo is a local set to false just above, so this branch runs on every call and each
-            // call adds another Click handler to btn6; after several loads one tap runs all of
-            // them in turn.
+            btn6.Visibility = ViewStates.Visible;
+            // Foo is a field, so only the first load adds the Click handler to btn6; a second
+            // handler would undo each tap of the first.
             if (Foo == false)
             {
                 Foo = true;
-                btn6.Visibility = ViewStates.Visible;
                 // The handler captures LL1, TextWithImage, LeoCont, title, lp, LL and image from
                 // this call, so it keeps working on the views built here even after the page
                 // changes.

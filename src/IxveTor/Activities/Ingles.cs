@@ -69,6 +69,7 @@ namespace IxveTor.Activities
 		private bool unavez= false;
 		private int indexsp;
 		private bool tf;
+		private bool Foo;
 		private bool ys1;
 		private bool ys;
 		protected override void OnCreate(Bundle bundle)
