@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using System.Xml.Serialization;
+using Android.Content;
+using Android.Host;
+using Android.Views;
+using Android.Widget;
+using IxveTor.Activities;
+using LorraRio.Models;
+using Xunit;
+
+namespace IxveTor.Tests
+{
+	/// <summary>The English reader on the service stand-in's sample book ingles5, downloaded to a saved
+	/// profile and opened from the home screen's book list and the chapter list.</summary>
+	public sealed class InglesTests : IDisposable
+	{
+		const string Student = "Books/XML/Ingles/G5/Ing/Texto/Libro/";
+		const string Teacher = "Books/XML/Recursos para el docente/Ingles/G5/Ing/Libro/";
+		readonly Phone phone = new Phone();
+
+		public void Dispose() { phone.Dispose(); }
+
+		/// <summary>Puts the sample book's files at that location, saves a profile holding it, enters
+		/// the profile and opens the topic from the chapter list.</summary>
+		void Open(string location, int chapter, int topic)
+		{
+			string sample = Path.Combine(PortalServer.Server.DefaultDataFolder, "books", "ingles5");
+			string xml = Path.Combine(phone.ValreTra, location);
+			Directory.CreateDirectory(xml);
+			foreach (string file in Directory.GetFiles(Path.Combine(sample, "XML")))
+				File.Copy(file, Path.Combine(xml, Path.GetFileName(file)));
+			foreach (string folder in Directory.GetDirectories(Path.Combine(sample, "Assets")))
+			{
+				string assets = Path.Combine(phone.ValreTra, location.Replace("/XML/", "/Assets/"), int.Parse(Path.GetFileName(folder)).ToString());
+				Directory.CreateDirectory(assets);
+				foreach (string file in Directory.GetFiles(folder))
+					File.Copy(file, Path.Combine(assets, Path.GetFileName(file)));
+			}
+			var chapters = XDocument.Load(Path.Combine(sample, "BookMetadata.xml")).Descendants("ChapterInfo")
+				.Select(c => new ChapterInfo(c.Element("ChapterName").Value, c.Descendants("string").Select(s => s.Value).ToList())).ToList();
+			var profile = new Profile { Id = 7, UserName = "ana", FullName = "Ana", Avatar = "3", Grade = 5, ParentType = 1, SchoolCity = 1, Gender = "F" };
+			profile.lstMyBookMetadata.Add(new BookMetadata("978-6", "English 5", "", "English", "ms-appdata:///local/" + location, "", chapters, 6, "Libro"));
+			using (var writer = new StreamWriter(Path.Combine(phone.ValreTra, "Profiles.xml")))
+				new XmlSerializer(typeof(List<Profile>)).Serialize(writer, new List<Profile> { profile });
+
+			phone.Start();
+			phone.Tap("button3");
+			phone.View<ListView>("ListaLibros").PerformItemClick(0);
+			DeviceHost.RunPending();
+			phone.View<ListView>("listView").PerformItemClick(chapter);
+			phone.View<ListView>("TopicListView").PerformItemClick(topic);
+			DeviceHost.RunPending();
+			Assert.IsType<Ingles>(phone.Current);
+		}
+
+		string Title { get { return phone.View<TextView>("textTitles").Text; } }
+
+		/// <summary>The texts shown inside a view, depth first.</summary>
+		string[] Texts(string id)
+		{
+			return DeviceHost.Visible(phone.View<View>(id)).OfType<TextView>().Select(t => t.Text).ToArray();
+		}
+
+		[Fact]
+		public void PagingGoesOnIntoTheNextChapterAndBackToThePreviousOnesLastPage()
+		{
+			Open(Student, 0, 0);
+			Assert.Equal("A. The lion and the mouse", Title);
+			Assert.Null(phone.View<View>("btnMaestroEsp"));
+
+			phone.Tap("btnNext");
+			Assert.Equal("B. The verb to be", Title);
+			Assert.Contains("Next 2", DeviceHost.Toasts);
+			phone.Tap("btnNext");
+			Assert.Equal("A. My family", Title);
+			Assert.Equal(new[] { "My, your, his, her", "This is my mother. That is her brother." }, Texts("ContentLayout"));
+			phone.Tap("btnNext");
+			Assert.Equal("A. My family", Title);
+
+			phone.Tap("btnBack");
+			Assert.Equal("B. The verb to be", Title);
+			phone.Tap("btnBack");
+			Assert.Equal("A. The lion and the mouse", Title);
+		}
+
+		[Fact]
+		public void TheSectionButtonsShowThePagesBoxes()
+		{
+			Open(Student, 0, 0);
+			Assert.Equal(new[] { "Literature", "References", "Cultural Awareness", "FYI", "Glosary" },
+				new[] { "btn1", "btn2", "btn3", "btn4", "btn5" }.Select(b => phone.View<Button>(b).Text));
+
+			phone.Tap("btn1");
+			Assert.Equal("A fable is a short story with a lesson.", phone.View<TextView>("litBox").Text);
+			phone.Tap("btn5");
+			Assert.Equal("roar: the loud sound a lion makes\nnet: a trap made of rope", phone.View<TextView>("glosaryBox").Text.TrimEnd());
+			phone.Tap("btn1");
+			Assert.Null(phone.View<View>("litBox"));
+
+			phone.Tap("btnNext");
+			Assert.Null(phone.View<View>("btn4"));
+			phone.Tap("btn3");
+			Assert.Equal(new[] { "Practice", "Write three sentences with am, is and are." }, Texts("layout1"));
+			phone.Tap("btn2");
+			Assert.Equal(new[] { "Short forms", "I'm, you're, he's, she's." }, Texts("layout1"));
+		}
+
+		[Fact]
+		public void TheSpecialBoxTogglesAlsoWhenThePageIsShownAgain()
+		{
+			Open(Student, 0, 0);
+
+			phone.Tap("btn6");
+			Assert.Equal(new[] { "Think: who helps whom in the story?" }, Texts("ContentLayout"));
+			phone.Tap("btn6");
+			Assert.Equal("The lion and the mouse", Texts("ContentLayout")[0]);
+
+			phone.Tap("btnNext");
+			Assert.Null(phone.View<View>("btn6"));
+			phone.Tap("btnBack");
+			phone.Tap("btn6");
+			Assert.Equal(new[] { "Think: who helps whom in the story?" }, Texts("ContentLayout"));
+		}
+
+		[Fact]
+		public void TheMenuSendsAnEmailReopeningThePageAndLeavesToTheChapterList()
+		{
+			Open(Student, 0, 0);
+			phone.Tap("btnNext");
+			Assert.Null(phone.View<View>("btEmail"));
+
+			DeviceHost.Home();
+			phone.Tap("btListen");
+			Assert.Contains("Coming Soon", DeviceHost.Toasts);
+			var reader = phone.Current;
+			phone.Tap("btEmail");
+
+			Intent email = Assert.Single(DeviceHost.SentIntents);
+			Assert.Equal(Intent.ActionSend, email.Action);
+			Assert.Equal("message/rfc822", email.Type);
+			Assert.NotSame(reader, Assert.IsType<Ingles>(phone.Current));
+			Assert.Equal("B. The verb to be", Title);
+
+			DeviceHost.Home();
+			phone.Tap("BackButton");
+			Assert.IsType<ChapterListActivity>(phone.Current);
+		}
+
+		[Fact]
+		public void TheTeachersEditionShowsTheGuidesSectionsOfThePage()
+		{
+			Open(Teacher, 0, 0);
+			Assert.Null(phone.View<View>("guiasmaestro"));
+
+			phone.Tap("btnMaestroEsp");
+			Assert.Equal(new[] { "Guía de Maestro", "Before reading", "While reading" }, Texts("guiasmaestro"));
+			phone.Tap("InitialBtn");
+			Assert.Equal("Ask what a fable is.", phone.View<TextView>("InitialTxt").Text);
+
+			phone.Tap("cerrarguia");
+			Assert.Null(phone.View<View>("guiasmaestro"));
+			phone.Tap("btnNext");
+			phone.Tap("btnMaestroEsp");
+			Assert.Equal(new[] { "Guía de Maestro", "Warm up" }, Texts("guiasmaestro"));
+		}
+	}
+}
