@@ -23,6 +23,10 @@ namespace IxveTor.Tests
 			Directory.CreateDirectory(Storage);
 			Environment.SetEnvironmentVariable("EXTERNAL_STORAGE", Storage);
 			Activity1.lstProfiles.Clear();
+			// A reader's restart state lives in statics that a new process starts without.
+			IxveTor.Activities.MainLoadedActivity.email = false;
+			IxveTor.Activities.MainLoadedActivity.fontSizeChanged = false;
+			IxveTor.Activities.MainLoadedActivity.currentFontSize = 17;
 		}
 
 		public string Storage { get; }
