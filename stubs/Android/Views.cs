@@ -215,7 +215,9 @@ namespace Android.Views
 		{
 			if (!name.Contains('.'))
 				name = (name == "View" || name == "ViewGroup" ? "Android.Views." : "Android.Widget.") + name;
-			Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
+			// A custom view (e.g. FlyOutMenu.FlyOutContainer) may live in an assembly the app references but has not loaded yet.
+			Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null)
+				?? DeviceHost.App.GetReferencedAssemblies().Select(System.Reflection.Assembly.Load).Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
 			return type ?? throw new InvalidOperationException("Binary XML: error inflating class " + name);
 		}
 
