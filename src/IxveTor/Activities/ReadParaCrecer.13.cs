@@ -89,16 +89,16 @@ namespace IxveTor.Activities
         /// </summary>
         private void HideBookExcersizeLayouts()
         {
-            var topic1 = FindViewById<RelativeLayout>(Resource.Id.ExerciseColumnTopic1);
+            var topic1 = FindViewById<RelativeLayout>(Resource.Id.pareoView);
             topic1.Visibility = ViewStates.Gone;
 
-            var topic2 = FindViewById<RelativeLayout>(Resource.Id.ExerciseColumnTopic2);
+            var topic2 = FindViewById<RelativeLayout>(Resource.Id.CajaEspecialLayout);
             topic2.Visibility = ViewStates.Gone;
 
-            var topic3 = FindViewById<RelativeLayout>(Resource.Id.ExerciseColumnTopic3);
+            var topic3 = FindViewById<RelativeLayout>(Resource.Id.Escoje);
             topic3.Visibility = ViewStates.Gone;
 
-            var topic4 = FindViewById<RelativeLayout>(Resource.Id.ExerciseColumnTopic4);
+            var topic4 = FindViewById<RelativeLayout>(Resource.Id.CiertoFals);
             topic4.Visibility = ViewStates.Gone;
         }
 
@@ -107,13 +107,13 @@ namespace IxveTor.Activities
         /// </summary>
         private void HideRepasoExcersizeLayouts()
         {
-            var Repaso = FindViewById<RelativeLayout>(Resource.Id.RepasoLayout);
+            var Repaso = FindViewById<RelativeLayout>(Resource.Id.ContenidosLayout);
             Repaso.Visibility = ViewStates.Gone;
 
-            var Special1 = FindViewById<RelativeLayout>(Resource.Id.RepasoSpL);
+            var Special1 = FindViewById<RelativeLayout>(Resource.Id.GrammarInclude);
             Special1.Visibility = ViewStates.Gone;
 
-            var Special2 = FindViewById<RelativeLayout>(Resource.Id.RepasoSpL2);
+            var Special2 = FindViewById<RelativeLayout>(Resource.Id.DescenIncludeLayout);
             Special2.Visibility = ViewStates.Gone;
         }
 

@@ -282,8 +282,7 @@ namespace IxveTor.Activities
 
         /// <summary>
         /// Stepping moves through all exercises on the page, not only repaso ones. When the last
-        /// one is reached, Next is hidden and the index is moved back by one. For example, with 3
-        /// exercises, going from index 1 to 2 loads item 2 and then leaves the index at 1.
+        /// one is reached, Next is hidden.
         /// </summary>
         private void btnRepasoxerciseNext_Click()
         {
@@ -297,14 +296,13 @@ namespace IxveTor.Activities
             if (this.lstCurrentPageBookExercises.Count() - 1 == this.repasobtnIndex)
             {
                 this.HideNextRepasoButton(false);
-                this.repasobtnIndex = this.repasobtnIndex - 1;
             }
 
 
         }
         private void HideNextRepasoButton(bool onoff)
         {
-            ImageView btnRepasoExerciseNext = FindViewById<ImageView>(Resource.Id.btnRepasoxerciseNext);
+            ImageView btnRepasoExerciseNext = FindViewById<ImageView>(Resource.Id.NextRepasoArrow);
 
             if (onoff)
             {
@@ -319,7 +317,7 @@ namespace IxveTor.Activities
 
         private void HidePreviousButton(bool onoff)
         {
-            ImageView btnRepasoExerciseBack = FindViewById<ImageView>(Resource.Id.btnRepasoExerciseBack);
+            ImageView btnRepasoExerciseBack = FindViewById<ImageView>(Resource.Id.PreviousRepasoArrow);
 
             if (onoff)
             {
@@ -442,8 +440,8 @@ namespace IxveTor.Activities
         /// </summary>
         private void EnableDisableArrowblockers(bool onoff)
         {
-            ArrowBlocker1 = FindViewById<RelativeLayout>(Resource.Id.arrow_blocker1);
-            ArrowBlocker2 = FindViewById<RelativeLayout>(Resource.Id.arrow_blocker2);
+            ArrowBlocker1 = FindViewById<RelativeLayout>(Resource.Id.ArrowBlocker1);
+            ArrowBlocker2 = FindViewById<RelativeLayout>(Resource.Id.ArrowBlocker2);
             if (onoff)
             {
                 this.ArrowBlocker1.Visibility = ViewStates.Visible;
@@ -776,7 +774,7 @@ namespace IxveTor.Activities
         /// </summary>
         private void CloseMenu()
         {
-            FlyOutContainer flyOut = FindViewById<FlyOutContainer>(Resource.Id.flyOutContainer);
+            FlyOutContainer flyOut = FindViewById<FlyOutContainer>(Resource.Id.FlyOut);
             bool isOpen = flyOut.Opened;
             flyOut.Opened = false;
         }

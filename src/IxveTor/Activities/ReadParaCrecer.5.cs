@@ -312,7 +312,7 @@ namespace IxveTor.Activities
 
                     //Change the main layout visibility
                     RelativeLayout relativeLayoutForLibro =
-                        this.FindViewById<RelativeLayout>(Resource.Id.paracrecer_RelativeLayoutForLibro);
+                        this.FindViewById<RelativeLayout>(Resource.Id.POPUPContainer);
 
                     relativeLayoutForLibro.Visibility = ViewStates.Gone;
 
