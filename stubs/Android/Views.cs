@@ -215,7 +215,10 @@ namespace Android.Views
 		{
 			if (!name.Contains('.'))
 				name = (name == "View" || name == "ViewGroup" ? "Android.Views." : "Android.Widget.") + name;
-			Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
+			// Views of the app's libraries too, whether or not the app has loaded them yet.
+			Type type = AppDomain.CurrentDomain.GetAssemblies()
+				.Concat(DeviceHost.App.GetReferencedAssemblies().Select(System.Reflection.Assembly.Load))
+				.Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
 			return type ?? throw new InvalidOperationException("Binary XML: error inflating class " + name);
 		}
 
