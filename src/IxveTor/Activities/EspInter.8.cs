@@ -177,11 +177,11 @@ namespace IxveTor.Activities
         {
             RelativeLayout rlAh = FindViewById<RelativeLayout>(Resource.Id.TopLayout1);
             rlAh.Visibility = (ViewStates.Gone);
-            RelativeLayout rlmyb = FindViewById<RelativeLayout>(Resource.Id.myBookmarks);
+            View rlmyb = FindViewById<View>(Resource.Id.myBookmarks);
             rlmyb.Visibility = (ViewStates.Gone);
             RelativeLayout rlmyg = FindViewById<RelativeLayout>(Resource.Id.myBookshelf);
             rlmyg.Visibility = (ViewStates.Gone);
-            RelativeLayout rlmyn = FindViewById<RelativeLayout>(Resource.Id.myNotes);
+            View rlmyn = FindViewById<View>(Resource.Id.myNotes);
             rlmyn.Visibility = (ViewStates.Gone);
 
             TextView tvAh = FindViewById<TextView>(Resource.Id.OverViewtxt);
