@@ -57,9 +57,9 @@ namespace IxveTor.Activities
             btn5.Text = "Glosario";
             btn5.Visibility = ViewStates.Visible;
             TextView text5 = FindViewById<TextView>(Resource.Id.textglosario);
-            // This handler is added on every call with no guard, unlike btn6. If the method runs
-            // twice, one tap fires two handlers and ys1 flips twice, so the panel ends up back
-            // where it started.
+            // Like btn6's, this handler is added only on the first call (btncr is still false
+            // then): a second one would flip ys1 back on the same tap.
+            if (btncr == false)
             btn5.Click += (c, d) =>
             {
                 // ys1 records whether the glossary is showing. Each open rebuilds the HTML from

@@ -170,8 +170,8 @@ namespace IxveTor.Activities
         #region methods
 
         /// <summary>
-        /// Hides the overview, bookmarks, shelf and notes panels and their labels, then shows the
-        /// library panel and sets the fly-out menu's margins.
+        /// Hides the overview, bookmarks, shelf and notes panels and their labels and the page-style
+        /// containers, then shows the library panel and sets the fly-out menu's margins.
         /// </summary>
         private void HideEverything()
         {
@@ -196,6 +196,12 @@ namespace IxveTor.Activities
             tvmyi.Visibility = (ViewStates.Gone);
 
             btn6.Visibility = (ViewStates.Gone);
+
+            // The containers the page-style loaders show.
+            foreach (int container in new[] { Resource.Id.rl1, Resource.Id.leotextla, Resource.Id.presleotext, Resource.Id.principalleotext,
+                Resource.Id.headerLayout, Resource.Id.epigrafeHeaderLayout, Resource.Id.idLayoutContenido, Resource.Id.lycToolsColumn,
+                Resource.Id.layoutActivities, Resource.Id.layoutContTituloLetter })
+                FindViewById(container).Visibility = ViewStates.Gone;
 
             DisplayMetrics dm = Resources.DisplayMetrics;
 
