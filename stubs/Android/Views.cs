@@ -215,7 +215,9 @@ namespace Android.Views
 		{
 			if (!name.Contains('.'))
 				name = (name == "View" || name == "ViewGroup" ? "Android.Views." : "Android.Widget.") + name;
-			Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
+			// A view class of a library the app references is found even before the app has loaded it.
+			Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null)
+				?? DeviceHost.App?.GetReferencedAssemblies().Select(a => System.Reflection.Assembly.Load(a).GetType(name)).FirstOrDefault(t => t != null);
 			return type ?? throw new InvalidOperationException("Binary XML: error inflating class " + name);
 		}
 
