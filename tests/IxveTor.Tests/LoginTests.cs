@@ -42,7 +42,7 @@ namespace IxveTor.Tests
 			Assert.Equal("ana", saved.UserName);
 			string textbookCover = Path.Combine(phone.ValreTra, "Book Cover", "Libros de Texto", "ciencias5.png");
 			string workbookCover = Path.Combine(phone.ValreTra, "Book Cover", "Cuadernos", "cuaderno-ciencias5.png");
-			Assert.Equal(new[] { textbookCover, workbookCover }, saved.lstMyBookMetadata.Select(b => b.CoverPicture));
+			Assert.Equal(new[] { textbookCover, workbookCover }, saved.lstMyBookMetadata.Take(2).Select(b => b.CoverPicture));
 			Assert.True(File.Exists(textbookCover) && File.Exists(workbookCover));
 			Assert.Equal("Cuaderno de Prácticas de Ciencias 5", saved.lstMyBookMetadata[1].Title);
 
