@@ -1192,6 +1192,7 @@ int height = size.Y;
                     LoadGlosaryFromXML();
                     LoadTeacherFromXML();
                     pageCount = lstpageSettings.Count();
+                    LoadCurrentChapterTopics();
                     UpdateCurrentPage();
 
 
@@ -1253,6 +1254,7 @@ int height = size.Y;
                     LoadGlosaryFromXML();
                     LoadTeacherFromXML();
                     pageCount = lstpageSettings.Count();
+                    LoadCurrentChapterTopics();
                     // The 0 set above is overwritten here, so the previous chapter opens on its
                     // last page.
                     currentPageNumber = pageCount - 1;
