@@ -1,0 +1,135 @@
+using System;
+using System.Linq;
+using Android.Host;
+using Android.Widget;
+using IxveTor.Activities;
+using Xunit;
+
+namespace IxveTor.Tests
+{
+	/// <summary>The math reader on the service's sample math book, downloaded and opened as a user does.</summary>
+	public sealed class MathTests : IDisposable
+	{
+		readonly PortalServer.Server server = new PortalServer.Server(0);
+		readonly Phone phone = new Phone();
+
+		public MathTests()
+		{
+			server.Start();
+			Environment.SetEnvironmentVariable("PORTAL_URL", server.BaseUrl);
+			phone.Start();
+			phone.LookUp("ana", "secreto");
+			phone.Press("Ok");
+			phone.Tap("button3");
+			phone.Tap("imgReview");
+			phone.View<GridView>("gridView2").PerformItemClick(2);
+			phone.Type("promptUserEdt", "ana");
+			phone.Type("promptPasswordEdt", "secreto");
+			phone.Press("OK");
+			phone.Wait();
+			phone.Press("OK");
+			DeviceHost.Back();
+			Item("ListaLibros", 0);
+		}
+
+		public void Dispose()
+		{
+			phone.Dispose();
+			server.Dispose();
+			Environment.SetEnvironmentVariable("PORTAL_URL", null);
+		}
+
+		void Item(string list, int row)
+		{
+			Assert.True(phone.View<ListView>(list).PerformItemClick(row), list + " has no row " + row);
+			DeviceHost.RunPending();
+		}
+
+		/// <summary>Opens a topic of a chapter from the chapter list.</summary>
+		void Open(int chapter, int topic)
+		{
+			Item("listView", chapter);
+			Item("TopicListView", topic);
+			Assert.IsType<ReadMathActivity>(phone.Current);
+		}
+
+		string Text(string id) { return phone.View<TextView>(id)?.Text; }
+
+		string[] Rows(string list)
+		{
+			return phone.View<ListView>(list).Rows().Select(r => string.Join(" | ", DeviceHost.Visible(r).OfType<TextView>().Select(t => t.Text.Trim()))).ToArray();
+		}
+
+		[Fact]
+		public void PagingStepsThroughAChapterAndRollsIntoTheNextAndBack()
+		{
+			Open(0, 8);
+			Assert.Equal(Resource.Drawable.EspOlimpiadasmatemáticas, phone.View<ImageView>("bookTitle").ImageResource);
+
+			phone.Tap("flechaderecha");
+			Assert.Equal(Resource.Drawable.EspRevistaMatemática, phone.View<ImageView>("bookTitle").ImageResource);
+			phone.Tap("flechaderecha");
+			Assert.Equal("2", Text("PreparoChapterNumber"));
+			Assert.Null(phone.View<ImageView>("bookTitle"));
+			phone.Tap("flechaderecha");
+			Assert.Equal("Geometría", Text("MainChapterLayoutChapterName"));
+			Assert.Equal(new[] { "Me preparo para el capítulo", "Geometría" }, Rows("ChapterTopicsList"));
+
+			phone.Tap("flechaizquierda");
+			phone.Tap("flechaizquierda");
+			Assert.Equal(Resource.Drawable.EspRevistaMatemática, phone.View<ImageView>("bookTitle").ImageResource);
+			phone.Tap("flechaizquierda");
+			Assert.Equal(Resource.Drawable.EspOlimpiadasmatemáticas, phone.View<ImageView>("bookTitle").ImageResource);
+		}
+
+		[Fact]
+		public void TheOpenersTopicListJumpsToTheTopicsPage()
+		{
+			Open(0, 1);
+			Assert.Equal("1", Text("MainChapterLayoutChapterNumber"));
+			Assert.Equal("Objetivo: leer, escribir y comparar fracciones y decimales", Text("MainChapterLayoutChapterObjective"));
+			Assert.Equal(10, Rows("ChapterTopicsList").Length);
+			Assert.Equal("B Decimales", Rows("ChapterTopicsList")[3]);
+
+			Item("ChapterTopicsList", 3);
+
+			Assert.Equal("B", Text("RegularTitleLetter"));
+			Assert.Equal("Decimales", Text("RegularPageTitle"));
+			Assert.Null(phone.View<ListView>("ChapterTopicsList"));
+		}
+
+		[Fact]
+		public void TheLeftColumnOffersTheButtonsOfThePagesSpecialBoxes()
+		{
+			Open(0, 2);
+			string[] buttons = { "VocabBtn", "HistoryBtn", "RembBtn", "DYKBtn", "ThinkBtn", "ToDoBtn" };
+			Assert.All(buttons, b => Assert.NotNull(phone.View<Button>(b)));
+			phone.Tap("DYKBtn");
+			Assert.EndsWith("/1/sabias.png", phone.View<ImageView>("DYKImageView").ImageBitmap.Path);
+
+			phone.Tap("flechaonbook");
+			Assert.Null(phone.View<Button>("VocabBtn"));
+			phone.Tap("flechaclosedbook");
+
+			phone.Tap("flechaderecha");
+			Assert.Equal(new[] { "VocabBtn", "RembBtn" }, buttons.Where(b => phone.View<Button>(b) != null));
+			Assert.Null(phone.View<ImageView>("DYKImageView"));
+		}
+
+		[Fact]
+		public void AVocabularyWordOpensItsDialogWithItsGlossaryPicture()
+		{
+			Open(0, 2);
+			phone.Tap("VocabBtn");
+			Assert.Equal(new[] { "fraccion", "numerador" }, Rows("LeftListView"));
+
+			Item("LeftListView", 1);
+
+			Assert.Equal("numerador", phone.Dialog.Title);
+			Assert.EndsWith("/Books/Assets/Matematicas/G5/Esp/Texto/Libro/1/Intro/Glossary/numerador.png",
+				phone.Dialog.View.FindViewById<ImageView>(Resource.Id.glossaryImage).ImageBitmap.Path);
+			phone.Press("OK");
+			Assert.Null(DeviceHost.OpenDialog);
+		}
+	}
+}
