@@ -105,7 +105,9 @@ namespace IxveTor.Tests
 			string[] buttons = { "VocabBtn", "HistoryBtn", "RembBtn", "DYKBtn", "ThinkBtn", "ToDoBtn" };
 			Assert.All(buttons, b => Assert.NotNull(phone.View<Button>(b)));
 			phone.Tap("DYKBtn");
+			phone.Tap("ToDoBtn");
 			Assert.EndsWith("/1/sabias.png", phone.View<ImageView>("DYKImageView").ImageBitmap.Path);
+			Assert.EndsWith("/1/parahacer.png", phone.View<ImageView>("ToDoImageView").ImageBitmap.Path);
 
 			phone.Tap("flechaonbook");
 			Assert.Null(phone.View<Button>("VocabBtn"));
@@ -114,6 +116,7 @@ namespace IxveTor.Tests
 			phone.Tap("flechaderecha");
 			Assert.Equal(new[] { "VocabBtn", "RembBtn" }, buttons.Where(b => phone.View<Button>(b) != null));
 			Assert.Null(phone.View<ImageView>("DYKImageView"));
+			Assert.Null(phone.View<ImageView>("ToDoImageView"));
 		}
 
 		[Fact]

@@ -1340,8 +1340,10 @@ int height = size.Y;
             ImageView MyRemembeImageView = FindViewById<ImageView>(Resource.Id.RemembrImageView);
             ImageView MyDidYouKnowImageView = FindViewById<ImageView>(Resource.Id.DYKImageView);
             ImageView MyThinkImageView = FindViewById<ImageView>(Resource.Id.ThinkImageView);
+            ImageView MytodoImageView = FindViewById<ImageView>(Resource.Id.ToDoImageView);
 
 
+            MytodoImageView.Visibility = ViewStates.Gone;
             MyHistoryImageView.Visibility = ViewStates.Gone;
             MyRemembeImageView.Visibility = ViewStates.Gone;
             MyDidYouKnowImageView.Visibility = ViewStates.Gone;
