@@ -170,18 +170,18 @@ namespace IxveTor.Activities
         #region methods
 
         /// <summary>
-        /// Hides the overview, bookmarks, shelf and notes panels and their labels, then shows the
-        /// library panel and sets the fly-out menu's margins.
+        /// Hides the overview, bookmarks, shelf and notes panels and their labels and the page-style
+        /// containers, then shows the library panel and sets the fly-out menu's margins.
         /// </summary>
         private void HideEverything()
         {
             RelativeLayout rlAh = FindViewById<RelativeLayout>(Resource.Id.TopLayout1);
             rlAh.Visibility = (ViewStates.Gone);
-            RelativeLayout rlmyb = FindViewById<RelativeLayout>(Resource.Id.myBookmarks);
+            View rlmyb = FindViewById<View>(Resource.Id.myBookmarks);
             rlmyb.Visibility = (ViewStates.Gone);
             RelativeLayout rlmyg = FindViewById<RelativeLayout>(Resource.Id.myBookshelf);
             rlmyg.Visibility = (ViewStates.Gone);
-            RelativeLayout rlmyn = FindViewById<RelativeLayout>(Resource.Id.myNotes);
+            View rlmyn = FindViewById<View>(Resource.Id.myNotes);
             rlmyn.Visibility = (ViewStates.Gone);
 
             TextView tvAh = FindViewById<TextView>(Resource.Id.OverViewtxt);
@@ -196,6 +196,12 @@ namespace IxveTor.Activities
             tvmyi.Visibility = (ViewStates.Gone);
 
             btn6.Visibility = (ViewStates.Gone);
+
+            // The containers the page-style loaders show.
+            foreach (int container in new[] { Resource.Id.rl1, Resource.Id.leotextla, Resource.Id.presleotext, Resource.Id.principalleotext,
+                Resource.Id.headerLayout, Resource.Id.epigrafeHeaderLayout, Resource.Id.idLayoutContenido, Resource.Id.lycToolsColumn,
+                Resource.Id.layoutActivities, Resource.Id.layoutContTituloLetter })
+                FindViewById(container).Visibility = ViewStates.Gone;
 
             DisplayMetrics dm = Resources.DisplayMetrics;
 

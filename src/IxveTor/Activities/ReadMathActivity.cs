@@ -1192,6 +1192,7 @@ int height = size.Y;
                     LoadGlosaryFromXML();
                     LoadTeacherFromXML();
                     pageCount = lstpageSettings.Count();
+                    LoadCurrentChapterTopics();
                     UpdateCurrentPage();
 
 
@@ -1253,6 +1254,7 @@ int height = size.Y;
                     LoadGlosaryFromXML();
                     LoadTeacherFromXML();
                     pageCount = lstpageSettings.Count();
+                    LoadCurrentChapterTopics();
                     // The 0 set above is overwritten here, so the previous chapter opens on its
                     // last page.
                     currentPageNumber = pageCount - 1;
@@ -1338,8 +1340,10 @@ int height = size.Y;
             ImageView MyRemembeImageView = FindViewById<ImageView>(Resource.Id.RemembrImageView);
             ImageView MyDidYouKnowImageView = FindViewById<ImageView>(Resource.Id.DYKImageView);
             ImageView MyThinkImageView = FindViewById<ImageView>(Resource.Id.ThinkImageView);
+            ImageView MytodoImageView = FindViewById<ImageView>(Resource.Id.ToDoImageView);
 
 
+            MytodoImageView.Visibility = ViewStates.Gone;
             MyHistoryImageView.Visibility = ViewStates.Gone;
             MyRemembeImageView.Visibility = ViewStates.Gone;
             MyDidYouKnowImageView.Visibility = ViewStates.Gone;
