@@ -215,7 +215,9 @@ namespace Android.Views
 		{
 			if (!name.Contains('.'))
 				name = (name == "View" || name == "ViewGroup" ? "Android.Views." : "Android.Widget.") + name;
-			Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
+			// A custom view's class may sit in a library of the app that is not loaded yet.
+			Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null)
+				?? DeviceHost.App?.GetReferencedAssemblies().Select(a => System.Reflection.Assembly.Load(a).GetType(name)).FirstOrDefault(t => t != null);
 			return type ?? throw new InvalidOperationException("Binary XML: error inflating class " + name);
 		}
 

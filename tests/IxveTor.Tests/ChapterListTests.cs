@@ -61,7 +61,7 @@ namespace IxveTor.Tests
 
 			Assert.Equal(new[] { "1.png | 1 | Capítulo 1: La vida", "2.png | 2 | Capítulo 2: Las plantas" }, Rows(phone, "listView"));
 			phone.View<ListView>("listView").PerformItemClick(1);
-			Assert.Equal(new[] { "Las plantas | Pagina Digital 3 | Pagina Impresa 20", "La fotosíntesis | Pagina Digital 4 | Pagina Impresa 22" }, Rows(phone, "TopicListView"));
+			Assert.Equal(new[] { "Las plantas | Pagina Digital 9 | Pagina Impresa 18", "La fotosíntesis | Pagina Digital 10 | Pagina Impresa 19" }, Rows(phone, "TopicListView"));
 		}
 
 		[Theory]

@@ -125,6 +125,8 @@ namespace IxveTor.Activities
 			// The index extra must be a decimal integer string within the gallery's range.
 			// Otherwise int.Parse or ElementAt throws here in OnCreate, outside any try.
 			string imgIndex = Intent.GetStringExtra ("index") ?? "Data not available";
+			// Next and previous continue from the image shown first.
+			galleryIndex = int.Parse(imgIndex);
 			// The list is shared with Activity1 and is not copied, so it is enumerated again on
 			// each ElementAt and Count.
 			lstGalleryImages = Activity1.lstGalleryImages;
