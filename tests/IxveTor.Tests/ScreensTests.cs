@@ -62,7 +62,7 @@ namespace IxveTor.Tests
 				: v is ImageView i ? Path.GetFileName(i.ImageBitmap?.Path) : null).Where(s => !string.IsNullOrEmpty(s)).ToArray();
 		}
 
-		[Fact(Skip = "waits for the science reader's layout ScienceBook (branch science)")]
+		[Fact]
 		public void MainLoadedListsTheBooksAndOpensAScienceBookInItsReader()
 		{
 			string book = Path.Combine(phone.ValreTra, Science);
