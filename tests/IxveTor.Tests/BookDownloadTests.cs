@@ -19,9 +19,7 @@ namespace IxveTor.Tests
 		{
 			data = Path.Combine(phone.Storage, "service");
 			Copy(PortalServer.Server.DefaultDataFolder, data);
-			server = new PortalServer.Server(0, data);
-			server.Start();
-			Environment.SetEnvironmentVariable("PORTAL_URL", server.BaseUrl);
+			server = phone.StartPortal(data);
 			phone.Start();
 			phone.LookUp("ana", "secreto");
 			phone.Press("Ok");
@@ -29,12 +27,7 @@ namespace IxveTor.Tests
 			phone.Tap("imgReview");
 		}
 
-		public void Dispose()
-		{
-			phone.Dispose();
-			server.Dispose();
-			Environment.SetEnvironmentVariable("PORTAL_URL", null);
-		}
+		public void Dispose() { phone.Dispose(); }
 
 		static void Copy(string from, string to)
 		{

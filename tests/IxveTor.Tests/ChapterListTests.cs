@@ -11,21 +11,14 @@ namespace IxveTor.Tests
 	/// <summary>The chapter list of a book downloaded from the service stand-in.</summary>
 	public sealed class ChapterListTests : IDisposable
 	{
-		readonly PortalServer.Server server = new PortalServer.Server(0);
 		readonly Phone phone = new Phone();
 
 		public ChapterListTests()
 		{
-			server.Start();
-			Environment.SetEnvironmentVariable("PORTAL_URL", server.BaseUrl);
+			phone.StartPortal();
 		}
 
-		public void Dispose()
-		{
-			phone.Dispose();
-			server.Dispose();
-			Environment.SetEnvironmentVariable("PORTAL_URL", null);
-		}
+		public void Dispose() { phone.Dispose(); }
 
 		/// <summary>Looks up the account, downloads its first book and opens it from the home screen.</summary>
 		internal static void OpenFirstBook(Phone phone, string user, string password)

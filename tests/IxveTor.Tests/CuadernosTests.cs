@@ -12,13 +12,11 @@ namespace IxveTor.Tests
 	/// <summary>The workbook reader on ana's Cuaderno, downloaded from the service stand-in and opened from the chapter list.</summary>
 	public sealed class CuadernosTests : IDisposable
 	{
-		readonly PortalServer.Server server = new PortalServer.Server(0);
 		readonly Phone phone = new Phone();
 
 		public CuadernosTests()
 		{
-			server.Start();
-			Environment.SetEnvironmentVariable("PORTAL_URL", server.BaseUrl);
+			phone.StartPortal();
 			phone.Start();
 			phone.LookUp("ana", "secreto");
 			phone.Press("Ok");
@@ -33,12 +31,7 @@ namespace IxveTor.Tests
 			DeviceHost.Back();
 		}
 
-		public void Dispose()
-		{
-			phone.Dispose();
-			server.Dispose();
-			Environment.SetEnvironmentVariable("PORTAL_URL", null);
-		}
+		public void Dispose() { phone.Dispose(); }
 
 		void Open(int chapter, int topic)
 		{

@@ -11,21 +11,15 @@ namespace IxveTor.Tests
 	/// <summary>The launcher's account jobs against the publisher's service stand-in.</summary>
 	public sealed class LoginTests : IDisposable
 	{
-		readonly PortalServer.Server server = new PortalServer.Server(0);
 		readonly Phone phone = new Phone();
+		readonly PortalServer.Server server;
 
 		public LoginTests()
 		{
-			server.Start();
-			Environment.SetEnvironmentVariable("PORTAL_URL", server.BaseUrl);
+			server = phone.StartPortal();
 		}
 
-		public void Dispose()
-		{
-			phone.Dispose();
-			server.Dispose();
-			Environment.SetEnvironmentVariable("PORTAL_URL", null);
-		}
+		public void Dispose() { phone.Dispose(); }
 
 		[Fact]
 		public void LookingUpAnAccountSavesItsProfileBooksAndCovers()

@@ -10,13 +10,11 @@ namespace IxveTor.Tests
 	/// <summary>The math reader on the service's sample math book, downloaded and opened as a user does.</summary>
 	public sealed class MathTests : IDisposable
 	{
-		readonly PortalServer.Server server = new PortalServer.Server(0);
 		readonly Phone phone = new Phone();
 
 		public MathTests()
 		{
-			server.Start();
-			Environment.SetEnvironmentVariable("PORTAL_URL", server.BaseUrl);
+			phone.StartPortal();
 			phone.Start();
 			phone.LookUp("ana", "secreto");
 			phone.Press("Ok");
@@ -32,12 +30,7 @@ namespace IxveTor.Tests
 			Item("ListaLibros", 0);
 		}
 
-		public void Dispose()
-		{
-			phone.Dispose();
-			server.Dispose();
-			Environment.SetEnvironmentVariable("PORTAL_URL", null);
-		}
+		public void Dispose() { phone.Dispose(); }
 
 		void Item(string list, int row)
 		{

@@ -29,10 +29,22 @@ namespace IxveTor.Tests
 			IxveTor.Activities.MainLoadedActivity.currentFontSize = 17;
 		}
 
+		PortalServer.Server portal;
+
 		public string Storage { get; }
 		public string ValreTra { get { return Path.Combine(Storage, ".ValreTra"); } }
 
 		public void Start() { DeviceHost.Start(typeof(Activity1).Assembly); }
+
+		/// <summary>Starts the publisher's service stand-in in-process on a free port (on its own data,
+		/// or on a copy in that folder) and points the app at it; Dispose stops it.</summary>
+		public PortalServer.Server StartPortal(string dataFolder = null)
+		{
+			portal = new PortalServer.Server(0, dataFolder);
+			portal.Start();
+			Environment.SetEnvironmentVariable("PORTAL_URL", portal.BaseUrl);
+			return portal;
+		}
 
 		public Activity Current { get { return DeviceHost.Current; } }
 
@@ -74,6 +86,11 @@ namespace IxveTor.Tests
 		public void Dispose()
 		{
 			DeviceHost.Reset();
+			if (portal != null)
+			{
+				portal.Dispose();
+				Environment.SetEnvironmentVariable("PORTAL_URL", null);
+			}
 			try { Directory.Delete(Storage, true); } catch (IOException) { }
 		}
 	}

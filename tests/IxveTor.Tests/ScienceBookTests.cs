@@ -12,23 +12,16 @@ namespace IxveTor.Tests
 	/// <summary>The Science reader on the sample textbook downloaded from the service stand-in.</summary>
 	public sealed class ScienceBookTests : IDisposable
 	{
-		readonly PortalServer.Server server = new PortalServer.Server(0);
 		readonly Phone phone = new Phone();
 
 		public ScienceBookTests()
 		{
-			server.Start();
-			Environment.SetEnvironmentVariable("PORTAL_URL", server.BaseUrl);
+			phone.StartPortal();
 			MainLoadedActivity.currentFontSize = 17;
 			ChapterListTests.OpenFirstBook(phone, "ana", "secreto");
 		}
 
-		public void Dispose()
-		{
-			phone.Dispose();
-			server.Dispose();
-			Environment.SetEnvironmentVariable("PORTAL_URL", null);
-		}
+		public void Dispose() { phone.Dispose(); }
 
 		void Read(int chapter, int topic)
 		{

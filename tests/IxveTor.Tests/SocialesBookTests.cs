@@ -17,21 +17,14 @@ namespace IxveTor.Tests
 		static readonly string[] Templates = { "AperturaNV0", "InvestigacionHistorica", "nuestroMundo", "vidasparaLaHISTORIA",
 			"enfoqueMultidisciplinario", "plandeViaje", "GuiaDeEstudio", "exploraPR", "plantillaRutaCaribe",
 			"plantillaRepasoAcumulativo", "DiagramPageLayout", "RegularPageLayout" };
-		readonly PortalServer.Server server = new PortalServer.Server(0);
 		readonly Phone phone = new Phone();
 
 		public SocialesBookTests()
 		{
-			server.Start();
-			Environment.SetEnvironmentVariable("PORTAL_URL", server.BaseUrl);
+			phone.StartPortal();
 		}
 
-		public void Dispose()
-		{
-			phone.Dispose();
-			server.Dispose();
-			Environment.SetEnvironmentVariable("PORTAL_URL", null);
-		}
+		public void Dispose() { phone.Dispose(); }
 
 		void Open(string user, string password, string title, int topic)
 		{
