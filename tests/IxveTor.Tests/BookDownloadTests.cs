@@ -20,11 +20,7 @@ namespace IxveTor.Tests
 			data = Path.Combine(phone.Storage, "service");
 			Copy(PortalServer.Server.DefaultDataFolder, data);
 			server = phone.StartPortal(data);
-			phone.Start();
-			phone.LookUp("ana", "secreto");
-			phone.Press("Ok");
-			phone.Tap("button3");
-			phone.Tap("imgReview");
+			phone.OpenBookManager("ana", "secreto");
 		}
 
 		public void Dispose() { phone.Dispose(); }
@@ -38,22 +34,13 @@ namespace IxveTor.Tests
 				File.Copy(file, file.Replace(from, to));
 		}
 
-		void Download(int book, string user, string password)
-		{
-			phone.View<GridView>("gridView2").PerformItemClick(book);
-			phone.Type("promptUserEdt", user);
-			phone.Type("promptPasswordEdt", password);
-			phone.Press("OK");
-			phone.Wait();
-		}
-
 		string Xml { get { return Path.Combine(phone.ValreTra, Textbook); } }
 		string Assets { get { return Path.Combine(phone.ValreTra, Textbook.Replace("/XML/", "/Assets/")); } }
 
 		[Fact]
 		public void ADownloadedBookLandsUnpackedWhereItsReadersLookAndShowsAtHome()
 		{
-			Download(0, "ana", "secreto");
+			phone.Download(0, "ana", "secreto");
 
 			Assert.Equal("All files has been downloaded", phone.Dialog.Message);
 			Assert.True(File.Exists(Path.Combine(Xml, "01.xml")) && File.Exists(Path.Combine(Xml, "02.xml")));
@@ -75,7 +62,7 @@ namespace IxveTor.Tests
 		{
 			Environment.SetEnvironmentVariable("PORTAL_URL", server.BaseUrl + path);
 
-			Download(0, user, password);
+			phone.Download(0, user, password);
 
 			Assert.Equal(message, phone.Dialog.Message);
 			Assert.False(Directory.Exists(Xml));
@@ -87,7 +74,7 @@ namespace IxveTor.Tests
 			File.Delete(Path.Combine(data, "books/ciencias5/XML/02.xml"));
 			File.CreateSymbolicLink(Path.Combine(data, "books/ciencias5/XML/02.xml"), "gone.xml");
 
-			Download(0, "ana", "secreto");
+			phone.Download(0, "ana", "secreto");
 
 			Assert.StartsWith("Response status code does not indicate success", phone.Dialog.Message);
 			Assert.False(Directory.Exists(Xml) || Directory.Exists(Assets));
@@ -107,7 +94,7 @@ namespace IxveTor.Tests
 		[Fact]
 		public void DeletingADownloadedBookRemovesItsFilesAndAssets()
 		{
-			Download(0, "ana", "secreto");
+			phone.Download(0, "ana", "secreto");
 			phone.Press("OK");
 
 			phone.View<GridView>("gridView2").PerformItemClick(0);

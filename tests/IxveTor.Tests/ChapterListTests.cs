@@ -23,18 +23,7 @@ namespace IxveTor.Tests
 		/// <summary>Looks up the account, downloads its first book and opens it from the home screen.</summary>
 		internal static void OpenFirstBook(Phone phone, string user, string password)
 		{
-			phone.Start();
-			phone.LookUp(user, password);
-			phone.Press("Ok");
-			phone.Tap("button3");
-			phone.Tap("imgReview");
-			phone.View<GridView>("gridView2").PerformItemClick(0);
-			phone.Type("promptUserEdt", user);
-			phone.Type("promptPasswordEdt", password);
-			phone.Press("OK");
-			phone.Wait();
-			phone.Press("OK");
-			DeviceHost.Back();
+			phone.LookUpAndDownload(user, password, 0);
 			phone.View<ListView>("ListaLibros").PerformItemClick(0);
 			DeviceHost.RunPending();
 			Assert.IsType<ChapterListActivity>(phone.Current);

@@ -17,18 +17,7 @@ namespace IxveTor.Tests
 		public CuadernosTests()
 		{
 			phone.StartPortal();
-			phone.Start();
-			phone.LookUp("ana", "secreto");
-			phone.Press("Ok");
-			phone.Tap("button3");
-			phone.Tap("imgReview");
-			phone.View<GridView>("gridView2").PerformItemClick(1);
-			phone.Type("promptUserEdt", "ana");
-			phone.Type("promptPasswordEdt", "secreto");
-			phone.Press("OK");
-			phone.Wait();
-			phone.Press("OK");
-			DeviceHost.Back();
+			phone.LookUpAndDownload("ana", "secreto", 1);
 		}
 
 		public void Dispose() { phone.Dispose(); }

@@ -15,18 +15,7 @@ namespace IxveTor.Tests
 		public MathTests()
 		{
 			phone.StartPortal();
-			phone.Start();
-			phone.LookUp("ana", "secreto");
-			phone.Press("Ok");
-			phone.Tap("button3");
-			phone.Tap("imgReview");
-			phone.View<GridView>("gridView2").PerformItemClick(2);
-			phone.Type("promptUserEdt", "ana");
-			phone.Type("promptPasswordEdt", "secreto");
-			phone.Press("OK");
-			phone.Wait();
-			phone.Press("OK");
-			DeviceHost.Back();
+			phone.LookUpAndDownload("ana", "secreto", 2);
 			Item("ListaLibros", 0);
 		}
 

@@ -68,6 +68,36 @@ namespace IxveTor.Tests
 			Wait();
 		}
 
+		/// <summary>Looks up the account, enters it and opens the book manager from the home screen.</summary>
+		public void OpenBookManager(string user, string password)
+		{
+			Start();
+			LookUp(user, password);
+			Press("Ok");
+			Tap("button3");
+			Tap("imgReview");
+		}
+
+		/// <summary>Downloads the book manager's book at that place in its grid, signing in as the user.</summary>
+		public void Download(int book, string user, string password)
+		{
+			View<GridView>("gridView2").PerformItemClick(book);
+			Type("promptUserEdt", user);
+			Type("promptPasswordEdt", password);
+			Press("OK");
+			Wait();
+		}
+
+		/// <summary>Looks up the account, downloads that book of it through the book manager and goes
+		/// back to the home screen.</summary>
+		public void LookUpAndDownload(string user, string password, int book)
+		{
+			OpenBookManager(user, password);
+			Download(book, user, password);
+			Press("OK");
+			DeviceHost.Back();
+		}
+
 		public AlertDialog Dialog { get { return (AlertDialog)DeviceHost.OpenDialog; } }
 
 		public string[] SpinnerItems(string id)

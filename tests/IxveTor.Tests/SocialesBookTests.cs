@@ -28,16 +28,8 @@ namespace IxveTor.Tests
 
 		void Open(string user, string password, string title, int topic)
 		{
-			phone.Start();
-			phone.LookUp(user, password);
-			phone.Press("Ok");
-			phone.Tap("button3");
-			phone.Tap("imgReview");
-			phone.View<GridView>("gridView2").PerformItemClick(Activity1.ActiveProfile.lstMyBookMetadata.ToList().FindIndex(b => b.Title == title));
-			phone.Type("promptUserEdt", user);
-			phone.Type("promptPasswordEdt", password);
-			phone.Press("OK");
-			phone.Wait();
+			phone.OpenBookManager(user, password);
+			phone.Download(Activity1.ActiveProfile.lstMyBookMetadata.ToList().FindIndex(b => b.Title == title), user, password);
 			phone.Press("OK");
 			DeviceHost.Back();
 			foreach (var (list, row) in new[] { ("ListaLibros", 0), ("listView", 0), ("TopicListView", topic) })
