@@ -114,8 +114,7 @@ namespace IxveTor.Tests
 		public void DeletingTheEventOpenedFromHomeRenumbersTheRest()
 		{
 			DeviceHost.Back();
-			phone.View<ListView>("listView2").PerformItemClick(1);
-			DeviceHost.RunPending();
+			phone.Item("listView2", 1);
 			phone.Tap("delBtn");
 			phone.Press("Si");
 

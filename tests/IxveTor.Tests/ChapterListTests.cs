@@ -24,9 +24,7 @@ namespace IxveTor.Tests
 		internal static void OpenFirstBook(Phone phone, string user, string password)
 		{
 			phone.LookUpAndDownload(user, password, 0);
-			phone.View<ListView>("ListaLibros").PerformItemClick(0);
-			DeviceHost.RunPending();
-			Assert.IsType<ChapterListActivity>(phone.Current);
+			phone.OpenBook();
 		}
 
 		internal static string[] Rows(Phone phone, string list)

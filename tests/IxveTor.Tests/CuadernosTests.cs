@@ -25,12 +25,8 @@ namespace IxveTor.Tests
 		void Open(int chapter, int topic)
 		{
 			if (!(phone.Current is ChapterListActivity))
-				phone.View<ListView>("ListaLibros").PerformItemClick(0);
-			DeviceHost.RunPending();
-			phone.View<ListView>("listView").PerformItemClick(chapter);
-			phone.View<ListView>("TopicListView").PerformItemClick(topic);
-			DeviceHost.RunPending();
-			Assert.IsType<CuadernosActivity>(phone.Current);
+				phone.OpenBook();
+			phone.OpenTopic<CuadernosActivity>(chapter, topic);
 		}
 
 		/// <summary>The page's letter and title, then the images on screen: the header first.</summary>

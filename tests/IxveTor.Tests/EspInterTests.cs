@@ -48,12 +48,8 @@ namespace IxveTor.Tests
 
 			phone.Start();
 			phone.Tap("button3");
-			phone.View<ListView>("ListaLibros").PerformItemClick(0);
-			DeviceHost.RunPending();
-			phone.View<ListView>("listView").PerformItemClick(chapter);
-			phone.View<ListView>("TopicListView").PerformItemClick(topic);
-			DeviceHost.RunPending();
-			Assert.IsType<EspInter>(phone.Current);
+			phone.OpenBook();
+			phone.OpenTopic<EspInter>(chapter, topic);
 		}
 
 		/// <summary>The texts shown inside a view, depth first.</summary>
@@ -83,8 +79,7 @@ namespace IxveTor.Tests
 			Assert.Null(phone.View<View>("leotextla"));
 
 			DeviceHost.Back();
-			phone.View<ListView>("TopicListView").PerformItemClick(10);
-			DeviceHost.RunPending();
+			phone.Item("TopicListView", 10);
 			Assert.Equal("J. Repaso", phone.View<TextView>("txtTituloLetter").Text);
 			phone.Tap("btnNext");
 			Assert.Equal("Antes de empezar", phone.View<TextView>("txt_EquipBoxTitle").Text);
@@ -107,8 +102,7 @@ namespace IxveTor.Tests
 			Assert.Equal(new[] { "Opino", "¿Te gustó la leyenda?" }, Texts("paginaDer"));
 
 			DeviceHost.Back();
-			phone.View<ListView>("TopicListView").PerformItemClick(7);
-			DeviceHost.RunPending();
+			phone.Item("TopicListView", 7);
 			Assert.Equal(new[] { "Mi leyenda", "Reviso", "¿CÓMO LO ESCRIBO?", null, null }, Buttons());
 			phone.Tap("btn3");
 			Assert.Equal(new[] { "Planifico", "Elige un animal y un lugar." }, Texts("paginaDer"));

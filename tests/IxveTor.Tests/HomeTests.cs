@@ -65,8 +65,7 @@ namespace IxveTor.Tests
 		[Fact]
 		public void OpeningABookPassesItsPlaceInTheWholeList()
 		{
-			phone.View<ListView>("ListaLibros").PerformItemClick(0);
-			DeviceHost.RunPending();
+			phone.Item("ListaLibros", 0);
 
 			var chapters = Assert.IsType<ChapterListActivity>(phone.Current);
 			Assert.Equal("1", chapters.Intent.GetStringExtra("selectedBook"));
@@ -86,15 +85,13 @@ namespace IxveTor.Tests
 		[Fact]
 		public void TheShortcutsOpenTheirScreensWithTheRowsExtras()
 		{
-			phone.View<ListView>("listView2").PerformItemClick(0);
-			DeviceHost.RunPending();
+			phone.Item("listView2", 0);
 			var agenda = Assert.IsType<AgendaViewActivity>(phone.Current);
 			Assert.Equal("Examen", agenda.Intent.GetStringExtra("TituloEvento"));
 			Assert.Equal("Salón 4", agenda.Intent.GetStringExtra("place"));
 
 			DeviceHost.Back();
-			phone.View<ListView>("listView4").PerformItemClick(0);
-			DeviceHost.RunPending();
+			phone.Item("listView4", 0);
 			var notes = Assert.IsType<NotePageActivity>(phone.Current);
 			Assert.Equal("Repaso", notes.Intent.GetStringExtra("tituloNota"));
 

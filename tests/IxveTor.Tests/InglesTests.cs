@@ -49,12 +49,8 @@ namespace IxveTor.Tests
 
 			phone.Start();
 			phone.Tap("button3");
-			phone.View<ListView>("ListaLibros").PerformItemClick(0);
-			DeviceHost.RunPending();
-			phone.View<ListView>("listView").PerformItemClick(chapter);
-			phone.View<ListView>("TopicListView").PerformItemClick(topic);
-			DeviceHost.RunPending();
-			Assert.IsType<Ingles>(phone.Current);
+			phone.OpenBook();
+			phone.OpenTopic<Ingles>(chapter, topic);
 		}
 
 		string Title { get { return phone.View<TextView>("textTitles").Text; } }

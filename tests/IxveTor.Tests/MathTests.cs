@@ -16,24 +16,10 @@ namespace IxveTor.Tests
 		{
 			phone.StartPortal();
 			phone.LookUpAndDownload("ana", "secreto", 2);
-			Item("ListaLibros", 0);
+			phone.OpenBook();
 		}
 
 		public void Dispose() { phone.Dispose(); }
-
-		void Item(string list, int row)
-		{
-			Assert.True(phone.View<ListView>(list).PerformItemClick(row), list + " has no row " + row);
-			DeviceHost.RunPending();
-		}
-
-		/// <summary>Opens a topic of a chapter from the chapter list.</summary>
-		void Open(int chapter, int topic)
-		{
-			Item("listView", chapter);
-			Item("TopicListView", topic);
-			Assert.IsType<ReadMathActivity>(phone.Current);
-		}
 
 		string Text(string id) { return phone.View<TextView>(id)?.Text; }
 
@@ -45,7 +31,7 @@ namespace IxveTor.Tests
 		[Fact]
 		public void PagingStepsThroughAChapterAndRollsIntoTheNextAndBack()
 		{
-			Open(0, 8);
+			phone.OpenTopic<ReadMathActivity>(0, 8);
 			Assert.Equal(Resource.Drawable.EspOlimpiadasmatemáticas, phone.View<ImageView>("bookTitle").ImageResource);
 
 			phone.Tap("flechaderecha");
@@ -67,13 +53,13 @@ namespace IxveTor.Tests
 		[Fact]
 		public void TheOpenersTopicListJumpsToTheTopicsPage()
 		{
-			Open(0, 1);
+			phone.OpenTopic<ReadMathActivity>(0, 1);
 			Assert.Equal("1", Text("MainChapterLayoutChapterNumber"));
 			Assert.Equal("Objetivo: leer, escribir y comparar fracciones y decimales", Text("MainChapterLayoutChapterObjective"));
 			Assert.Equal(10, Rows("ChapterTopicsList").Length);
 			Assert.Equal("B Decimales", Rows("ChapterTopicsList")[3]);
 
-			Item("ChapterTopicsList", 3);
+			phone.Item("ChapterTopicsList", 3);
 
 			Assert.Equal("B", Text("RegularTitleLetter"));
 			Assert.Equal("Decimales", Text("RegularPageTitle"));
@@ -83,7 +69,7 @@ namespace IxveTor.Tests
 		[Fact]
 		public void TheLeftColumnOffersTheButtonsOfThePagesSpecialBoxes()
 		{
-			Open(0, 2);
+			phone.OpenTopic<ReadMathActivity>(0, 2);
 			string[] buttons = { "VocabBtn", "HistoryBtn", "RembBtn", "DYKBtn", "ThinkBtn", "ToDoBtn" };
 			Assert.All(buttons, b => Assert.NotNull(phone.View<Button>(b)));
 			phone.Tap("DYKBtn");
@@ -104,11 +90,11 @@ namespace IxveTor.Tests
 		[Fact]
 		public void AVocabularyWordOpensItsDialogWithItsGlossaryPicture()
 		{
-			Open(0, 2);
+			phone.OpenTopic<ReadMathActivity>(0, 2);
 			phone.Tap("VocabBtn");
 			Assert.Equal(new[] { "fraccion", "numerador" }, Rows("LeftListView"));
 
-			Item("LeftListView", 1);
+			phone.Item("LeftListView", 1);
 
 			Assert.Equal("numerador", phone.Dialog.Title);
 			Assert.EndsWith("/Books/Assets/Matematicas/G5/Esp/Texto/Libro/1/Intro/Glossary/numerador.png",

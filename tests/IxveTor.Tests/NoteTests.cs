@@ -34,8 +34,7 @@ namespace IxveTor.Tests
 
 		void OpenFromHome(int row)
 		{
-			phone.View<ListView>("listView4").PerformItemClick(row);
-			DeviceHost.RunPending();
+			phone.Item("listView4", row);
 			Assert.IsType<NotePageActivity>(phone.Current);
 		}
 

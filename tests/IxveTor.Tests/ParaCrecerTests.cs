@@ -43,10 +43,8 @@ namespace IxveTor.Tests
 
 			phone.Start();
 			phone.Tap("button3");
-			Item("ListaLibros", 0);
-			Item("listView", 0);
-			Item("TopicListView", topic);
-			Assert.IsType<ReadParaCrecer>(phone.Current);
+			phone.OpenBook();
+			phone.OpenTopic<ReadParaCrecer>(0, topic);
 		}
 
 		static void Copy(string from, string to)
@@ -56,12 +54,6 @@ namespace IxveTor.Tests
 				File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
 			foreach (string folder in Directory.GetDirectories(from))
 				Copy(folder, Path.Combine(to, Path.GetFileName(folder)));
-		}
-
-		void Item(string list, int row)
-		{
-			Assert.True(phone.View<AdapterView>(list).PerformItemClick(row), list + " has no row " + row);
-			DeviceHost.RunPending();
 		}
 
 		bool Shown(string id) { return DeviceHost.Find(id) != null; }
@@ -237,7 +229,7 @@ namespace IxveTor.Tests
 			Assert.Equal("La casa de Rosa", Text("CalceGallery"));
 			phone.Tap("btnBackImgGallery");
 			Assert.Equal("abuela.png", Picture(phone.View<ImageView>("GalleryImageView")));
-			Item("GalleryList", 0);
+			phone.Item("GalleryList", 0);
 			Assert.Equal("casa.png", Picture(phone.View<ImageView>("GalleryImageView")));
 
 			phone.Tap("closeGallery");

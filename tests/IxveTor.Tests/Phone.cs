@@ -54,6 +54,28 @@ namespace IxveTor.Tests
 
 		public void Type(string id, string text) { View<EditText>(id).Text = text; }
 
+		/// <summary>Taps a row of a list and lets the app act on it.</summary>
+		public void Item(string list, int row)
+		{
+			Assert.True(View<AdapterView>(list).PerformItemClick(row), list + " has no row " + row);
+			DeviceHost.RunPending();
+		}
+
+		/// <summary>Opens the home screen's first book in its chapter list.</summary>
+		public void OpenBook()
+		{
+			Item("ListaLibros", 0);
+			Assert.IsType<IxveTor.Activities.ChapterListActivity>(Current);
+		}
+
+		/// <summary>Opens a topic of a chapter from the chapter list in the reader that shows it.</summary>
+		public void OpenTopic<T>(int chapter, int topic) where T : Activity
+		{
+			Item("listView", chapter);
+			Item("TopicListView", topic);
+			Assert.IsType<T>(Current);
+		}
+
 		public void Press(string button) { Assert.True(Dialog.Press(button), "no button " + button); }
 
 		public void Wait() { Assert.True(DeviceHost.WaitIdle(30000), "the app stayed busy"); }

@@ -23,14 +23,6 @@ namespace IxveTor.Tests
 
 		public void Dispose() { phone.Dispose(); }
 
-		void Read(int chapter, int topic)
-		{
-			phone.View<ListView>("listView").PerformItemClick(chapter);
-			phone.View<ListView>("TopicListView").PerformItemClick(topic);
-			DeviceHost.RunPending();
-			Assert.IsType<ReadScienceBook>(phone.Current);
-		}
-
 		/// <summary>Opens the fly-out and taps one of its buttons.</summary>
 		void Menu(string button)
 		{
@@ -44,7 +36,7 @@ namespace IxveTor.Tests
 		public void PagingShowsEachPageInItsStyleAndRollsIntoTheNextChapterAndBack()
 		{
 			string[] pages = { "AperturaPage", "regularlayout", "LabsPage", "ScientificPage", "TrabajoEnEquipo", "Convergente", "PonderPage", "ActividadesFinalesPage", "regularlayout" };
-			Read(0, 0);
+			phone.OpenTopic<ReadScienceBook>(0, 0);
 			Assert.Equal("La vida", Text("AperturaPageTitleEditTxt"));
 
 			foreach (string page in pages.Skip(1))
@@ -60,7 +52,7 @@ namespace IxveTor.Tests
 		[Fact]
 		public void ANoteIsRefusedEmptyThenAddedEditedAndDeletedInTheProfile()
 		{
-			Read(0, 1);
+			phone.OpenTopic<ReadScienceBook>(0, 1);
 			Menu("makeANoteBtn");
 			Assert.Equal("no hay Anotaciones", phone.Dialog.Title);
 			phone.Press("Agregar anotacion");
@@ -93,7 +85,7 @@ namespace IxveTor.Tests
 		[Fact]
 		public void ABookmarkTogglesOnAndOffAndItsListRowReopensItsPage()
 		{
-			Read(0, 2);
+			phone.OpenTopic<ReadScienceBook>(0, 2);
 			phone.Tap("imageBookMarkadd");
 			Assert.Equal("Bookmark agregado", DeviceHost.Toasts.Last());
 			Bookmarks mark = Assert.Single(phone.SavedProfiles()[0].lstMyBookmarks);
@@ -105,8 +97,7 @@ namespace IxveTor.Tests
 			phone.Tap("imageBookMarkadd");
 			phone.Tap("btnNextPage");
 			Menu("createBkBtn");
-			phone.View<ListView>("mainbookmarklistview").PerformItemClick(0);
-			DeviceHost.RunPending();
+			phone.Item("mainbookmarklistview", 0);
 			Assert.Equal("Observa células", Text("LabLetter"));
 			Assert.NotNull(phone.View<ImageView>("imageBookMarked"));
 		}
@@ -114,7 +105,7 @@ namespace IxveTor.Tests
 		[Fact]
 		public void TheFontSizeCyclesAndTheReaderReopensOnItsPage()
 		{
-			Read(0, 1);
+			phone.OpenTopic<ReadScienceBook>(0, 1);
 			foreach (int size in new[] { 19, 21, 17 })
 			{
 				var reader = phone.Current;
@@ -128,7 +119,7 @@ namespace IxveTor.Tests
 		[Fact]
 		public void TheFullScreenGalleryStepsOnFromTheImageTapped()
 		{
-			Read(0, 1);
+			phone.OpenTopic<ReadScienceBook>(0, 1);
 			phone.Tap("imgrighttop");
 			DeviceHost.RunPending();
 			Assert.IsType<GalleryActivity>(phone.Current);

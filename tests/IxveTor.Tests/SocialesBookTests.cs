@@ -32,12 +32,8 @@ namespace IxveTor.Tests
 			phone.Download(Activity1.ActiveProfile.lstMyBookMetadata.ToList().FindIndex(b => b.Title == title), user, password);
 			phone.Press("OK");
 			DeviceHost.Back();
-			foreach (var (list, row) in new[] { ("ListaLibros", 0), ("listView", 0), ("TopicListView", topic) })
-			{
-				phone.View<ListView>(list).PerformItemClick(row);
-				DeviceHost.RunPending();
-			}
-			Assert.IsType<SocialesBook>(phone.Current);
+			phone.OpenBook();
+			phone.OpenTopic<SocialesBook>(0, topic);
 		}
 
 		string Template() { return Templates.Single(t => phone.View<View>(t) != null); }
