@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
 using Android.Host;
 using Android.Widget;
 using IxveTor.Activities;
@@ -23,11 +21,7 @@ namespace IxveTor.Tests
 			profile.lstMyAgenda.Add(new Agenda(0, "Examen", "Capítulo 1", "Ciencias", "3/10/2026 8:00 AM", "3/10/2026 9:00 AM", "Salón 4", false));
 			profile.lstMyAgenda.Add(new Agenda(1, "Excursión", "Museo", "EstudiosSociales", "4/10/2026", "-", "Centro", true));
 			profile.lstMyAgenda.Add(new Agenda(2, "Dictado", "Lección 3", "Espanol", "5/10/2026 10:00 AM", "5/10/2026 11:00 AM", "Salón 2", false));
-			Directory.CreateDirectory(phone.ValreTra);
-			using (var writer = new StreamWriter(Path.Combine(phone.ValreTra, "Profiles.xml")))
-				new XmlSerializer(typeof(List<Profile>)).Serialize(writer, new List<Profile> { profile });
-			phone.Start();
-			phone.Tap("button3");
+			phone.Enter(profile);
 			phone.Tap("bttnCalendar");
 		}
 

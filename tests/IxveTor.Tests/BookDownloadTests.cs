@@ -18,21 +18,12 @@ namespace IxveTor.Tests
 		public BookDownloadTests()
 		{
 			data = Path.Combine(phone.Storage, "service");
-			Copy(PortalServer.Server.DefaultDataFolder, data);
+			Phone.Copy(PortalServer.Server.DefaultDataFolder, data);
 			server = phone.StartPortal(data);
 			phone.OpenBookManager("ana", "secreto");
 		}
 
 		public void Dispose() { phone.Dispose(); }
-
-		static void Copy(string from, string to)
-		{
-			foreach (string folder in Directory.GetDirectories(from, "*", SearchOption.AllDirectories))
-				Directory.CreateDirectory(folder.Replace(from, to));
-			Directory.CreateDirectory(to);
-			foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
-				File.Copy(file, file.Replace(from, to));
-		}
 
 		string Xml { get { return Path.Combine(phone.ValreTra, Textbook); } }
 		string Assets { get { return Path.Combine(phone.ValreTra, Textbook.Replace("/XML/", "/Assets/")); } }

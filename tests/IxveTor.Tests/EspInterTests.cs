@@ -1,8 +1,4 @@
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Xml.Linq;
-using System.Xml.Serialization;
 using Android.Content;
 using Android.Host;
 using Android.Views;
@@ -27,27 +23,10 @@ namespace IxveTor.Tests
 		/// profile and opens the topic from the chapter list.</summary>
 		void Open(string folder, string location, int chapter, int topic)
 		{
-			string sample = Path.Combine(PortalServer.Server.DefaultDataFolder, "books", folder);
-			string xml = Path.Combine(phone.ValreTra, location);
-			Directory.CreateDirectory(xml);
-			foreach (string file in Directory.GetFiles(Path.Combine(sample, "XML")))
-				File.Copy(file, Path.Combine(xml, Path.GetFileName(file)));
-			foreach (string assets in Directory.GetDirectories(Path.Combine(sample, "Assets")))
-			{
-				string to = Path.Combine(phone.ValreTra, location.Replace("/XML/", "/Assets/"), int.Parse(Path.GetFileName(assets)).ToString());
-				Directory.CreateDirectory(to);
-				foreach (string file in Directory.GetFiles(assets))
-					File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
-			}
-			var chapters = XDocument.Load(Path.Combine(sample, "BookMetadata.xml")).Descendants("ChapterInfo")
-				.Select(c => new ChapterInfo(c.Element("ChapterName").Value, c.Descendants("string").Select(s => s.Value).ToList())).ToList();
+			phone.PutBook(folder, location);
 			var profile = new Profile { Id = 7, UserName = "ana", FullName = "Ana", Avatar = "3", Grade = 5, ParentType = 1, SchoolCity = 1, Gender = "F" };
-			profile.lstMyBookMetadata.Add(new BookMetadata("978-5", "Español 5", "", "Español", "ms-appdata:///local/" + location, "", chapters, 5, "Libro"));
-			using (var writer = new StreamWriter(Path.Combine(phone.ValreTra, "Profiles.xml")))
-				new XmlSerializer(typeof(List<Profile>)).Serialize(writer, new List<Profile> { profile });
-
-			phone.Start();
-			phone.Tap("button3");
+			profile.lstMyBookMetadata.Add(new BookMetadata("978-5", "Español 5", "", "Español", "ms-appdata:///local/" + location, "", Phone.SampleChapters(folder), 5, "Libro"));
+			phone.Enter(profile);
 			phone.OpenBook();
 			phone.OpenTopic<EspInter>(chapter, topic);
 		}

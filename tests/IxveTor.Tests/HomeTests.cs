@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
 using Android.Host;
 using Android.Widget;
 using IxveTor.Activities;
@@ -21,27 +19,16 @@ namespace IxveTor.Tests
 		public HomeTests()
 		{
 			var profile = new Profile { Id = 7, UserName = "ana", FullName = "Ana", LastName = "Ruiz", Avatar = "3", Grade = 5, ParentType = 1, SchoolCity = 1, Gender = "F" };
-			profile.lstMyBookMetadata.Add(Book(1, "Matemáticas 5", "Books/XML/Matematicas/G5/Esp/Texto/Libro/"));
-			profile.lstMyBookMetadata.Add(Book(2, "Ciencias 5", Downloaded));
+			profile.lstMyBookMetadata.Add(Phone.Book(1, "Matemáticas 5", "Ciencias", "Books/XML/Matematicas/G5/Esp/Texto/Libro/", "Los seres vivos", "La célula"));
+			profile.lstMyBookMetadata.Add(Phone.Book(2, "Ciencias 5", "Ciencias", Downloaded, "Los seres vivos", "La célula"));
 			profile.lstMyAgenda.Add(new Agenda(0, "Examen", "Capítulo 1", "Ciencias", "3/10/2026 8:00:00 AM", "3/10/2026 9:00:00 AM", "Salón 4", false));
 			profile.lstMyAssignments.Add(new Assignment(0, "Ensayo", "Ensayo", "Mi familia", "Espanol", "3/12/2026 8:00:00 AM", "Media"));
 			profile.lstMyAnnotations.Add(new Annotation(0, "Las células forman tejidos", "Repaso", "Ciencias 5", "978-1", 1, 2, "", "La célula"));
-			Directory.CreateDirectory(phone.ValreTra);
-			using (var writer = new StreamWriter(Path.Combine(phone.ValreTra, "Profiles.xml")))
-				new XmlSerializer(typeof(List<Profile>)).Serialize(writer, new List<Profile> { profile });
 			string book = Path.Combine(phone.ValreTra, Downloaded);
 			Directory.CreateDirectory(book);
 			File.Copy(Path.Combine(AppContext.BaseDirectory, "Data", "01.xml"), Path.Combine(book, "01.xml"));
 			Directory.CreateDirectory(Path.Combine(phone.ValreTra, Downloaded.Replace("/XML/", "/Assets/"), "1"));
-
-			phone.Start();
-			phone.Tap("button3");
-		}
-
-		static BookMetadata Book(int id, string title, string location)
-		{
-			var chapters = new List<ChapterInfo> { new ChapterInfo("Capítulo 1", new List<string> { "Los seres vivos", "La célula" }) };
-			return new BookMetadata("978-" + id, title, "", "Ciencias", "ms-appdata:///local/" + location, "", chapters, id, "Libro") { NumberOfChapters = 1 };
+			phone.Enter(profile);
 		}
 
 		public void Dispose() { phone.Dispose(); }

@@ -1,9 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Xml.Linq;
-using System.Xml.Serialization;
 using Android.Content;
 using Android.Host;
 using Android.Views;
@@ -28,27 +24,10 @@ namespace IxveTor.Tests
 		/// the profile and opens the topic from the chapter list.</summary>
 		void Open(string location, int chapter, int topic)
 		{
-			string sample = Path.Combine(PortalServer.Server.DefaultDataFolder, "books", "ingles5");
-			string xml = Path.Combine(phone.ValreTra, location);
-			Directory.CreateDirectory(xml);
-			foreach (string file in Directory.GetFiles(Path.Combine(sample, "XML")))
-				File.Copy(file, Path.Combine(xml, Path.GetFileName(file)));
-			foreach (string folder in Directory.GetDirectories(Path.Combine(sample, "Assets")))
-			{
-				string assets = Path.Combine(phone.ValreTra, location.Replace("/XML/", "/Assets/"), int.Parse(Path.GetFileName(folder)).ToString());
-				Directory.CreateDirectory(assets);
-				foreach (string file in Directory.GetFiles(folder))
-					File.Copy(file, Path.Combine(assets, Path.GetFileName(file)));
-			}
-			var chapters = XDocument.Load(Path.Combine(sample, "BookMetadata.xml")).Descendants("ChapterInfo")
-				.Select(c => new ChapterInfo(c.Element("ChapterName").Value, c.Descendants("string").Select(s => s.Value).ToList())).ToList();
+			phone.PutBook("ingles5", location);
 			var profile = new Profile { Id = 7, UserName = "ana", FullName = "Ana", Avatar = "3", Grade = 5, ParentType = 1, SchoolCity = 1, Gender = "F" };
-			profile.lstMyBookMetadata.Add(new BookMetadata("978-6", "English 5", "", "English", "ms-appdata:///local/" + location, "", chapters, 6, "Libro"));
-			using (var writer = new StreamWriter(Path.Combine(phone.ValreTra, "Profiles.xml")))
-				new XmlSerializer(typeof(List<Profile>)).Serialize(writer, new List<Profile> { profile });
-
-			phone.Start();
-			phone.Tap("button3");
+			profile.lstMyBookMetadata.Add(new BookMetadata("978-6", "English 5", "", "English", "ms-appdata:///local/" + location, "", Phone.SampleChapters("ingles5"), 6, "Libro"));
+			phone.Enter(profile);
 			phone.OpenBook();
 			phone.OpenTopic<Ingles>(chapter, topic);
 		}

@@ -1,8 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
 using Android.Host;
 using Android.Widget;
 using IxveTor.Activities;
@@ -21,11 +18,7 @@ namespace IxveTor.Tests
 			var profile = new Profile { Id = 7, UserName = "ana", FullName = "Ana", Avatar = "1" };
 			foreach (var (title, text) in new[] { ("Repaso", "Los seres vivos"), ("Células", "La célula"), ("Tejidos", "Forman órganos") })
 				profile.lstMyAnnotations.Add(new Annotation(profile.lstMyAnnotations.Count, text, title, "Ciencias 5", "978-1", 1, 1, "", "A"));
-			Directory.CreateDirectory(phone.ValreTra);
-			using (var writer = new StreamWriter(Path.Combine(phone.ValreTra, "Profiles.xml")))
-				new XmlSerializer(typeof(List<Profile>)).Serialize(writer, new List<Profile> { profile });
-			phone.Start();
-			phone.Tap("button3");
+			phone.Enter(profile);
 		}
 
 		public void Dispose() { phone.Dispose(); }

@@ -31,29 +31,12 @@ namespace IxveTor.Tests
 			using (var reader = new StreamReader(Path.Combine(books, folder, "BookMetadata.xml")))
 				book = (BookMetadata)new XmlSerializer(typeof(BookMetadata)).Deserialize(reader);
 			foreach (string location in new[] { "Para Crecer/Esp/G5/Texto/Libro", book.BookLocation.Replace("ms-appdata:///local/Books/XML/", "").TrimEnd('/') }.Distinct())
-			{
-				Copy(Path.Combine(books, "paracrecer5", "XML"), Path.Combine(phone.ValreTra, "Books", "XML", location));
-				foreach (string chapter in Directory.GetDirectories(Path.Combine(books, "paracrecer5", "Assets")))
-					Copy(chapter, Path.Combine(phone.ValreTra, "Books", "Assets", location, Path.GetFileName(chapter).TrimStart('0')));
-			}
+				phone.PutBook("paracrecer5", "Books/XML/" + location);
 			var profile = new Profile { Id = 7, UserName = "ana", FullName = "Ana", LastName = "Ruiz", Avatar = "3", Grade = 5, UserType = userType };
 			profile.lstMyBookMetadata.Add(book);
-			using (var writer = new StreamWriter(Path.Combine(phone.ValreTra, "Profiles.xml")))
-				new XmlSerializer(typeof(List<Profile>)).Serialize(writer, new List<Profile> { profile });
-
-			phone.Start();
-			phone.Tap("button3");
+			phone.Enter(profile);
 			phone.OpenBook();
 			phone.OpenTopic<ReadParaCrecer>(0, topic);
-		}
-
-		static void Copy(string from, string to)
-		{
-			Directory.CreateDirectory(to);
-			foreach (string file in Directory.GetFiles(from))
-				File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
-			foreach (string folder in Directory.GetDirectories(from))
-				Copy(folder, Path.Combine(to, Path.GetFileName(folder)));
 		}
 
 		bool Shown(string id) { return DeviceHost.Find(id) != null; }

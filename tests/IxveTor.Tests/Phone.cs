@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Linq;
 using System.Xml.Serialization;
 using Android.App;
 using Android.Host;
@@ -35,6 +36,51 @@ namespace IxveTor.Tests
 		public string ValreTra { get { return Path.Combine(Storage, ".ValreTra"); } }
 
 		public void Start() { DeviceHost.Start(typeof(Activity1).Assembly); }
+
+		/// <summary>Saves the profile as the only one in Profiles.xml, starts the app and enters the
+		/// profile from the launcher.</summary>
+		public void Enter(Profile profile)
+		{
+			Directory.CreateDirectory(ValreTra);
+			using (var writer = new StreamWriter(Path.Combine(ValreTra, "Profiles.xml")))
+				new XmlSerializer(typeof(List<Profile>)).Serialize(writer, new List<Profile> { profile });
+			Start();
+			Tap("button3");
+		}
+
+		/// <summary>Puts a sample book of the service's data folder on the phone as the download leaves it:
+		/// its chapter files at the location, each chapter's assets under the chapter's number beside them.</summary>
+		public void PutBook(string folder, string location)
+		{
+			string sample = Path.Combine(PortalServer.Server.DefaultDataFolder, "books", folder);
+			Copy(Path.Combine(sample, "XML"), Path.Combine(ValreTra, location));
+			foreach (string chapter in Directory.GetDirectories(Path.Combine(sample, "Assets")))
+				Copy(chapter, Path.Combine(ValreTra, location.Replace("/XML/", "/Assets/"), int.Parse(Path.GetFileName(chapter)).ToString()));
+		}
+
+		/// <summary>The chapters and their topics that a sample book's metadata lists.</summary>
+		public static List<ChapterInfo> SampleChapters(string folder)
+		{
+			return XDocument.Load(Path.Combine(PortalServer.Server.DefaultDataFolder, "books", folder, "BookMetadata.xml")).Descendants("ChapterInfo")
+				.Select(c => new ChapterInfo(c.Element("ChapterName").Value, c.Descendants("string").Select(s => s.Value).ToList())).ToList();
+		}
+
+		/// <summary>A book of one chapter with those topics, for a saved profile.</summary>
+		public static BookMetadata Book(int id, string title, string course, string location, params string[] topics)
+		{
+			var chapters = new List<ChapterInfo> { new ChapterInfo("Capítulo 1", topics.ToList()) };
+			return new BookMetadata("978-" + id, title, "", course, "ms-appdata:///local/" + location, "", chapters, id, "Libro") { NumberOfChapters = 1 };
+		}
+
+		/// <summary>Copies a folder with all that it holds.</summary>
+		public static void Copy(string from, string to)
+		{
+			Directory.CreateDirectory(to);
+			foreach (string file in Directory.GetFiles(from))
+				File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+			foreach (string folder in Directory.GetDirectories(from))
+				Copy(folder, Path.Combine(to, Path.GetFileName(folder)));
+		}
 
 		/// <summary>Starts the publisher's service stand-in in-process on a free port (on its own data,
 		/// or on a copy in that folder) and points the app at it; Dispose stops it.</summary>

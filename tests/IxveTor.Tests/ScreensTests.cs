@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
 using Android.App;
 using Android.Content;
 using Android.Host;
@@ -25,21 +24,11 @@ namespace IxveTor.Tests
 		public ScreensTests()
 		{
 			var profile = new Profile { Id = 7, UserName = "ana", FullName = "Ana", LastName = "Ruiz", Avatar = "3", Grade = 5 };
-			profile.lstMyBookMetadata.Add(Book(1, "Ciencias 5", "Ciencias", Science, "Los seres vivos", "La célula"));
-			profile.lstMyBookMetadata.Add(Book(2, "Para Crecer 4", "Espanol", "Books/XML/Para Crecer/Espanol/G4/Esp/Libro/", "Lo que se", "Leo y aprendo"));
+			profile.lstMyBookMetadata.Add(Phone.Book(1, "Ciencias 5", "Ciencias", Science, "Los seres vivos", "La célula"));
+			profile.lstMyBookMetadata.Add(Phone.Book(2, "Para Crecer 4", "Espanol", "Books/XML/Para Crecer/Espanol/G4/Esp/Libro/", "Lo que se", "Leo y aprendo"));
 			profile.lstMyAssignments.Add(new Assignment(0, "Ensayo", "Ensayo", "Mi familia", "Espanol", "3/ Marzo/ 2030  1:05 PM", "Media"));
 			profile.lstMyAnnotations.Add(new Annotation(0, "Las células forman tejidos", "Repaso", "Ciencias 5", "978-1", 1, 2, "", "La célula"));
-			Directory.CreateDirectory(phone.ValreTra);
-			using (var writer = new StreamWriter(Path.Combine(phone.ValreTra, "Profiles.xml")))
-				new XmlSerializer(typeof(List<Profile>)).Serialize(writer, new List<Profile> { profile });
-			phone.Start();
-			phone.Tap("button3");
-		}
-
-		static BookMetadata Book(int id, string title, string course, string location, params string[] topics)
-		{
-			var chapters = new List<ChapterInfo> { new ChapterInfo("Capítulo 1", topics.ToList()) };
-			return new BookMetadata("978-" + id, title, "", course, "ms-appdata:///local/" + location, "", chapters, id, "Libro") { NumberOfChapters = 1 };
+			phone.Enter(profile);
 		}
 
 		public void Dispose() { phone.Dispose(); }
@@ -65,10 +54,7 @@ namespace IxveTor.Tests
 		[Fact]
 		public void MainLoadedListsTheBooksAndOpensAScienceBookInItsReader()
 		{
-			string book = Path.Combine(phone.ValreTra, Science);
-			Directory.CreateDirectory(book);
-			foreach (string file in Directory.GetFiles(Path.Combine(PortalServer.Server.DefaultDataFolder, "books", "ciencias5", "XML")))
-				File.Copy(file, Path.Combine(book, Path.GetFileName(file)));
+			Phone.Copy(Path.Combine(PortalServer.Server.DefaultDataFolder, "books", "ciencias5", "XML"), Path.Combine(phone.ValreTra, Science));
 			Launch<MainLoadedActivity>();
 			ListView list = ((ListActivity)phone.Current).ListView;
 			Assert.Equal(new[] { "Ciencias 5", "Para Crecer 4" }, list.Rows().Select(r => ((TextView)r).Text));
@@ -130,9 +116,7 @@ namespace IxveTor.Tests
 		{
 			string from = Path.Combine(PortalServer.Server.DefaultDataFolder, "books", "ciencias5", "Assets", "01", "Intro", "PF");
 			string to = Path.Combine(phone.ValreTra, "Books/Assets/Ciencias/G5/Esp/Texto/Libro/1/Intro/PF");
-			Directory.CreateDirectory(to);
-			foreach (string file in Directory.GetFiles(from))
-				File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+			Phone.Copy(from, to);
 			phone.Start();
 			var intent = new Intent(phone.Current, typeof(AllApendicesActivity)).PutExtra("BookLocation", Path.Combine(to, "Apendices.xml"));
 			phone.Current.StartActivity(intent);

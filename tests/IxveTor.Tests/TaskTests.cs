@@ -1,8 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
 using Android.Host;
 using Android.Views;
 using Android.Widget;
@@ -23,11 +20,7 @@ namespace IxveTor.Tests
 			var profile = new Profile { Id = 7, UserName = "ana", FullName = "Ana", LastName = "Ruiz", Avatar = "3", Grade = 5 };
 			profile.lstMyAssignments.Add(new Assignment(0, "Ensayo", "Ensayo", "Mi familia", "Espanol", "3/ Marzo/ 2030  1:05 PM", "Media"));
 			profile.lstMyAssignments.Add(new Assignment(1, "Examen", "Examen", "Capitulo 2", "Ciencias", "10/ Mayo/ 2030  8:00 AM", "Alta"));
-			Directory.CreateDirectory(phone.ValreTra);
-			using (var writer = new StreamWriter(Path.Combine(phone.ValreTra, "Profiles.xml")))
-				new XmlSerializer(typeof(List<Profile>)).Serialize(writer, new List<Profile> { profile });
-			phone.Start();
-			phone.Tap("button3");
+			phone.Enter(profile);
 			phone.Tap("bttnTasks");
 		}
 
