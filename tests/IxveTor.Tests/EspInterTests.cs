@@ -31,12 +31,6 @@ namespace IxveTor.Tests
 			phone.OpenTopic<EspInter>(chapter, topic);
 		}
 
-		/// <summary>The texts shown inside a view, depth first.</summary>
-		string[] Texts(string id)
-		{
-			return DeviceHost.Visible(phone.View<View>(id)).OfType<TextView>().Select(t => t.Text).ToArray();
-		}
-
 		string[] Buttons()
 		{
 			return new[] { "btn1", "btn2", "btn3", "btn4", "btn5" }.Select(b => phone.View<Button>(b)?.Text).ToArray();
@@ -76,20 +70,20 @@ namespace IxveTor.Tests
 			Open("espanol5", Student, 0, 2);
 			Assert.Equal(new[] { "Recuerdo", "Infiero", "Relaciono", "Imagino", "Opino" }, Buttons());
 			phone.Tap("btn2");
-			Assert.Equal(new[] { "Infiero", "¿Por qué se quedó en la isla?" }, Texts("paginaDer"));
+			Assert.Equal(new[] { "Infiero", "¿Por qué se quedó en la isla?" }, phone.Texts("paginaDer"));
 			phone.Tap("btn5");
-			Assert.Equal(new[] { "Opino", "¿Te gustó la leyenda?" }, Texts("paginaDer"));
+			Assert.Equal(new[] { "Opino", "¿Te gustó la leyenda?" }, phone.Texts("paginaDer"));
 
 			DeviceHost.Back();
 			phone.Item("TopicListView", 7);
 			Assert.Equal(new[] { "Mi leyenda", "Reviso", "¿CÓMO LO ESCRIBO?", null, null }, Buttons());
 			phone.Tap("btn3");
-			Assert.Equal(new[] { "Planifico", "Elige un animal y un lugar." }, Texts("paginaDer"));
+			Assert.Equal(new[] { "Planifico", "Elige un animal y un lugar." }, phone.Texts("paginaDer"));
 
 			phone.Tap("btnNext");
 			Assert.Equal(new[] { "Escucho", "Hablo", null, null, null }, Buttons());
 			phone.Tap("btn1");
-			Assert.Equal("Escucha la leyenda que cuenta tu compañero.", Texts("paginaDer")[1]);
+			Assert.Equal("Escucha la leyenda que cuenta tu compañero.", phone.Texts("paginaDer")[1]);
 		}
 
 		[Fact]
@@ -98,13 +92,13 @@ namespace IxveTor.Tests
 			Open("espanol5", Student, 0, 1);
 			Assert.Equal(new[] { "Antes de leer", "Mientras lees", "Después de leer", "Conoce al autor", "Glosario" }, Buttons());
 			phone.Tap("previousleotext");
-			Assert.Equal(new[] { "El coquí (parte 2)", "Desde entonces, el coquí canta cada noche." }, Texts("linear21"));
+			Assert.Equal(new[] { "El coquí (parte 2)", "Desde entonces, el coquí canta cada noche." }, phone.Texts("linear21"));
 			Assert.Equal("2 de 2", phone.View<TextView>("textleopage").Text);
 			phone.Tap("btn6");
-			Assert.Equal(new[] { "¿Por qué canta de noche?" }, Texts("linear21"));
+			Assert.Equal(new[] { "¿Por qué canta de noche?" }, phone.Texts("linear21"));
 			phone.Tap("btn6");
 			Assert.Equal("1 de 2", phone.View<TextView>("textleopage").Text);
-			Assert.Equal("El coquí (parte 1)", Texts("linear21")[0]);
+			Assert.Equal("El coquí (parte 1)", phone.Texts("linear21")[0]);
 
 			phone.Tap("btn1");
 			Assert.Equal("¿Qué sabes del coquí?", phone.View<TextView>("txtSuperiorInterpretoElTexto").Text);
@@ -150,7 +144,7 @@ namespace IxveTor.Tests
 			Assert.Null(phone.View<View>("GuiasMaestro"));
 
 			phone.Tap("BtnMaestroEsp");
-			Assert.Equal(new[] { "Guía de Maestro", "Inicio", "Desarrollo" }, Texts("GuiasMaestro"));
+			Assert.Equal(new[] { "Guía de Maestro", "Inicio", "Desarrollo" }, phone.Texts("GuiasMaestro"));
 			phone.Tap("InitialBtn");
 			Assert.Equal("Pregunte qué leyendas conocen.", phone.View<TextView>("InitialTxt").Text);
 
@@ -158,7 +152,7 @@ namespace IxveTor.Tests
 			Assert.Null(phone.View<View>("GuiasMaestro"));
 			phone.Tap("btnNext");
 			phone.Tap("BtnMaestroEsp");
-			Assert.Equal(new[] { "Guía de Maestro", "Inicio", "Desarrollo", "Cierre" }, Texts("GuiasMaestro"));
+			Assert.Equal(new[] { "Guía de Maestro", "Inicio", "Desarrollo", "Cierre" }, phone.Texts("GuiasMaestro"));
 		}
 	}
 }

@@ -34,12 +34,6 @@ namespace IxveTor.Tests
 
 		string Title { get { return phone.View<TextView>("textTitles").Text; } }
 
-		/// <summary>The texts shown inside a view, depth first.</summary>
-		string[] Texts(string id)
-		{
-			return DeviceHost.Visible(phone.View<View>(id)).OfType<TextView>().Select(t => t.Text).ToArray();
-		}
-
 		[Fact]
 		public void PagingGoesOnIntoTheNextChapterAndBackToThePreviousOnesLastPage()
 		{
@@ -52,7 +46,7 @@ namespace IxveTor.Tests
 			Assert.Contains("Next 2", DeviceHost.Toasts);
 			phone.Tap("btnNext");
 			Assert.Equal("A. My family", Title);
-			Assert.Equal(new[] { "My, your, his, her", "This is my mother. That is her brother." }, Texts("ContentLayout"));
+			Assert.Equal(new[] { "My, your, his, her", "This is my mother. That is her brother." }, phone.Texts("ContentLayout"));
 			phone.Tap("btnNext");
 			Assert.Equal("A. My family", Title);
 
@@ -79,9 +73,9 @@ namespace IxveTor.Tests
 			phone.Tap("btnNext");
 			Assert.Null(phone.View<View>("btn4"));
 			phone.Tap("btn3");
-			Assert.Equal(new[] { "Practice", "Write three sentences with am, is and are." }, Texts("layout1"));
+			Assert.Equal(new[] { "Practice", "Write three sentences with am, is and are." }, phone.Texts("layout1"));
 			phone.Tap("btn2");
-			Assert.Equal(new[] { "Short forms", "I'm, you're, he's, she's." }, Texts("layout1"));
+			Assert.Equal(new[] { "Short forms", "I'm, you're, he's, she's." }, phone.Texts("layout1"));
 		}
 
 		[Fact]
@@ -90,15 +84,15 @@ namespace IxveTor.Tests
 			Open(Student, 0, 0);
 
 			phone.Tap("btn6");
-			Assert.Equal(new[] { "Think: who helps whom in the story?" }, Texts("ContentLayout"));
+			Assert.Equal(new[] { "Think: who helps whom in the story?" }, phone.Texts("ContentLayout"));
 			phone.Tap("btn6");
-			Assert.Equal("The lion and the mouse", Texts("ContentLayout")[0]);
+			Assert.Equal("The lion and the mouse", phone.Texts("ContentLayout")[0]);
 
 			phone.Tap("btnNext");
 			Assert.Null(phone.View<View>("btn6"));
 			phone.Tap("btnBack");
 			phone.Tap("btn6");
-			Assert.Equal(new[] { "Think: who helps whom in the story?" }, Texts("ContentLayout"));
+			Assert.Equal(new[] { "Think: who helps whom in the story?" }, phone.Texts("ContentLayout"));
 		}
 
 		[Fact]
@@ -132,7 +126,7 @@ namespace IxveTor.Tests
 			Assert.Null(phone.View<View>("guiasmaestro"));
 
 			phone.Tap("btnMaestroEsp");
-			Assert.Equal(new[] { "Guía de Maestro", "Before reading", "While reading" }, Texts("guiasmaestro"));
+			Assert.Equal(new[] { "Guía de Maestro", "Before reading", "While reading" }, phone.Texts("guiasmaestro"));
 			phone.Tap("InitialBtn");
 			Assert.Equal("Ask what a fable is.", phone.View<TextView>("InitialTxt").Text);
 
@@ -140,7 +134,7 @@ namespace IxveTor.Tests
 			Assert.Null(phone.View<View>("guiasmaestro"));
 			phone.Tap("btnNext");
 			phone.Tap("btnMaestroEsp");
-			Assert.Equal(new[] { "Guía de Maestro", "Warm up" }, Texts("guiasmaestro"));
+			Assert.Equal(new[] { "Guía de Maestro", "Warm up" }, phone.Texts("guiasmaestro"));
 		}
 	}
 }

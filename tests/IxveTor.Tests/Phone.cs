@@ -168,6 +168,12 @@ namespace IxveTor.Tests
 
 		public AlertDialog Dialog { get { return (AlertDialog)DeviceHost.OpenDialog; } }
 
+		/// <summary>The texts shown inside a view, depth first.</summary>
+		public string[] Texts(string id)
+		{
+			return DeviceHost.Visible(View<View>(id)).OfType<TextView>().Select(t => t.Text).ToArray();
+		}
+
 		public string[] SpinnerItems(string id)
 		{
 			var spinner = View<Spinner>(id);
