@@ -17,7 +17,6 @@ namespace IxveTor.Tests
 		public ScienceBookTests()
 		{
 			phone.StartPortal();
-			MainLoadedActivity.currentFontSize = 17;
 			ChapterListTests.OpenFirstBook(phone, "ana", "secreto");
 		}
 
