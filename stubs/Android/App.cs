@@ -243,6 +243,13 @@ namespace Android.App
 			}
 			dialog.Show();
 		}
+
+		/// <summary>Forgets the managed dialog of that id, dismissing it if shown; the next ShowDialog makes it again.</summary>
+		public void RemoveDialog(int id)
+		{
+			if (managedDialogs.Remove(id, out Dialog dialog))
+				dialog.Dismiss();
+		}
 	}
 
 	public class ListActivity : Activity

@@ -60,6 +60,19 @@ namespace IxveTor.Tests
 		}
 
 		[Fact]
+		public void EachTryOfAVisitShowsItsOwnMessage()
+		{
+			phone.Download(0, "ana", "");
+			Assert.Equal("username or password are empty", phone.Dialog.Message);
+			phone.Press("OK");
+			phone.Download(0, "ana", "secreto");
+			Assert.Equal("All files has been downloaded", phone.Dialog.Message);
+			phone.Press("OK");
+			phone.Download(1, "ana", "");
+			Assert.Equal("username or password are empty", phone.Dialog.Message);
+		}
+
+		[Fact]
 		public void AFileThatFailsToDownloadIsToldAndNothingOfTheBookStays()
 		{
 			File.Delete(Path.Combine(data, "books/ciencias5/XML/02.xml"));

@@ -91,6 +91,18 @@ namespace IxveTor.Tests
 		}
 
 		[Fact]
+		public void TheMathGlossaryShowsAWordsPicture()
+		{
+			phone.LookUpAndDownload("ana", "secreto", 2);
+			phone.OpenBook();
+
+			phone.Tap("btnGlossary");
+			phone.View<ListView>("txtAlphabeticalIndex").PerformItemClick(3);
+
+			Assert.Equal(new[] { "triangulo.png | triángulo | " }, Rows(phone, "GlosaryListView"));
+		}
+
+		[Fact]
 		public void AStudentGetsTheStudentLetter()
 		{
 			OpenFirstBook(phone, "ana", "secreto");

@@ -219,6 +219,7 @@ namespace IxveTor.Activities
                     }
                 
                     dialogMessage = "All files has been downloaded";
+                    RemoveDialog(DialogLongMessage);
                     ShowDialog(DialogLongMessage);
                     title.Visibility = ViewStates.Gone;
                     title2.Visibility = ViewStates.Gone;
@@ -246,6 +247,7 @@ namespace IxveTor.Activities
                         Directory.Delete(basePath, true);
 
                         dialogMessage = message;
+                        RemoveDialog(DialogLongMessage);
                         ShowDialog(DialogLongMessage);
 
                     });
@@ -511,6 +513,7 @@ namespace IxveTor.Activities
                      else
                      {
                          dialogMessage = "username or password are empty";
+                         RemoveDialog(DialogLongMessage);
                          ShowDialog(DialogLongMessage);
                      }
 
@@ -542,8 +545,8 @@ namespace IxveTor.Activities
  
 
         /// <summary>
-        /// Android caches the dialog it creates for each id, so later ShowDialog calls may show the
-        /// first message again.
+        /// Android caches the dialog it creates for each id, so each caller removes it before
+        /// ShowDialog to have it made again with the message just set.
         /// </summary>
         protected override Dialog OnCreateDialog(int id)
         {

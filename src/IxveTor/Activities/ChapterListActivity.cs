@@ -677,7 +677,7 @@ namespace IxveTor.Activities
                
                 // Math books use their own branch: it skips blank words and builds image paths.
                 // The other courses skip entries with an empty definition.
-                if (CurrentBook.Course == "Math" || CurrentBook.Course == "Matematicas" || CurrentBook.Course == "Matem�ticas")
+                if (CurrentBook.Course == "Math" || CurrentBook.Course == "Matematicas" || CurrentBook.Course == "Matemáticas")
                 {
                     foreach (XElement cBox in xdoc.Descendants("PageGlosaryList").Descendants("Glosary"))
                     {
