@@ -95,6 +95,10 @@ namespace Android.Content
 		{
 			return extras.TryGetValue(name, out object value) && value is int i ? i : defaultValue;
 		}
+		public virtual bool GetBooleanExtra(string name, bool defaultValue)
+		{
+			return extras.TryGetValue(name, out object value) && value is bool b ? b : defaultValue;
+		}
 
 		public override string ToString()
 		{
@@ -149,6 +153,7 @@ namespace Android.OS
 		internal readonly Dictionary<string, object> values = new Dictionary<string, object>();
 		public void PutString(string key, string value) { values[key] = value; }
 		public void PutInt(string key, int value) { values[key] = value; }
+		public void PutBoolean(string key, bool value) { values[key] = value; }
 	}
 
 	public sealed class Bundle : BaseBundle { }

@@ -105,6 +105,20 @@ namespace IxveTor.Tests
 		}
 
 		[Fact]
+		public void AnAllDayEventOpenedFromHomeStaysAllDayOnAnEdit()
+		{
+			DeviceHost.Back();
+			phone.Item("listView2", 1);
+			Assert.True(phone.View<CheckBox>("checkBox").Checked);
+			phone.Tap("EditButton");
+			phone.Type("EditLugar", "Parque");
+			phone.Tap("savebtn");
+
+			Agenda saved = Saved()[1];
+			Assert.Equal(("Parque", true, "-"), (saved.Place, saved.AllDay, saved.EndDate));
+		}
+
+		[Fact]
 		public void DeletingTheEventOpenedFromHomeRenumbersTheRest()
 		{
 			DeviceHost.Back();

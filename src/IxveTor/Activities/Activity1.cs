@@ -602,6 +602,7 @@ namespace IxveTor.Activities
             // has to parse them in the same culture.
             editBundle.PutString("startDate", selected.StartDate.ToString());
             editBundle.PutString("endDate", selected.EndDate.ToString());
+            editBundle.PutBoolean("AllDay", selected.AllDay);
             editBundle.PutInt("idEventSelect", selected.ID);          
             // ReorderToFront brings an existing instance of the edit screen forward instead of
             // stacking a new one.

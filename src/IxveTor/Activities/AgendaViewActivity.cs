@@ -147,6 +147,7 @@ namespace IxveTor.Activities
 
                 StartDate.Text = startDate;
                 EndDate.Text = endDate;
+                TodoDia.Checked = Intent.GetBooleanExtra("AllDay", false);
                 IDtoplay = Intent.GetIntExtra("idEventSelect", 0);
             }
             else
