@@ -82,7 +82,7 @@ namespace IxveTor.Tests
 			phone.Tap("cuadernoStBtnemail");
 			Intent email = Assert.Single(DeviceHost.SentIntents);
 			Assert.Equal((Intent.ActionSend, "message/rfc822"), (email.Action, email.Type));
-			Assert.Equal("B Los organos: 2.png a1.png a2.png a3.png", Page());
+			Assert.Equal("C Cuento: la gota viajera: 3.png", Page());
 
 			DeviceHost.Home();
 			phone.Tap("cuadernoStbtnmenu");

@@ -88,6 +88,19 @@ namespace IxveTor.Tests
 		}
 
 		[Fact]
+		public void AnEmailFromTheFlyOutReopensThePageRead()
+		{
+			phone.OpenTopic<ReadMathActivity>(0, 0);
+			for (int page = 0; page < 4; page++)
+				phone.Tap("flechaderecha");
+			DeviceHost.Home();
+			phone.Tap("emailFind");
+
+			Assert.Single(DeviceHost.SentIntents);
+			Assert.Equal("Haz un dibujo", Text("ProblemsolvingPageTitle"));
+		}
+
+		[Fact]
 		public void AVocabularyWordOpensItsDialogWithItsGlossaryPicture()
 		{
 			phone.OpenTopic<ReadMathActivity>(0, 2);

@@ -86,6 +86,15 @@ namespace IxveTor.Activities
             String BookLocation = Intent.GetStringExtra("BookLocation") ?? "Data Not Avalible";
             String ChapterNumber = Intent.GetStringExtra("ChapterNumber") ?? "Data Not Avalible";
             String BookPosition = Intent.GetStringExtra("BookPosition") ?? "Data Not Avalible";
+            // After its own e-mail restart the workbook reopens at the saved page and chapter;
+            // both flags are cleared so the next launch uses the Intent extras.
+            if (MainLoadedActivity.email || MainLoadedActivity.fontSizeChanged)
+            {
+                SelectedPage = MainLoadedActivity.Page.ToString();
+                ChapterNumber = MainLoadedActivity.Chapter.ToString();
+                MainLoadedActivity.email = false;
+                MainLoadedActivity.fontSizeChanged = false;
+            }
 
             AddMenuFunctionality();
             // The chapter file must be loaded before the three Load*FromXML calls, because each

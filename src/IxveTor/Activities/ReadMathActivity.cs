@@ -1708,6 +1708,9 @@ int height = size.Y;
                 email.SetType("message/rfc822");
                 // The reader is restarted with its own Intent. OnCreate then reads the saved page
                 // from MainLoadedActivity only if the email flag was set before this runs.
+                MainLoadedActivity.Page = currentPageNumber;
+                MainLoadedActivity.Chapter = currentChapterNumber;
+                MainLoadedActivity.email = true;
                 Finish();
                 StartActivity(Intent);
                 StartActivity(email);
