@@ -87,6 +87,29 @@ namespace IxveTor.Tests
 		}
 
 		[Fact]
+		public void ANewPageKeepsNoPanelContentOrSectionButtonOfThePageBefore()
+		{
+			Open("espanol5", Student, 0, 2);
+			phone.Tap("btn5");
+			phone.Tap("btnNext");
+			Assert.Empty(phone.Texts("paginaDer"));
+			phone.Tap("btnBack");
+			phone.Tap("btnBack");
+			Assert.Null(phone.View<View>("workingPlaceholder"));
+
+			DeviceHost.Back();
+			phone.Item("TopicListView", 7);
+			phone.Tap("btnNext");
+			Assert.Null(phone.View<View>("workingPlaceholder"));
+			phone.Tap("btnNext");
+			phone.Tap("btnNext");
+			phone.Tap("btnNext");
+			Assert.Equal("Antes de empezar", phone.View<TextView>("txt_EquipBoxTitle").Text);
+			Assert.Null(phone.View<View>("workingPlaceholder"));
+			Assert.Equal(new string[5], Buttons());
+		}
+
+		[Fact]
 		public void LeoUnTextoTurnsItsTwoPartsSpecialBoxGlossaryAndNotesAlsoWhenShownAgain()
 		{
 			Open("espanol5", Student, 0, 1);

@@ -170,8 +170,9 @@ namespace IxveTor.Activities
         #region methods
 
         /// <summary>
-        /// Hides the overview, bookmarks, shelf and notes panels and their labels and the page-style
-        /// containers, then shows the library panel and sets the fly-out menu's margins.
+        /// Hides the overview, bookmarks, shelf and notes panels and their labels, the page-style
+        /// containers and the section buttons, empties the right panel, then shows the library
+        /// panel and sets the fly-out menu's margins.
         /// </summary>
         private void HideEverything()
         {
@@ -197,11 +198,14 @@ namespace IxveTor.Activities
 
             btn6.Visibility = (ViewStates.Gone);
 
-            // The containers the page-style loaders show.
+            // The containers the page-style loaders show, and the section buttons LoadButtons shows.
             foreach (int container in new[] { Resource.Id.rl1, Resource.Id.leotextla, Resource.Id.presleotext, Resource.Id.principalleotext,
                 Resource.Id.headerLayout, Resource.Id.epigrafeHeaderLayout, Resource.Id.idLayoutContenido, Resource.Id.lycToolsColumn,
-                Resource.Id.layoutActivities, Resource.Id.layoutContTituloLetter })
+                Resource.Id.layoutActivities, Resource.Id.layoutContTituloLetter,
+                Resource.Id.btn1, Resource.Id.btn2, Resource.Id.btn3, Resource.Id.btn4, Resource.Id.btn5 })
                 FindViewById(container).Visibility = ViewStates.Gone;
+            // The right panel the section buttons fill: nothing shows it again, so it is emptied.
+            FindViewById<LinearLayout>(Resource.Id.paginaDer).RemoveAllViews();
 
             DisplayMetrics dm = Resources.DisplayMetrics;
 
