@@ -79,6 +79,26 @@ namespace IxveTor.Tests
 		}
 
 		[Fact]
+		public void ANewPageShowsNoBoxOfThePageBefore()
+		{
+			Open(Student, 0, 0);
+			phone.Tap("btn1");
+			phone.Tap("btn5");
+			phone.Tap("btnNext");
+			Assert.Null(phone.View<View>("litBox"));
+			Assert.Null(phone.View<View>("glosaryBox"));
+
+			phone.Tap("btn2");
+			phone.Tap("btnNext");
+			Assert.Equal("A. My family", Title);
+			Assert.Null(phone.View<View>("layout1"));
+			phone.Tap("btnBack");
+			phone.Tap("btnBack");
+			Assert.Equal("A. The lion and the mouse", Title);
+			Assert.Null(phone.View<View>("layout1"));
+		}
+
+		[Fact]
 		public void TheSpecialBoxTogglesAlsoWhenThePageIsShownAgain()
 		{
 			Open(Student, 0, 0);

@@ -50,6 +50,7 @@ namespace IxveTor.Activities
 						//Don't remove!
 			} else {
 			mainLayout.RemoveAllViews ();
+			mainLayout.Visibility = ViewStates.Visible;
 			}
 
 			DisplayMetrics metrics = Resources.DisplayMetrics;

@@ -180,6 +180,10 @@ namespace IxveTor.Activities
 
 			btn6.Visibility = ViewStates.Gone;
 
+			// The boxes and the layout that the section buttons fill, which no page container holds.
+			foreach (int box in new[] { Resource.Id.layout1, Resource.Id.litBox, Resource.Id.refBox, Resource.Id.caBox, Resource.Id.fyiBox, Resource.Id.glosaryBox })
+				FindViewById(box).Visibility = ViewStates.Gone;
+
 			//Allign relative layout
 			DisplayMetrics metrics = Resources.DisplayMetrics;
 			// Density is cast to int before multiplying, so a density of 1.5 counts as 1. Example:
