@@ -91,11 +91,11 @@ namespace IxveTor.Tests
 			phone.Tap("btn2");
 			phone.Tap("btnNext");
 			Assert.Equal("A. My family", Title);
-			Assert.Null(phone.View<View>("layout1"));
+			Assert.Empty(phone.Texts("layout1"));
 			phone.Tap("btnBack");
 			phone.Tap("btnBack");
 			Assert.Equal("A. The lion and the mouse", Title);
-			Assert.Null(phone.View<View>("layout1"));
+			Assert.Empty(phone.Texts("layout1"));
 		}
 
 		[Fact]

@@ -50,7 +50,6 @@ namespace IxveTor.Activities
 						//Don't remove!
 			} else {
 			mainLayout.RemoveAllViews ();
-			mainLayout.Visibility = ViewStates.Visible;
 			}
 
 			DisplayMetrics metrics = Resources.DisplayMetrics;

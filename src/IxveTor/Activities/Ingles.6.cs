@@ -180,9 +180,11 @@ namespace IxveTor.Activities
 
 			btn6.Visibility = ViewStates.Gone;
 
-			// The boxes and the layout that the section buttons fill, which no page container holds.
-			foreach (int box in new[] { Resource.Id.layout1, Resource.Id.litBox, Resource.Id.refBox, Resource.Id.caBox, Resource.Id.fyiBox, Resource.Id.glosaryBox })
+			// The boxes the section buttons show, which no page container holds, and the layout they
+			// fill: nothing shows it again, so it is emptied.
+			foreach (int box in new[] { Resource.Id.litBox, Resource.Id.refBox, Resource.Id.caBox, Resource.Id.fyiBox, Resource.Id.glosaryBox })
 				FindViewById(box).Visibility = ViewStates.Gone;
+			FindViewById<LinearLayout>(Resource.Id.layout1).RemoveAllViews();
 
 			//Allign relative layout
 			DisplayMetrics metrics = Resources.DisplayMetrics;
