@@ -288,6 +288,33 @@ namespace IxveTor.Tests
 		}
 
 		[Fact]
+		public void APopUpShowsNoViewOfTheOneBeforeAndTheGuideFollowsTheChapter()
+		{
+			Open(0, "paracrecer5-docente", "1");
+			phone.Tap("myApertura1btn");
+			phone.Tap("paracrecer_buttonclose");
+			phone.Tap("myApertura2btn");
+			Assert.DoesNotContain("Mira la ilustración con tu familia.", Texts("POPUPContainer"));
+			phone.Tap("paracrecer_buttonclose");
+			phone.Tap("btnRight");
+			phone.Tap("accobtnvocabulario");
+			phone.Tap("paracrecer_buttonclose");
+			phone.Tap("accobtnbellasartes");
+			Assert.Equal(new[] { "Bellas artes", "El retrato", "Dibuja a tu familia." }, Texts("POPUPContainer"));
+			phone.Tap("paracrecer_buttonclose");
+			phone.Tap("btnLeft");
+			phone.Tap("myApertura1btn");
+			Assert.Equal(new[] { "Para pensar", "Mira la ilustración con tu familia." }, Texts("POPUPContainer"));
+
+			phone.Tap("paracrecer_buttonclose");
+			for (int page = 0; page < 4; page++)
+				phone.Tap("btnRight");
+			phone.Tap("TransluscentLayer");
+			phone.Tap("AspectosEstandaresBtn");
+			Assert.Equal("Estándares, página 5.", Text("Standard"));
+		}
+
+		[Fact]
 		public void TheStudentsEditionHasNoGuide()
 		{
 			Open(1, "paracrecer5", "1");

@@ -56,8 +56,7 @@ namespace IxveTor.Activities
                         // whatever page is current.
                         ChangePopUpFrameColor(this.ARGBPopUpColor(this.currentPageStyleAssets.SpecialBoxColor));
                         MakePopUpvisible();
-                        ScrollView scrollDialog = FindViewById<ScrollView>(Resource.Id.scrollDialog);
-                        scrollDialog.Visibility = ViewStates.Gone;
+                        HidePopUpLayouts();
                         PopUpButtonExcersiseAccordion(this.currentPageActivities.lstCurrentPageSpecialSections.ElementAt(0));
                     };
                 }

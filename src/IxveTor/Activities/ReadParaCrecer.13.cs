@@ -262,6 +262,10 @@ namespace IxveTor.Activities
 
             var PopupContainer3 = FindViewById<RelativeLayout>(Resource.Id.POPUPBackgroundContainer3);
             PopupContainer3.Visibility = ViewStates.Gone;
+
+            // The layouts the pop-ups fill, each shown again by the pop-up that fills it.
+            foreach (int layout in new[] { Resource.Id.layoutpopupespecial, Resource.Id.layoutpopupcontesta, Resource.Id.layoutpopuparte, Resource.Id.GloosaryScrollView })
+                FindViewById(layout).Visibility = ViewStates.Gone;
         }
 
         /// <summary>

@@ -494,6 +494,7 @@ namespace IxveTor.Activities
                     LoadImagesFromXML();
                     LoadGlossaryFromXML();
                     LoadMultimediaElementsFromXML();
+                    LoadTeacherFromXML();
                     LoadPageStyleAssetsFromXML();
                     LoadBookExcersicesFromXML();
                     // pageCount must come from the freshly loaded settings before
@@ -537,6 +538,7 @@ namespace IxveTor.Activities
                     LoadImagesFromXML();
                     LoadGlossaryFromXML();
                     LoadMultimediaElementsFromXML();
+                    LoadTeacherFromXML();
                     LoadPageStyleAssetsFromXML();
                     LoadBookExcersicesFromXML();
                     this.pageCount = this.lstCurrentPageSettings.Count();
