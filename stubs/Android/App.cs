@@ -207,6 +207,8 @@ namespace Android.App
 		public virtual bool OnCreateOptionsMenu(IMenu menu) { return false; }
 		public virtual bool OnOptionsItemSelected(IMenuItem item) { return false; }
 		protected virtual Dialog OnCreateDialog(int id) { return null; }
+		/// <summary>Called before each show of a managed dialog, the first one included.</summary>
+		protected virtual void OnPrepareDialog(int id, Dialog dialog) { }
 
 		internal void Create() { OnCreate(null); }
 		internal void Resume() { OnResume(); }
@@ -236,7 +238,7 @@ namespace Android.App
 				DeviceHost.Post(action);
 		}
 
-		/// <summary>A managed dialog: made once per id by OnCreateDialog, then shown again.</summary>
+		/// <summary>A managed dialog: made once per id by OnCreateDialog, prepared and shown on each call.</summary>
 		public void ShowDialog(int id)
 		{
 			if (!managedDialogs.TryGetValue(id, out Dialog dialog))
@@ -246,14 +248,8 @@ namespace Android.App
 					throw new ArgumentException("Activity#onCreateDialog did not create a dialog for id " + id);
 				managedDialogs[id] = dialog;
 			}
+			OnPrepareDialog(id, dialog);
 			dialog.Show();
-		}
-
-		/// <summary>Forgets the managed dialog of that id, dismissing it if shown; the next ShowDialog makes it again.</summary>
-		public void RemoveDialog(int id)
-		{
-			if (managedDialogs.Remove(id, out Dialog dialog))
-				dialog.Dismiss();
 		}
 	}
 

@@ -219,7 +219,6 @@ namespace IxveTor.Activities
                     }
                 
                     dialogMessage = "All files has been downloaded";
-                    RemoveDialog(DialogLongMessage);
                     ShowDialog(DialogLongMessage);
                     title.Visibility = ViewStates.Gone;
                     title2.Visibility = ViewStates.Gone;
@@ -247,7 +246,6 @@ namespace IxveTor.Activities
                         Directory.Delete(basePath, true);
 
                         dialogMessage = message;
-                        RemoveDialog(DialogLongMessage);
                         ShowDialog(DialogLongMessage);
 
                     });
@@ -513,7 +511,6 @@ namespace IxveTor.Activities
                      else
                      {
                          dialogMessage = "username or password are empty";
-                         RemoveDialog(DialogLongMessage);
                          ShowDialog(DialogLongMessage);
                      }
 
@@ -545,8 +542,8 @@ namespace IxveTor.Activities
  
 
         /// <summary>
-        /// Android caches the dialog it creates for each id, so each caller removes it before
-        /// ShowDialog to have it made again with the message just set.
+        /// Android caches the dialog it creates for each id; OnPrepareDialog gives it the message
+        /// just set each time it is shown.
         /// </summary>
         protected override Dialog OnCreateDialog(int id)
         {
@@ -567,6 +564,13 @@ namespace IxveTor.Activities
             }
 
             return dialog;
+        }
+
+        protected override void OnPrepareDialog(int id, Dialog dialog)
+        {
+            base.OnPrepareDialog(id, dialog);
+            if (id == DialogLongMessage)
+                ((AlertDialog)dialog).SetMessage(dialogMessage);
         }
         /// <summary>
         /// Method that trigger dialog alerts
