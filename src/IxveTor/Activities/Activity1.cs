@@ -101,8 +101,8 @@ namespace IxveTor.Activities
             IxveTor.Classes.myParser parser = new IxveTor.Classes.myParser();
             var item = images.ElementAt(position);
             var view = convertView;
-            // Any failure while resolving or decoding returns the view unchanged. That view may be
-            // null when no recycled view was supplied.
+            // Any failure while resolving or decoding returns the view without a new image. A row is
+            // inflated when no recycled view was supplied.
             try
             {
                 var otherFile = string.Empty;
@@ -121,6 +121,10 @@ namespace IxveTor.Activities
             }
             catch
             {
+                if (view == null)
+                {
+                    view = context.LayoutInflater.Inflate(Resource.Layout.GalleryRow, null);
+                }
                 return view;
             }
 
