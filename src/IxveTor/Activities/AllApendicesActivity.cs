@@ -749,6 +749,7 @@ namespace IxveTor.Activities
             SmallTitle.SetTextColor(Color.Rgb(205, 18, 140));
             TextView Content = FindViewById<TextView>(Resource.Id.contentText);
             Content.TextSize = 18;
+            Content.Visibility = ViewStates.Visible;
             ImageView pict = FindViewById<ImageView>(Resource.Id.PictIngGui);
             pict.Visibility = ViewStates.Gone;
 
@@ -939,8 +940,8 @@ namespace IxveTor.Activities
         }
         /// <summary>
         /// Image getter for Html.FromHtml. It decodes the src path as a local file and sizes it by
-        /// fixed width bands for density 2 and density 1 screens. Any other density leaves the
-        /// bounds unset.
+        /// fixed width bands for density 2 and density 1 screens. Any other density uses the
+        /// intrinsic size.
         /// </summary>
         public Drawable GetDrawable(string source)
         {
@@ -952,7 +953,7 @@ namespace IxveTor.Activities
             Bitmap BP = BitmapFactory.DecodeFile(source, imageSize);
             Drawable image = new BitmapDrawable(Resources, BP);
             // The comparisons are exact float matches. A density such as 1.5 or 3 fits neither
-            // branch, so no level or bounds are set and the image draws with zero size.
+            // branch and keeps the image at its intrinsic size.
             if (metrics.Density == 2)
             {
                 // The smallest band is also multiplied by density. For example, a 400×300 image
@@ -1061,6 +1062,11 @@ namespace IxveTor.Activities
                     LLD.SetBounds(0, 0, w, h);
                 }
 
+            }
+            else
+            {
+                LLD.AddLevel(0, 0, image);
+                LLD.SetBounds(0, 0, image.IntrinsicWidth, image.IntrinsicHeight);
             }
             return LLD;
         }
