@@ -65,6 +65,7 @@ namespace IxveTor.Activities
         /// by the arrow buttons.
         /// </summary>
         int galleryIndex;
+        private bool galleryArrowsAttached;
         /// <summary>
         /// Holds the PageSettings of the chapter file loaded last. LoadChaptersToIndex overwrites
         /// it for every chapter, so afterwards it describes the last chapter.
@@ -158,11 +159,16 @@ namespace IxveTor.Activities
                     // LoadYourBookImages must run before the arrows are used. They index
                     // lstPageImagesContent, which it fills.
                     LoadYourBookImages();
+                    if (galleryArrowsAttached)
+                    {
+                        return;
+                    }
+                    galleryArrowsAttached = true;
 
                     ImageView YourbookImageView = FindViewById<ImageView>(Resource.Id.imgYourbook);
                     ImageButton rightarrowbutton = FindViewById<ImageButton>(Resource.Id.btnRight);
-                    // These handlers are attached inside the ContentStructure click handler, so
-                    // each extra open of the gallery attaches another handler to the same arrow.
+                    // These handlers are attached inside the ContentStructure click handler, only
+                    // on the first open of the gallery.
                     rightarrowbutton.Click += delegate
                     {
                         // Index stops at 0. A click at the first image reloads the same image
@@ -263,10 +269,10 @@ namespace IxveTor.Activities
                     var lstView = FindViewById<ListView>(Resource.Id.lstViewInternalFiles);
                     lstView.ChoiceMode = ChoiceMode.Single;
                     string gmFilesDir = parser.ParseForSearch(Activity1.ActiveProfile.lstMyBookMetadata[int.Parse(BookPosition)].BookLocation, string.Empty);
-                    // Swaps the folder name and appends "01/Intro/GM". For example, ".../XML/B/"
-                    // becomes ".../Assets/B/01/Intro/GM".
+                    // Swaps the folder name and appends "1/Intro/GM". For example, ".../XML/B/"
+                    // becomes ".../Assets/B/1/Intro/GM".
                     gmFilesDir = gmFilesDir.Replace("XML", "Assets");
-                    gmFilesDir = gmFilesDir + "01/Intro/GM";
+                    gmFilesDir = gmFilesDir + "1/Intro/GM";
                     // RefreshFileList returns names without extension, and loadTeachersGuidelines
                     // adds ".xml" back.
                     lstTeacherGuideElements = RefreshFileList(gmFilesDir);
@@ -530,7 +536,8 @@ namespace IxveTor.Activities
             TopicListView = FindViewById<ListView>(Resource.Id.TopicListView);
             TopicListView.Adapter = new TopicListAdapter(this, lstofChapters.lstOfTopics);
             TopicListView.Visibility = ViewStates.Visible;
-            // Each chapter click attaches another topic handler to the same ListView.
+            // The topic handler is detached first, so the ListView keeps a single one.
+            TopicListView.ItemClick -= new EventHandler<AdapterView.ItemClickEventArgs>(OnListItemClick_Topic);
             TopicListView.ItemClick += new EventHandler<AdapterView.ItemClickEventArgs>(OnListItemClick_Topic);
         }
         
@@ -844,6 +851,7 @@ namespace IxveTor.Activities
             { 
 
             }
+            lstTeachersGuidelinesContentText.Clear();
             foreach (XElement el in xdoc.Descendants("PageContentTextList"))
             {
                 IEnumerable<ContentText> lst = from cBox in el.Descendants("ContentText")
