@@ -61,7 +61,7 @@ namespace IxveTor.Activities
 				imageTile = new ImageView (context);
 			 imageTile.LayoutParameters=new AbsListView.LayoutParams(350,150);
 				imageTile.SetScaleType (ImageView.ScaleType.CenterCrop);
-				imageTile.SetPadding (8, 200, 8, 8);
+				imageTile.SetPadding (8, 8, 8, 8);
 			} else {
 				imageTile = (ImageView)convertView;
 			}
