@@ -30,8 +30,11 @@ namespace Android.Views
 		sealed class Token : IBinder { }
 
 		EventHandler click;
+		static int nextGeneratedId = 1;
 
 		public View(Context context) { Context = context; }
+
+		public static int GenerateViewId() { return nextGeneratedId++; }
 
 		public Context Context { get; }
 		public ViewGroup Parent { get; internal set; }

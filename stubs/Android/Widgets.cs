@@ -15,7 +15,7 @@ using Java.Lang;
 namespace Android.Widget
 {
 	public enum Orientation { Horizontal = 0, Vertical = 1 }
-	public enum LayoutRules { AlignParentRight = 11, CenterHorizontal = 14, CenterInParent = 13 }
+	public enum LayoutRules { Below = 3, AlignParentRight = 11, CenterHorizontal = 14, CenterInParent = 13 }
 	public enum ChoiceMode { None = 0, Single = 1 }
 	public enum ToastLength { Short = 0, Long = 1 }
 
@@ -169,6 +169,7 @@ namespace Android.Widget
 		{
 			public LayoutParams(int width, int height) : base(width, height) { }
 			public virtual void AddRule(LayoutRules verb) { }
+			public virtual void AddRule(LayoutRules verb, int subject) { }
 		}
 	}
 

@@ -349,13 +349,16 @@ namespace IxveTor.Activities
             // Needs at least one ContentText on the page. ElementAt(0) throws on an empty list,
             // and no handler catches it here.
             Titulo1.Text = lstCurrentPageContentText.ElementAt(0).Title;
+            Titulo1.Id = View.GenerateViewId();
             boxContainer.AddView(Titulo1);
             TxtView1.SetTypeface(newFont, TypefaceStyle.Normal);
             TxtView1.TextSize = 20;
             var parser = new myParser();
             TxtView1.TextFormatted = Html.FromHtml(parser.ParseForSearch(this.lstCurrentPageContentText.ElementAt(0).ParagraphText, "Espanol"), this, null);
             TxtView1.SetPadding(0, 0, 0, 20);
-            boxContainer.AddView(TxtView1);
+            var txtPrms = new RelativeLayout.LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
+            txtPrms.AddRule(LayoutRules.Below, Titulo1.Id);
+            boxContainer.AddView(TxtView1, txtPrms);
             EqBoxContainer.AddView(boxContainer);
             //Carga la imagen
             try
