@@ -58,11 +58,11 @@ namespace IxveTor.Activities
                 bmp1.Recycle();
             }
             bmp1 = null;
-            // DecodeFile returns null when the path cannot be decoded, and the Width read below
-            // would then throw.
+            // DecodeFile returns null when the path cannot be decoded, and the size reads below
+            // then fall back to zero.
             bmp1 = BitmapFactory.DecodeFile(temp, Options);
-            int width = bmp1.Width;
-            int height = bmp1.Height;
+            int width = bmp1 != null ? bmp1.Width : 0;
+            int height = bmp1 != null ? bmp1.Height : 0;
             imgLoader.SetScaleType(ImageView.ScaleType.FitXy);
 
             imgLoader.SetImageBitmap(bmp1);
