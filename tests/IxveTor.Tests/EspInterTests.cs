@@ -137,6 +137,16 @@ namespace IxveTor.Tests
 		}
 
 		[Fact]
+		public void EachNoteButtonOfLeoUnTextoShowsItsNoteAtTheFirstTap()
+		{
+			Open("espanol5", Student, 0, 1);
+			phone.Tap("btn1");
+			phone.Tap("btn2");
+			Assert.Equal("¿Qué sabes del coquí?", phone.View<TextView>("txtSuperiorInterpretoElTexto").Text);
+			Assert.Equal("Fíjate en los lugares del cuento.", phone.View<TextView>("txtSuperiorLeoUnTexto").Text);
+		}
+
+		[Fact]
 		public void TheMenuSendsAnEmailReopeningThePageAndLeavesToTheChapterList()
 		{
 			Open("espanol5", Student, 0, 0);

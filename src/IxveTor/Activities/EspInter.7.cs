@@ -122,11 +122,9 @@ namespace IxveTor.Activities
                         
                         // PRODUCTO 1
                         case "Leo un texto":
-                            // ys is a single flag shared by all four buttons, so a tap on one
-                            // button flips the state seen by the next tap on any other button.
-                            // Showing note 1 and then tapping button 2 takes the hide branch for
-                            // button 2.
-                            if (!ys)
+                            // Each button checks its own note view, so a tap on one button does
+                            // not change the state seen by a tap on any other button.
+                            if (txtSuperiorInterpretoElTexto.Visibility != ViewStates.Visible)
                             {
                                 btn1.SetBackgroundColor(Color.Rgb(194, 33, 38));
                                 txtSuperiorInterpretoElTexto.Visibility = ViewStates.Visible;
@@ -150,7 +148,7 @@ namespace IxveTor.Activities
                             break;
 
                         case "Leo un texto (SUPERIOR)":
-                            if (!ys)
+                            if (txtSuperiorInterpretoElTexto.Visibility != ViewStates.Visible)
                             {
                                 btn1.SetBackgroundColor(Color.Rgb(194, 33, 38));
                                 txtSuperiorInterpretoElTexto.Visibility = ViewStates.Visible;
@@ -657,7 +655,7 @@ namespace IxveTor.Activities
                         case "Leo un texto":
                             // Button 2's note uses entry 1 of the Reg list and the upper "Leo un
                             // texto" view.
-                            if (!ys)
+                            if (txtSuperiorLeoUnTexto.Visibility != ViewStates.Visible)
                             {
                                 btn2.SetBackgroundColor(Color.Rgb(194, 33, 38));
                                 txtSuperiorLeoUnTexto.Visibility = ViewStates.Visible;
@@ -1006,7 +1004,7 @@ namespace IxveTor.Activities
                         case "Leo un texto":
                             // Button 3's note uses entry 2 of the Reg list and the lower "Leo un
                             // texto" view.
-                            if (!ys)
+                            if (txtInferiorLeoUnTexto.Visibility != ViewStates.Visible)
                             {
                                 btn3.SetBackgroundColor(Color.Rgb(194, 33, 38));
                                 txtInferiorLeoUnTexto.Visibility = ViewStates.Visible;
@@ -1331,7 +1329,7 @@ namespace IxveTor.Activities
                         // PRODUCTO 1
                         case "Leo un texto":
                             // Button 4 uses entry 3 and the lower "Interpreto el texto" note view.
-                            if (!ys)
+                            if (txtInferiorInterpretoElTexto.Visibility != ViewStates.Visible)
                             {
                                 btn4.SetBackgroundColor(Color.Rgb(194, 33, 38));
                                 txtInferiorInterpretoElTexto.Visibility = ViewStates.Visible;
@@ -1433,7 +1431,7 @@ namespace IxveTor.Activities
 
                             // Both sides test the same entry, so the block is skipped only when
                             // entry 3's paragraph is empty. When shown, the title and text come
-                            // from entry 1, not 3.
+                            // from entry 3.
                             if (lstcurrentPageSpContentBox.ElementAt(3).ParagraphText == string.Empty || lstcurrentPageSpContentBox.ElementAt(3).ParagraphText == string.Empty)
                             {
                             }
@@ -1442,12 +1440,12 @@ namespace IxveTor.Activities
                                 titulo1.SetTypeface(myFont, TypefaceStyle.Bold);
                                 titulo1.TextSize = 26;
                                 titulo1.SetTextColor(Color.Rgb(0, 158, 177));
-                                titulo1.Text = lstcurrentPageSpContentBox.ElementAt(1).Title;
+                                titulo1.Text = lstcurrentPageSpContentBox.ElementAt(3).Title;
                                 paginaDer.AddView(titulo1);
 
                                 txtImagenVertical.SetTypeface(myFont, TypefaceStyle.Normal);
                                 txtImagenVertical.TextSize = 20;
-                                txtImagenVertical.TextFormatted = Html.FromHtml(parser.ParseForSearch(lstcurrentPageSpContentBox.ElementAt(1).ParagraphText, "Espanol"), this, null);
+                                txtImagenVertical.TextFormatted = Html.FromHtml(parser.ParseForSearch(lstcurrentPageSpContentBox.ElementAt(3).ParagraphText, "Espanol"), this, null);
                                 paginaDer.AddView(txtImagenVertical);
                             }
 
@@ -1493,12 +1491,12 @@ namespace IxveTor.Activities
                                 titulo1.SetTypeface(myFont, TypefaceStyle.Bold);
                                 titulo1.TextSize = 26;
                                 titulo1.SetTextColor(Color.Rgb(0, 158, 177));
-                                titulo1.Text = lstcurrentPageSpContentBox.ElementAt(1).Title;
+                                titulo1.Text = lstcurrentPageSpContentBox.ElementAt(3).Title;
                                 paginaDer.AddView(titulo1);
 
                                 txtImagenVertical.SetTypeface(myFont, TypefaceStyle.Normal);
                                 txtImagenVertical.TextSize = 20;
-                                txtImagenVertical.TextFormatted = Html.FromHtml(parser.ParseForSearch(lstcurrentPageSpContentBox.ElementAt(1).ParagraphText, "Espanol"), this, null);
+                                txtImagenVertical.TextFormatted = Html.FromHtml(parser.ParseForSearch(lstcurrentPageSpContentBox.ElementAt(3).ParagraphText, "Espanol"), this, null);
                                 paginaDer.AddView(txtImagenVertical);
                             }
 
@@ -1539,12 +1537,12 @@ namespace IxveTor.Activities
                                 titulo1.SetTypeface(myFont, TypefaceStyle.Bold);
                                 titulo1.TextSize = 26;
                                 titulo1.SetTextColor(Color.Rgb(142, 55, 146));
-                                titulo1.Text = lstcurrentPageSpContentBox.ElementAt(1).Title;
+                                titulo1.Text = lstcurrentPageSpContentBox.ElementAt(3).Title;
                                 paginaDer.AddView(titulo1);
 
                                 txtImagenVertical.SetTypeface(myFont, TypefaceStyle.Normal);
                                 txtImagenVertical.TextSize = 20;
-                                txtImagenVertical.TextFormatted = Html.FromHtml(parser.ParseForSearch(lstcurrentPageSpContentBox.ElementAt(1).ParagraphText, "Espanol"), this, null);
+                                txtImagenVertical.TextFormatted = Html.FromHtml(parser.ParseForSearch(lstcurrentPageSpContentBox.ElementAt(3).ParagraphText, "Espanol"), this, null);
                                 paginaDer.AddView(txtImagenVertical);
                             }
                             
