@@ -39,8 +39,8 @@ namespace IxveTor.Activities
         public Drawable GetDrawable(string source)
         {
 
-            // Only densities of exactly 1.0 and 2.0 have branches. At any other density no level
-            // is added and the returned drawable keeps its default bounds.
+            // Only densities of exactly 1.0 and 2.0 have width bands. At any other density the
+            // image is added unscaled at its intrinsic size.
             DisplayMetrics dm = Resources.DisplayMetrics;
             var options = new BitmapFactory.Options();
             options.InSampleSize = 1;
@@ -162,6 +162,11 @@ namespace IxveTor.Activities
                 }
             }
              
+            else
+            {
+                drawable.AddLevel(0, 0, empty);
+                drawable.SetBounds(0, 0, empty.IntrinsicWidth, empty.IntrinsicHeight);
+            }
             return drawable;
         }
 
