@@ -65,6 +65,7 @@ namespace IxveTor.Activities
                 // otherwise create a new one
                 view = context.LayoutInflater.Inflate(Resource.Layout.RowGlossaryDetail, null);
             }
+            view.FindViewById<ImageView>(Resource.Id.glossaryRowImage).SetImageBitmap(null);
             try
             {
                  // DecodeFile returns null for a missing or unreadable path, so reading Height
@@ -79,6 +80,7 @@ namespace IxveTor.Activities
                 view.FindViewById<ImageView>(Resource.Id.glossaryRowImage).LayoutParameters.Height = (int)((h * density));
                 view.FindViewById<ImageView>(Resource.Id.glossaryRowImage).LayoutParameters.Width = (int)((w * density));     
                 view.FindViewById<ImageView>(Resource.Id.glossaryRowImage).SetScaleType(ImageView.ScaleType.FitXy);
+                view.FindViewById<ImageView>(Resource.Id.glossaryRowImage).Visibility = ViewStates.Visible;
             }
             catch
             {
@@ -90,13 +92,13 @@ namespace IxveTor.Activities
 
 
             string definisiton = parser.ParseForSearch(Glossary[position].Definition, "");
-            if (definisiton.Contains("<img src='"))
+            if (definisiton.Contains("<img src='") && definisiton.IndexOf("'></img>", definisiton.IndexOf("<img src='")) >= 0)
             {
-                // The path runs from just past the opening quote to the first "'></img>"; only the
-                // first embedded image is handled, and a missing closing tag makes end -1 so
-                // Substring throws outside the try.
+                // The path runs from just past the opening quote to the next "'></img>"; only the
+                // first embedded image is handled, and a tag without its closing part is left
+                // in the text.
                 var start = definisiton.IndexOf("<img src='") + "<img src='".Length;
-                var end = definisiton.IndexOf("'></img>");
+                var end = definisiton.IndexOf("'></img>", start);
                 var imgUri = definisiton.Substring(start, end - start);
                 try
                 {
