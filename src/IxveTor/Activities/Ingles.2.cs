@@ -210,13 +210,16 @@ namespace IxveTor.Activities
             TVTitulo.SetTextColor(Color.Rgb(69, 173, 78));
             // This needs at least one content-text entry. ElementAt(0) throws on an empty list.
             TVTitulo.Text = (lstCurrentPageContentText.ElementAt(0)).Title;
+            TVTitulo.Id = View.GenerateViewId();
             RlOuterContent.AddView(TVTitulo);
             TVMensaje.SetTypeface(Helvetica45, TypefaceStyle.Normal);
             TVMensaje.TextSize = 24;
 
             TVMensaje.TextFormatted = Html.FromHtml(parser.ParseForSearch((lstCurrentPageContentText.ElementAt(0)).ParagraphText, "Ingles"), this, null);
             TVMensaje.SetPadding(0, 0, 0, 20);
-            RlOuterContent.AddView(TVMensaje);
+            RelativeLayout.LayoutParams RlMensaje = new RelativeLayout.LayoutParams(RelativeLayout.LayoutParams.WrapContent, RelativeLayout.LayoutParams.WrapContent);
+            RlMensaje.AddRule(LayoutRules.Below, TVTitulo.Id);
+            RlOuterContent.AddView(TVMensaje, RlMensaje);
             Spanish.AddView(RlOuterContent);
             #region Foto Principal
             // Any failure here, such as no image entry or an unreadable file, is swallowed. The
@@ -426,11 +429,11 @@ namespace IxveTor.Activities
             }
             bmp1 = null;
 
-            // DecodeFile returns null when the file can't be read. The Width access below would
-            // then throw, because this method has no try block.
+            // DecodeFile returns null when the file can't be read. The size then reads as zero
+            // and the main image view is left without a picture.
             bmp1 = Android.Graphics.BitmapFactory.DecodeFile(actualloc, options);
-            int width = bmp1.Width;
-            int height = bmp1.Height;
+            int width = bmp1?.Width ?? 0;
+            int height = bmp1?.Height ?? 0;
             // FitXy makes the opening picture fill the fixed main-image view whatever its
             // proportions.
             mainApertura.SetScaleType(ImageView.ScaleType.FitXy);
