@@ -222,6 +222,11 @@ namespace IxveTor.Activities
             BitmapFactory.Options options = new BitmapFactory.Options();
 
             options.InSampleSize = 1;
+            if (bmp1 != null)
+            {
+                bmp1.Recycle();
+            }
+            bmp1 = null;
             try
             {
                 // bmp1 is a single field, so after the loop it holds only the most recently
@@ -233,10 +238,6 @@ namespace IxveTor.Activities
 
                     string uri = parser.ParseForSearch(item.ImgUri, string.Empty);
 
-                    if (bmp1 != null)
-                    {
-                        bmp1.Recycle();
-                    }
                     bmp1 = null;
 
                     bmp1 = BitmapFactory.DecodeFile(uri, options);
