@@ -79,6 +79,22 @@ namespace IxveTor.Tests
 		}
 
 		[Fact]
+		public void EachBoxButtonOpensItsBoxAtTheFirstTap()
+		{
+			Open(Student, 0, 0);
+			phone.Tap("btn1");
+			phone.Tap("btn2");
+			Assert.Equal("A fable is a short story with a lesson.", phone.View<TextView>("litBox").Text);
+			Assert.Equal("Aesop, Fables.", phone.View<TextView>("refBox").Text);
+
+			phone.Tap("btn5");
+			phone.Tap("btnNext");
+			phone.Tap("btnBack");
+			phone.Tap("btn5");
+			Assert.NotNull(phone.View<View>("glosaryBox"));
+		}
+
+		[Fact]
 		public void ANewPageShowsNoBoxOfThePageBefore()
 		{
 			Open(Student, 0, 0);

@@ -99,10 +99,9 @@ namespace IxveTor.Activities
 						case "PreIntroduction":
 						break;
 						case "Literature":
-					// ys is one flag shared by buttons 0 to 3 on Literature pages. If button 0
-					// opens its box, the next tap on buttons 1, 2 or 3 takes the hide branch for
-					// its own box rather than opening it.
-					if (!ys) {
+					// Buttons 0 to 3 on Literature pages each toggle their own box, judged by that
+					// box's visibility. ys records only the last toggle.
+					if (litTextView.Visibility != ViewStates.Visible) {
 
 						btn1.SetBackgroundColor (Color.Rgb (247, 143, 30));
 						litTextView.Visibility = ViewStates.Visible;
@@ -283,14 +282,13 @@ namespace IxveTor.Activities
 					title.SetTypeface (RegularFont, TypefaceStyle.Bold);
 					title.SetTextColor (Color.Rgb (0, 158, 177));
 					title.Text = lstcurrentPageSpContentBox.ElementAt (0).Title;
-					// The right margin is set on titleLayout after the title has been added, so it
-					// takes effect at the next layout pass. textLayout gets no margin, so the text
-					// in the RelativeLayout below can run under the right-aligned image.
+					// The right margin is set on textLayout, so the text in the RelativeLayout
+					// below stays clear of the right-aligned image.
 					RelativeLayout.LayoutParams titleLayout = new RelativeLayout.LayoutParams (RelativeLayout.LayoutParams.MatchParent, 60);
 					mainLayout.AddView (title, titleLayout);
 					RelativeLayout.LayoutParams textLayout = new RelativeLayout.LayoutParams (RelativeLayout.LayoutParams.WrapContent, RelativeLayout.LayoutParams.WrapContent);
 
-					titleLayout.SetMargins (0, 0, (int)(300 * metrics.Density), 0);
+					textLayout.SetMargins (0, 0, (int)(300 * metrics.Density), 0);
 
 					// Same half-size decode as mr2, so the doubled size works out the same as in
 					// the Language Workshop case.
@@ -419,7 +417,7 @@ namespace IxveTor.Activities
 					mainLayout.AddView (content);
 						break;
 						case "Literature":
-					if (!ys) {
+					if (refTextView.Visibility != ViewStates.Visible) {
 
 						btn2.SetBackgroundColor (Color.Rgb (247, 143, 30));
 						refTextView.Visibility = ViewStates.Visible;
@@ -655,7 +653,7 @@ namespace IxveTor.Activities
 					mainLayout.AddView (content);
 						break;
 						case "Literature":
-					if (!ys) {
+					if (caTextView.Visibility != ViewStates.Visible) {
 
 						btn3.SetBackgroundColor (Color.Rgb (247, 143, 30));
 						caTextView.Visibility = ViewStates.Visible;
@@ -711,14 +709,13 @@ namespace IxveTor.Activities
 					big_text.SetTypeface (TextFont, TypefaceStyle.Bold);
 					big_text.TextSize = 26;
 					big_text.SetTextColor (Color.Rgb (247, 143, 30));
-					// Reads entry 1 and not 2, so this shows the same title and text as button 1
-					// for Linguistic Study, in a different colour.
-					big_text.Text = lstcurrentPageSpContentBox.ElementAt (1).Title;
+					// Reads entry 2, the third Linguistic Study entry.
+					big_text.Text = lstcurrentPageSpContentBox.ElementAt (2).Title;
 					mainLayout.AddView (big_text);
 
 					content.SetTypeface (TextFont, TypefaceStyle.Normal);
 					content.TextSize = 20;
-					content.TextFormatted = Html.FromHtml (parser.ParseForSearch(lstcurrentPageSpContentBox.ElementAt (1).ParagraphText, "ingles"), this, null);
+					content.TextFormatted = Html.FromHtml (parser.ParseForSearch(lstcurrentPageSpContentBox.ElementAt (2).ParagraphText, "ingles"), this, null);
 					mainLayout.AddView (content);
 						break;
 						case "Language Workshop":
@@ -897,7 +894,7 @@ namespace IxveTor.Activities
 						case "PreIntroduction":
 						break;
 						case "Literature":
-					if (!ys) {
+					if (fyiTextView.Visibility != ViewStates.Visible) {
 
 						btn4.SetBackgroundColor (Color.Rgb (247, 143, 30));
 						fyiTextView.Visibility = ViewStates.Visible;
@@ -978,8 +975,8 @@ namespace IxveTor.Activities
 						case "Linguistic Study":
 					GrayOutBtn();
 					btn4.SetBackgroundColor (Color.Rgb (0, 158, 177));
-					// Nothing is shown when entry 3's paragraph is empty, but the title and text
-					// shown otherwise come from entry 1. A null paragraph does not count as empty
+					// Nothing is shown when entry 3's paragraph is empty; otherwise entry 3's title
+					// and text are shown. A null paragraph does not count as empty
 					// here, so it takes the display branch.
 					if (lstcurrentPageSpContentBox.ElementAt (3).ParagraphText == string.Empty  || lstcurrentPageSpContentBox.ElementAt (3).ParagraphText == string.Empty) {
 						//Not display
@@ -987,12 +984,12 @@ namespace IxveTor.Activities
 						big_text.SetTypeface (TextFont, TypefaceStyle.Bold);
 						big_text.TextSize = 26;
 						big_text.SetTextColor (Color.Rgb (0, 158, 177));
-						big_text.Text = lstcurrentPageSpContentBox.ElementAt (1).Title;
+						big_text.Text = lstcurrentPageSpContentBox.ElementAt (3).Title;
 						mainLayout.AddView (big_text);
 
 						content.SetTypeface (TextFont, TypefaceStyle.Normal);
 						content.TextSize = 24;
-						content.TextFormatted = Html.FromHtml (parser.ParseForSearch(lstcurrentPageSpContentBox.ElementAt (1).ParagraphText, "Espanol"), this, null);
+						content.TextFormatted = Html.FromHtml (parser.ParseForSearch(lstcurrentPageSpContentBox.ElementAt (3).ParagraphText, "Espanol"), this, null);
 						mainLayout.AddView (content);
 					}
 					try{
@@ -1123,9 +1120,9 @@ namespace IxveTor.Activities
 						case "PreIntroduction":
 						break;
 						case "Literature":
-					// The glossary has its own flag, ys1, so it opens and closes independently of
-					// the other Literature boxes.
-					if (!ys1) {
+					// The glossary box is judged by its own visibility, so it opens and closes
+					// independently of the other Literature boxes.
+					if (glosaryTextView.Visibility != ViewStates.Visible) {
 
 						btn5.SetBackgroundColor (Color.Rgb (247, 143, 30));
 						glosaryTextView.Visibility = ViewStates.Visible;
