@@ -144,6 +144,10 @@ namespace IxveTor.Activities
 					d.SetBounds(0, 0, (int)(h), (int)(j));
 				}
 			}
+			else{
+				d.AddLevel(0, 0, drawable);
+				d.SetBounds(0, 0, drawable.IntrinsicWidth, drawable.IntrinsicHeight);
+			}
 
 			// The LevelListDrawable is returned with its bounds set, so Html lays the image out at
 			// those bounds rather than at the bitmap size.
