@@ -79,6 +79,19 @@ namespace IxveTor.Tests
 		}
 
 		[Fact]
+		public void ASecondDeleteWithNoNoteChosenRemovesNothing()
+		{
+			phone.Tap("imgBtnNotePage");
+			phone.View<ListView>("noteslist").PerformItemClick(0);
+			phone.Tap("DeleteNoteIcon");
+			phone.Press("Si");
+			phone.Tap("DeleteNoteIcon");
+			phone.Press("Si");
+
+			Assert.Equal(new[] { "0 Células: La célula", "1 Tejidos: Forman órganos" }, SavedNotes());
+		}
+
+		[Fact]
 		public void TheOptionsItemReturnsToTheHomeScreen()
 		{
 			phone.Tap("bttnNotes");

@@ -250,8 +250,8 @@ namespace IxveTor.Activities
 
         /// <summary>
         /// The "Si" button removes the note at IDquetraje, renumbers the stored IDs, saves and
-        /// resets the view to placeholder text. IDquetraje is left unchanged, so a second delete
-        /// with no new selection removes whichever note now sits at that index.
+        /// resets the view to placeholder text. IDquetraje is then set to -1, so a second delete
+        /// or a save with no new selection does nothing.
         /// </summary>
         private void borrarNote()
         {
@@ -266,7 +266,10 @@ namespace IxveTor.Activities
             });
             alert1.SetButton2("Si", (s2, d2) =>
             {
+                if (Datamanager.ActiveProfile.lstMyAnnotations.ElementAtOrDefault(IDquetraje) == null)
+                    return;
                 Datamanager.ActiveProfile.lstMyAnnotations.RemoveAt(IDquetraje);
+                IDquetraje = -1;
                 // Runs right after RemoveAt so that the IDs, which noteList_ItemClick copies into
                 // IDquetraje, match list positions again.
                 Datamanager.UpdateAnnotationListID();
