@@ -157,7 +157,7 @@ namespace IxveTor.Tests
 			phone.Tap("NextRepasoArrow");
 			Assert.Equal(new[] { "Contesta", "1. ¿Cómo se llama la niña?", "" }, Texts("ContainerBackgroundExercises"));
 			phone.Tap("NextRepasoArrow");
-			Assert.Equal(new[] { "Instrucciones", "1. Cuenta la historia." }, Texts("ContainerBackgroundExercises"));
+			Assert.Equal(new[] { "Instrucciones", "Lee y comenta.", "1. Cuenta la historia." }, Texts("ContainerBackgroundExercises"));
 			Assert.False(Shown("NextRepasoArrow"));
 
 			phone.Tap("PreviousRepasoArrow");

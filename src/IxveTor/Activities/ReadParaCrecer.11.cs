@@ -126,13 +126,13 @@ namespace IxveTor.Activities
 						myLablePreguntas.SetTextSize(Android.Util.ComplexUnitType.Sp, 24);
 						myAnswerTe.SetTextSize(Android.Util.ComplexUnitType.Sp, 24);
 
-						// The empty-number branch passes the empty QuestionNumber to the parser
-						// and drops Question. It also uses the fixed 100 px row height with an
+						// The empty-number branch shows only Question. It also uses the fixed
+						// 100 px row height with an
 						// indent, while numbered rows wrap their content with 60 px of space
 						// above.
 						if(elRialEvent.QuestionNumber == string.Empty)
 						{
-							myLablePreguntas.TextFormatted = Html.FromHtml(parser.ParseForSearch( elRialEvent.QuestionNumber, lstCurrentPageSettings.ElementAt(0).Materia));
+							myLablePreguntas.TextFormatted = Html.FromHtml(parser.ParseForSearch( elRialEvent.Question, lstCurrentPageSettings.ElementAt(0).Materia));
 							myLablePreguntas.Id = i;
 							layoutParamsquestion.SetMargins(70, 0, 0, 10);
 							linerQuestions.AddView(myLablePreguntas, layoutParamsquestion);
@@ -224,6 +224,7 @@ namespace IxveTor.Activities
 					CajaInstruccion.Visibility = ViewStates.Visible;
 
 					var CajaPrinciapl = FindViewById<TextView> (Resource.Id.InstruccionHeader);
+					CajaPrinciapl.Visibility = ViewStates.Visible;
 					string bodyText = MyExersize.SpecialContentBox.ParagraphText;
 					CajaPrinciapl.TextFormatted = Html.FromHtml(parser.ParseForSearch(bodyText, lstCurrentPageSettings.ElementAt(0).Materia));
 					var CajaTituloItem = FindViewById<TextView> (Resource.Id.TituloItem);
