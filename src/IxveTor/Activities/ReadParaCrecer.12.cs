@@ -300,13 +300,13 @@ namespace IxveTor.Activities
 							ImageView EscogeItem = new ImageView (this);
 							string EscogeImgFileName = parser.ParseForSearch (EscogeOption.imageURI, lstCurrentPageSettings.ElementAt (0).Materia);
 							// DecodeFile returns null for a missing or unreadable file, and the
-							// Width read on the next line would then throw.
+							// option is then sized to wrap its content.
 							Bitmap EscogeBitmapImg = BitmapFactory.DecodeFile (EscogeImgFileName, futureOptions);
 							EscogeItem.SetImageBitmap (EscogeBitmapImg);
 
 							// The view is sized to the decoded bitmap, which inSampleSize 2 has
 							// already halved.
-							LinearLayout.LayoutParams EscogeItemLayout = new LinearLayout.LayoutParams (EscogeBitmapImg.Width, EscogeBitmapImg.Height);
+							LinearLayout.LayoutParams EscogeItemLayout = new LinearLayout.LayoutParams (EscogeBitmapImg != null ? EscogeBitmapImg.Width : LinearLayout.LayoutParams.WrapContent, EscogeBitmapImg != null ? EscogeBitmapImg.Height : LinearLayout.LayoutParams.WrapContent);
 							EscogeItemLayout.SetMargins (0, 25, 0, 0);
 							EscogeItemLayout.Gravity = GravityFlags.CenterHorizontal;
 							EscogeItem.LayoutParameters = EscogeItemLayout;
