@@ -533,6 +533,8 @@ namespace IxveTor.Activities
             {
                 NextExcersise.Visibility = ViewStates.Visible;
                 PreviousExcersise.Visibility = ViewStates.Visible;
+                NextExcersise.Enabled = true;
+                PreviousExcersise.Enabled = true;
             }
             else
             {
@@ -575,13 +577,16 @@ namespace IxveTor.Activities
             ButtonTopic1.SetTextColor(Color.ParseColor("#ffffff"));
             // specialbtnId must be set to 0 before btnExerciseButtonsHide and
             // DisplayBookExcersize, so that the arrows and the first exercise both come from the
-            // first topic list. ElementAt(0) throws if that list is empty, even though the code
-            // below handles an empty list by hiding the button.
+            // first topic list. The first exercise is shown only when that list has items, as the
+            // code below hides the button for an empty list.
             specialbtnId = 0;
             btnExerciseButtonsHide();
-            // This display runs before the visibility checks below, so the first topic list must
-            // hold at least one item when this page opens.
-            DisplayBookExcersize(lstCurrentPageLeftButton1Excersices.ElementAt(0));
+            // This display runs before the visibility checks below and is skipped when the first
+            // topic list is empty.
+            if (lstCurrentPageLeftButton1Excersices.Count() > 0)
+            {
+                DisplayBookExcersize(lstCurrentPageLeftButton1Excersices.ElementAt(0));
+            }
 
             var btnExerciseNext = FindViewById<ImageView>(Resource.Id.NextExcersiseArrow);
             // Same rule as the topic buttons: the handler is added only on the first visit. Later
