@@ -76,14 +76,15 @@ namespace IxveTor.Activities
 
             TextView SP7text1 = FindViewById<TextView>(Resource.Id.mySP7texto1);
             SP7text1.Visibility = ViewStates.Visible;
-            // The same parsed paragraph, the first content entry, feeds both text views on this
-            // page.
+            // The first content entry feeds the first text view and the second entry, when present,
+            // feeds the second.
             var content = parser.ParseForSearch(lstCurrentPageContentText.ElementAt(0).ParagraphText, lstCurrentPageSettings.ElementAt(0).Materia);
             SP7text1.TextFormatted = Html.FromHtml(content);
 
             TextView SP7text2 = FindViewById<TextView>(Resource.Id.mySP7texto2);
             SP7text2.Visibility = ViewStates.Visible;
-            SP7text2.TextFormatted = Html.FromHtml(content);
+            var content2 = lstCurrentPageContentText.Count() > 1 ? parser.ParseForSearch(lstCurrentPageContentText.ElementAt(1).ParagraphText, lstCurrentPageSettings.ElementAt(0).Materia) : content;
+            SP7text2.TextFormatted = Html.FromHtml(content2);
 
 
         }
@@ -339,6 +340,7 @@ namespace IxveTor.Activities
                 else
                     aButton1Text.Text = lstCurrentPageBookExercises.ElementAt(0).Title;
                 aButton1Text.SetTypeface(RegularFont, TypefaceStyle.Normal);
+                myBTN1.Visibility = ViewStates.Visible;
             }
             catch (Exception)
             {
@@ -353,6 +355,7 @@ namespace IxveTor.Activities
                 else
                     aButton2Text.Text = lstCurrentPageBookExercises.ElementAt(1).Title;
                 aButton2Text.SetTypeface(RegularFont, TypefaceStyle.Normal);
+                myBTN2.Visibility = ViewStates.Visible;
             }
             catch (Exception)
             {
@@ -367,6 +370,7 @@ namespace IxveTor.Activities
                 else
                     aButton3Text.Text = lstCurrentPageBookExercises.ElementAt(2).Title;
                 aButton3Text.SetTypeface(RegularFont, TypefaceStyle.Normal);
+                myBTN3.Visibility = ViewStates.Visible;
             }
             catch (Exception)
             {
@@ -581,8 +585,8 @@ namespace IxveTor.Activities
             }
 
             // An empty title hides the button with Invisible, not Gone, so it keeps its place in
-            // the layout. These handlers have no once-only flag, so each call adds another one to
-            // the same button, and a single tap then opens the popup once per earlier call.
+            // the layout. Each button's handler is attached once, guarded by its own flag, so a
+            // single tap opens the popup once.
             if (lstCurrentPageBookExercises.ElementAt(0).Title == string.Empty)
             {
                 BtnPop1.Visibility = ViewStates.Invisible;
@@ -590,15 +594,19 @@ namespace IxveTor.Activities
             else
             {
                 TextExer1.Text = lstCurrentPageBookExercises.ElementAt(0).Title;
-                BtnPop1.Click += (c, d) =>
+                if (aper3btn1 == false)
                 {
-                    EnableDisableApertura(false);
+                    aper3btn1 = true;
+                    BtnPop1.Click += (c, d) =>
+                    {
+                        EnableDisableApertura(false);
 
-                    ChangePopUpFrameColor(ARGBPopUpColor(currentPageStyleAssets.SpecialBoxColor));
-                    CloseMenu();
-                    MakePopUpvisible();
-                    LoadPopUpExercise(lstCurrentPageBookExercises.ElementAt(0));
-                };
+                        ChangePopUpFrameColor(ARGBPopUpColor(currentPageStyleAssets.SpecialBoxColor));
+                        CloseMenu();
+                        MakePopUpvisible();
+                        LoadPopUpExercise(lstCurrentPageBookExercises.ElementAt(0));
+                    };
+                }
             }
 
             if (lstCurrentPageBookExercises.ElementAt(1).Title == string.Empty)
@@ -608,15 +616,19 @@ namespace IxveTor.Activities
             else
             {
                 TextExer2.Text = lstCurrentPageBookExercises.ElementAt(1).Title;
-                BtnPop2.Click += (c, d) =>
+                if (aper3btn2 == false)
                 {
-                    EnableDisableApertura(false);
+                    aper3btn2 = true;
+                    BtnPop2.Click += (c, d) =>
+                    {
+                        EnableDisableApertura(false);
 
-                    ChangePopUpFrameColor(ARGBPopUpColor(currentPageStyleAssets.SpecialBoxColor));
-                    CloseMenu();
-                    MakePopUpvisible();
-                    LoadPopUpExercise(lstCurrentPageBookExercises.ElementAt(1));
-                };
+                        ChangePopUpFrameColor(ARGBPopUpColor(currentPageStyleAssets.SpecialBoxColor));
+                        CloseMenu();
+                        MakePopUpvisible();
+                        LoadPopUpExercise(lstCurrentPageBookExercises.ElementAt(1));
+                    };
+                }
             }
 
             if (lstCurrentPageBookExercises.ElementAt(2).Title == string.Empty)
@@ -626,15 +638,19 @@ namespace IxveTor.Activities
             else
             {
                 TextExer3.Text = lstCurrentPageBookExercises.ElementAt(2).Title;
-                BtnPop3.Click += (c, d) =>
+                if (aper3btn3 == false)
                 {
-                    EnableDisableApertura(false);
+                    aper3btn3 = true;
+                    BtnPop3.Click += (c, d) =>
+                    {
+                        EnableDisableApertura(false);
 
-                    ChangePopUpFrameColor(ARGBPopUpColor(currentPageStyleAssets.SpecialBoxColor));
-                    CloseMenu();
-                    MakePopUpvisible();
-                    LoadPopUpExercise(lstCurrentPageBookExercises.ElementAt(2));
-                };
+                        ChangePopUpFrameColor(ARGBPopUpColor(currentPageStyleAssets.SpecialBoxColor));
+                        CloseMenu();
+                        MakePopUpvisible();
+                        LoadPopUpExercise(lstCurrentPageBookExercises.ElementAt(2));
+                    };
+                }
             }
 
         }

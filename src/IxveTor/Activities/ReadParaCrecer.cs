@@ -409,6 +409,9 @@ namespace IxveTor.Activities
 		private bool btn2=false;
 		private bool btn3=false;
 		private bool aper3=false;
+		private bool aper3btn1=false;
+		private bool aper3btn2=false;
+		private bool aper3btn3=false;
 
 		//Check the last button pressed
 		private int specialbtnIndex = 0;
