@@ -19,6 +19,8 @@ namespace IxveTor.Activities
 {
 	public partial class ReadParaCrecer : Activity, Html.IImageGetter
 	{
+		private int galleryCurrentIndex;
+
 		/// <summary>
 		/// Shows image In of the current page in the gallery overlay and wires its controls. In
 		/// must be a valid index into lstCurrentPageImages, or ElementAt throws before anything is
@@ -40,6 +42,7 @@ namespace IxveTor.Activities
 			Arrows.Visibility = ViewStates.Gone;
 
 			int MyGalIn = In;
+			galleryCurrentIndex = In;
 			GalleryLayout.Visibility = ViewStates.Visible;
 			ImageContent tmp = lstCurrentPageImages.ElementAt(In);
 			var imgdata = parser.ParseForSearch(tmp.ImgUri, lstCurrentPageSettings.ElementAt(0).Materia);			
@@ -86,6 +89,7 @@ namespace IxveTor.Activities
 
 				btnNextGallery.Click += (c, d) =>
 				{
+					MyGalIn = galleryCurrentIndex;
 					// Stepping past the last image wraps to index 0. With 5 images, index 4 goes
 					// to 0.
 					if (MyGalIn >= lstCurrentPageImages.Count() - 1)
@@ -99,6 +103,7 @@ namespace IxveTor.Activities
 
 					myParser myP = new myParser();
 					ImageContent tmp2 = lstCurrentPageImages.ElementAt(MyGalIn);
+					galleryCurrentIndex = MyGalIn;
 					imgdata = myP.ParseForSearch(tmp2.ImgUri, "");
 					if (tmpBmp != null)
 					{
@@ -119,6 +124,7 @@ namespace IxveTor.Activities
 
 				btnBackGallery.Click += (c, d) =>
 				{
+					MyGalIn = galleryCurrentIndex;
 					// Stepping back from index 0 wraps to the last image. With 5 images, 0 goes to
 					// 4.
 					if (MyGalIn > 0)
@@ -131,6 +137,7 @@ namespace IxveTor.Activities
 					}
 					myParser myP = new myParser();
 					ImageContent tmp2 = lstCurrentPageImages.ElementAt(MyGalIn);
+					galleryCurrentIndex = MyGalIn;
 					imgdata = myP.ParseForSearch(tmp2.ImgUri, "Ciencia");
 					if (tmpBmp != null)
 					{
@@ -161,6 +168,7 @@ namespace IxveTor.Activities
 			try
 			{
 				ImageContent tmp = lstCurrentPageImages.ElementAt(e.Position);
+				galleryCurrentIndex = e.Position;
 				ImageView view = FindViewById<ImageView>(Resource.Id.GalleryImageView);
 
 				var imgdata = myP.ParseForSearch(tmp.ImgUri, lstCurrentPageSettings.ElementAt(0).Materia);
