@@ -226,7 +226,7 @@ namespace IxveTor.Activities
                         {
                             //Creating ImageView and adding Stuff
                             ImageView M = new ImageView(this);
-                            RelativeLayout.LayoutParams relativeLayoutImage2Params = new RelativeLayout.LayoutParams((int)(imgWidth * metrics.Density), (int)(imgHeight * metrics.Density));
+                            RelativeLayout.LayoutParams relativeLayoutImage2Params = new RelativeLayout.LayoutParams((int)(img2Width * metrics.Density), (int)(img2Height * metrics.Density));
                             // The second image sits in the same row, pushed 500 dp to the right of
                             // the first, e.g. 1000 px at density 2.0.
                             relativeLayoutImage2Params.SetMargins((int)(500 * metrics.Density), 0, 0, 0);
@@ -356,7 +356,7 @@ namespace IxveTor.Activities
             txt1.TextFormatted = Html.FromHtml(parr1);
 
             var parr2 = parser.ParseForSearch(lstCurrentPageContentText.ElementAt(1).ParagraphText, lstCurrentPageSettings.ElementAt(0).Materia);
-            txt1.TextFormatted = Html.FromHtml(parr2);
+            txt1.TextFormatted = Html.FromHtml(parr1 + "<br><br>" + parr2);
 
         }
 
@@ -400,6 +400,7 @@ namespace IxveTor.Activities
                     parr1 = parr1.Replace("'></img>", string.Empty);
                     bmp = BitmapFactory.DecodeFile(parr1);
 
+                    img1.Visibility = ViewStates.Visible;
                     img1.SetImageBitmap(bmp);
                     // Gallery index for this slot; the block after the images may reassign it
                     // based on which slots turned out to be images.
@@ -410,6 +411,7 @@ namespace IxveTor.Activities
                 {
                     bmp = null;
                     img1.Visibility = ViewStates.Gone;
+                    txt1.Visibility = ViewStates.Visible;
                     txt1.TextFormatted = Android.Text.Html.FromHtml(parr1);
                 }
             }
@@ -429,6 +431,7 @@ namespace IxveTor.Activities
                     parr2 = parr2.Replace("'></img>", null);
                     bmp1 = BitmapFactory.DecodeFile(parr2);
 
+                    img2.Visibility = ViewStates.Visible;
                     img2.SetImageBitmap(bmp1);
                     img2SP4index = 1;
                     txt2.Visibility = ViewStates.Gone;
@@ -437,6 +440,7 @@ namespace IxveTor.Activities
                 {
                     bmp1 = null;
                     img2.Visibility = ViewStates.Gone;
+                    txt2.Visibility = ViewStates.Visible;
                     txt2.TextFormatted = Android.Text.Html.FromHtml(parr2);
 
                 }
@@ -445,6 +449,7 @@ namespace IxveTor.Activities
             {
                 bmp1 = null;
                 img2.Visibility = ViewStates.Gone;
+                txt2.Visibility = ViewStates.Visible;
 
                 var parr2 = parser.ParseForSearch(lstCurrentPageContentText.ElementAt(1).ParagraphText, lstCurrentPageSettings.ElementAt(0).Materia);
                 txt2.TextFormatted = Android.Text.Html.FromHtml(parr2);
