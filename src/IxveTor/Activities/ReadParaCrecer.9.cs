@@ -174,13 +174,12 @@ namespace IxveTor.Activities
             }
             im1.SetImageBitmap(bmp);
             // This layout shares the read6 views and the img*st6index fields with
-            // UpdateContenido22Page, but the handlers are guarded by their own UC10 flags. While
-            // those flags are unset, a view can carry one handler from each page type, and both
-            // read the same index field.
+            // UpdateContenido22Page, so the handlers are guarded by the same UC22 flags and each
+            // view carries only one handler.
             img1st6index = 0;
-            if (UC10a == false)
+            if (UC22a == false)
             {
-                UC10a = true;
+                UC22a = true;
                 im1.Click += delegate { openGallery(img1st6index); };
             }
             ImageView im2 = FindViewById<ImageView>(Resource.Id.read6img2);
@@ -195,9 +194,9 @@ namespace IxveTor.Activities
             }
             im2.SetImageBitmap(bmp2);
             img2st6index = 1;
-            if (UC10b == false)
+            if (UC22b == false)
             {
-                UC10b = true;
+                UC22b = true;
                 im2.Click += delegate { openGallery(img2st6index); };
             }
             // Only three pictures are used here: the third slot is hidden, and the third image
@@ -219,9 +218,9 @@ namespace IxveTor.Activities
             // The fourth slot opens gallery position 2, matching the third image entry it now
             // shows.
             img4st6index = 2;
-            if (UC10c == false)
+            if (UC22d == false)
             {
-                UC10c = true;
+                UC22d = true;
                 im4.Click += delegate { openGallery(img4st6index); };
             }
             // This page type also refreshes the accordion after the pictures are set.
@@ -331,9 +330,9 @@ namespace IxveTor.Activities
             // UpdateContenido4Page. Each method assigns them before any tap can read them, so the
             // handlers attached by whichever page ran first still open the right picture.
             img1st2index = 0;
-            if (UC19a == false)
+            if (UC2a == false)
             {
-                UC19a = true;
+                UC2a = true;
                 read2im.Click += delegate { openGallery(img1st2index); };
             }
               img2st2index = 1;
@@ -524,9 +523,9 @@ namespace IxveTor.Activities
             // This field is read by every handler attached to read2imExt, so the tap follows the
             // page currently shown.
             img2st2index = 0;
-            if (UC4 == false)
+            if (UC19b == false)
             {
-                UC4 = true;
+                UC19b = true;
                 read2imExt.Click += delegate { openGallery(img2st2index); };
             }
             
