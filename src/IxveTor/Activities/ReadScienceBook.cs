@@ -1101,6 +1101,16 @@ namespace IxveTor.Activities
             MainLoadedActivity.Page = (IxveTor.Classes.Datamanager.ActiveProfile.lstMyBookmarks.ElementAt(e.Position).PageNumber - 1);
             MainLoadedActivity.Chapter = IxveTor.Classes.Datamanager.ActiveProfile.lstMyBookmarks.ElementAt(e.Position).ChapterNumber;
             MainLoadedActivity.fontSizeChanged = true;
+            // The restart opens the bookmark's own book, found by title in the profile's books.
+            string markBook = IxveTor.Classes.Datamanager.ActiveProfile.lstMyBookmarks.ElementAt(e.Position).Book;
+            for (int i = 0; i < Activity1.ActiveProfile.lstMyBookMetadata.Count(); i++)
+            {
+                if (Activity1.ActiveProfile.lstMyBookMetadata[i].Title == markBook)
+                {
+                    Intent.PutExtra("BookPosition", i.ToString());
+                    break;
+                }
+            }
             Finish();
             StartActivity(Intent);
         }
