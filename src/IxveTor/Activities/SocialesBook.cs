@@ -139,6 +139,10 @@ namespace IxveTor.Activities
         /// tap.
         /// </summary>
         private bool unavez;
+        /// <summary>
+        /// Click handler currently attached to each reused page view, keyed by view id.
+        /// </summary>
+        private Dictionary<int, EventHandler> clickHandlers = new Dictionary<int, EventHandler>();
 
         #endregion
         /// <summary>
@@ -972,7 +976,8 @@ namespace IxveTor.Activities
             Bitmap bmp = BitmapFactory.DecodeFile(source, bmOptions);
             Drawable d = new BitmapDrawable(this.Resources, bmp);
 
-            // Exact float comparison, so a density such as 2.0000001 or 1.5 matches no branch.
+            // Exact float comparison, so a density such as 2.0000001 or 1.5 matches neither scaled
+            // branch and keeps its intrinsic size.
             if (displayMetrics.Density == ((float)2.0))
             {
                 // Up to 500 px wide: doubled and then multiplied by density again, so a 400×300
@@ -1096,6 +1101,11 @@ namespace IxveTor.Activities
                     dr.SetBounds(0, 0, nWidth, nHeight);
                 }
             }
+            else
+            {
+                dr.AddLevel(0, 0, d);
+                dr.SetBounds(0, 0, d.IntrinsicWidth, d.IntrinsicHeight);
+            }
             return dr;
         }
         #endregion
@@ -1218,51 +1228,49 @@ namespace IxveTor.Activities
             RegularBoxTxt5.Visibility = ViewStates.Gone;
             bottomTxtHolder.Visibility = ViewStates.Visible;
 
-            // The glossary block sits inside this loop, so it runs once per special box and adds a
-            // Click handler each time. A page with no special boxes never shows the glossary
-            // button.
+            // The glossary block runs once per page, before the special boxes are matched.
+            // The button appears only when there are two or more entries, because the first
+            // entry is skipped when listing (the loop below starts at 1).
+            if (lstCurrentPageGlosary.Count() != 0 && lstCurrentPageGlosary.Count() != 1)
+            {
+                // Toggle state is captured per handler, so each attached handler tracks its
+                // own open/closed flag.
+                bool check = false;
+                GlosaryBtn.Visibility = ViewStates.Visible;
+                GlosaryBtn.Text = "Glosary";
+                ReplaceClick(GlosaryBtn, (c, d) =>
+                {
+                    if (!check)
+                    {
+                        // Selected color; the gray used below is the unselected color.
+                        GlosaryBtn.SetBackgroundColor(Android.Graphics.Color.Rgb(194, 33, 38));
+                        GlosaryTxt.Visibility = ViewStates.Visible;
+                        string GWord, GDef;
+                        string temptxt = string.Empty;
+                        for (int i = 1; i < lstCurrentPageGlosary.Count(); i++)
+                        {
+                            GWord = parser.ParseForSearch(lstCurrentPageGlosary.ElementAt(i).GlosaryWord, "Espanol");
+                            GDef = parser.ParseForSearch(lstCurrentPageGlosary.ElementAt(i).Definition, "Espanol");
+
+                            // One bold red word, a colon, and the definition per line, for
+                            // example "<b><font color=#C22126>Isla</font>:</b> ...<br>".
+                            temptxt = temptxt + "<b><font color=#C22126>" + GWord + "</font>:</b> " + GDef + "<br>";
+                        }
+                        GlosaryTxt.TextFormatted = Html.FromHtml(temptxt, this, null);
+                        GlosaryTxt.TextSize = 15;
+                        check = true;
+                    }
+                    else
+                    {
+                        GlosaryBtn.SetBackgroundColor(Android.Graphics.Color.ParseColor("#a7a9ac"));
+                        GlosaryTxt.Visibility = ViewStates.Gone;
+                        check = false;
+                    }
+                });
+            }
             foreach (var item in lstcurrentPageSpContentBox)
             {
 
-                // The button appears only when there are two or more entries, because the first
-                // entry is skipped when listing (the loop below starts at 1).
-                if (lstCurrentPageGlosary.Count() != 0 && lstCurrentPageGlosary.Count() != 1)
-                {
-                    // Toggle state is captured per handler, so each attached handler tracks its
-                    // own open/closed flag.
-                    bool check = false;
-                    GlosaryBtn.Visibility = ViewStates.Visible;
-                    GlosaryBtn.Text = "Glosary";
-                    GlosaryBtn.Click += (c, d) =>
-                    {
-                        if (!check)
-                        {
-                            // Selected color; the gray used below is the unselected color.
-                            GlosaryBtn.SetBackgroundColor(Android.Graphics.Color.Rgb(194, 33, 38));
-                            GlosaryTxt.Visibility = ViewStates.Visible;
-                            string GWord, GDef;
-                            string temptxt = string.Empty;
-                            for (int i = 1; i < lstCurrentPageGlosary.Count(); i++)
-                            {
-                                GWord = parser.ParseForSearch(lstCurrentPageGlosary.ElementAt(i).GlosaryWord, "Espanol");
-                                GDef = parser.ParseForSearch(lstCurrentPageGlosary.ElementAt(i).Definition, "Espanol");
-
-                                // One bold red word, a colon, and the definition per line, for
-                                // example "<b><font color=#C22126>Isla</font>:</b> ...<br>".
-                                temptxt = temptxt + "<b><font color=#C22126>" + GWord + "</font>:</b> " + GDef + "<br>";
-                            }
-                            GlosaryTxt.TextFormatted = Html.FromHtml(temptxt, this, null);
-                            GlosaryTxt.TextSize = 15;
-                            check = true;
-                        }
-                        else
-                        {
-                            GlosaryBtn.SetBackgroundColor(Android.Graphics.Color.ParseColor("#a7a9ac"));
-                            GlosaryTxt.Visibility = ViewStates.Gone;
-                            check = false;
-                        }
-                    };
-                }
                 // Boxes are matched by exact title text. Titles with other spelling or casing get
                 // no button.
                 if (item.Title == "Para comprender")
@@ -1273,7 +1281,7 @@ namespace IxveTor.Activities
                     // label depends on the first box's order in the XML.
                     RegularBox1.Text = lstcurrentPageSpContentBox.ElementAt(0).Title;
                     bool check = false;
-                    RegularBox1.Click += (c, d) =>
+                    ReplaceClick(RegularBox1, (c, d) =>
                     {
                         if (!check)
                         {
@@ -1291,7 +1299,7 @@ namespace IxveTor.Activities
                             RegularBoxTxt1.Visibility = ViewStates.Gone;
                             check = false;
                         }
-                    };
+                    });
                 }
                 if (item.Title == "Patrimonio")
                 {
@@ -1299,7 +1307,7 @@ namespace IxveTor.Activities
                     RegularBox2.Visibility = ViewStates.Visible;
                     RegularBox2.Text = item.Title;
                     bool check = false;
-                    RegularBox2.Click += (c, d) =>
+                    ReplaceClick(RegularBox2, (c, d) =>
                     {
                         if (!check)
                         {
@@ -1315,7 +1323,7 @@ namespace IxveTor.Activities
                             RegularBoxTxt2.Visibility = ViewStates.Gone;
                             check = false;
                         }
-                    };
+                    });
                 }
                 if (item.Title == "Ambiente")
                 {
@@ -1323,7 +1331,7 @@ namespace IxveTor.Activities
                     RegularBox3.Visibility = ViewStates.Visible;
                     RegularBox3.Text = item.Title;
                     bool check = false;
-                    RegularBox3.Click += (c, d) =>
+                    ReplaceClick(RegularBox3, (c, d) =>
                     {
                         if (!check)
                         {
@@ -1339,7 +1347,7 @@ namespace IxveTor.Activities
                             RegularBoxTxt3.Visibility = ViewStates.Gone;
                             check = false;
                         }
-                    };
+                    });
                 }
             }
 
@@ -2062,25 +2070,24 @@ namespace IxveTor.Activities
             ImageView PlusImage = FindViewById<ImageView>(Resource.Id.imgIhBloqueNvl3Plus);
             ScrollView imgIhBloqueNvl3PlusScroll = FindViewById<ScrollView>(Resource.Id.imgIhBloqueNvl3PlusScroll);
 
-            // Click handlers are added on every visit to this page style, and the views are looked
-            // up by id and never recreated, so repeat visits stack identical handlers on the same
-            // views.
-            Bloque2.Click += (c, d) =>
+            // The views are looked up by id and never recreated, so each visit to this page style
+            // replaces the click handler set on the previous visit.
+            ReplaceClick(Bloque2, (c, d) =>
             {
                 bloque2Expanded.Visibility = ViewStates.Visible;
                 Bloque2.Visibility = ViewStates.Gone;
                 IdentificaClose.Visibility = ViewStates.Gone;
                 HistoOpen.Visibility = ViewStates.Gone;
                 Fhisto.Visibility = ViewStates.Visible;
-            };
+            });
 
             ImageView Cerrar = FindViewById<ImageView>(Resource.Id.Cerrar);
-            Cerrar.Click += (c, d) =>
+            ReplaceClick(Cerrar, (c, d) =>
             {
                 bloque2Expanded.Visibility = ViewStates.Gone;
                 Bloque2.Visibility = ViewStates.Visible;
                 IdentificaClose.Visibility = ViewStates.Visible;
-            };
+            });
 
             ImageView RegImage = FindViewById<ImageView>(Resource.Id.ihDefaultImage);
             // Half-size decode in each dimension, for example 2000×1200 becomes 1000×600. This
@@ -2104,27 +2111,27 @@ namespace IxveTor.Activities
             Reg4.Text = lstCurrentPageRegContentBox.ElementAt(3).Title;
             // Each tab shows its box's paragraph and highlights itself, turning the other two
             // gray, so exactly one tab looks selected.
-            Reg2.Click += (c, d) =>
+            ReplaceClick(Reg2, (c, d) =>
             {
                 Content.TextFormatted = Html.FromHtml(parser.ParseForSearch(lstCurrentPageRegContentBox.ElementAt(1).ParagraphText, " "), this, null);
                 Reg2.SetBackgroundColor(Android.Graphics.Color.ParseColor("#faa61a"));
                 Reg3.SetBackgroundColor(Android.Graphics.Color.DarkGray);
                 Reg4.SetBackgroundColor(Android.Graphics.Color.DarkGray);
-            };
-            Reg3.Click += (c, d) =>
+            });
+            ReplaceClick(Reg3, (c, d) =>
             {
                 Content.TextFormatted = Html.FromHtml(parser.ParseForSearch(lstCurrentPageRegContentBox.ElementAt(2).ParagraphText, " "), this, null);
                 Reg2.SetBackgroundColor(Android.Graphics.Color.DarkGray);
                 Reg3.SetBackgroundColor(Android.Graphics.Color.ParseColor("#faa61a"));
                 Reg4.SetBackgroundColor(Android.Graphics.Color.DarkGray);
-            };
-            Reg4.Click += (c, d) =>
+            });
+            ReplaceClick(Reg4, (c, d) =>
             {
                 Content.TextFormatted = Html.FromHtml(parser.ParseForSearch(lstCurrentPageRegContentBox.ElementAt(3).ParagraphText, " "), this, null);
                 Reg2.SetBackgroundColor(Android.Graphics.Color.DarkGray);
                 Reg3.SetBackgroundColor(Android.Graphics.Color.DarkGray);
                 Reg4.SetBackgroundColor(Android.Graphics.Color.ParseColor("#faa61a"));
-            };
+            });
 
             TextView IhBloqueNvl2Txt = FindViewById<TextView>(Resource.Id.IhBloqueNvl2Txt);
             IhBloqueNvl2Txt.TextFormatted = Html.FromHtml(parser.ParseForSearch(lstcurrentPageSpContentBox.ElementAt(0).ParagraphText, "estudios sociales"), this, null);
@@ -2140,10 +2147,10 @@ namespace IxveTor.Activities
             {
                 imgIhBloqueNvl3PlusScroll.Visibility = ViewStates.Gone;
             }
-            // A blank ImgUri1 hides the image view. It is never made visible again here, so the
-            // view stays hidden for later visits to this page style.
+            // A blank ImgUri1 hides the image view, and a page with an image shows it again.
             if (lstcurrentPageSpContentBox.ElementAt(0).ImgUri1.Trim() != string.Empty)
             {
+                PlusImage.Visibility = ViewStates.Visible;
                 string vidssl2 = parser.ParseForSearch(lstcurrentPageSpContentBox.ElementAt(0).ImgUri1, string.Empty);
                 bmp2 = null;
                 bmp2 = BitmapFactory.DecodeFile(vidssl2, option);
@@ -2156,20 +2163,20 @@ namespace IxveTor.Activities
 
             // The two toggles close each other's panels, so the expanded block and the history
             // panel are never open together.
-            Fhisto.Click += (c, d) =>
+            ReplaceClick(Fhisto, (c, d) =>
             {
                 HistoOpen.Visibility = ViewStates.Visible;
                 Fhisto.Visibility = ViewStates.Gone;
                 bloque2Expanded.Visibility = ViewStates.Gone;
                 Bloque2.Visibility = ViewStates.Visible;
                 IdentificaClose.Visibility = ViewStates.Visible;
-            };
+            });
             TextView FCLose = FindViewById<TextView>(Resource.Id.FCLose);
-            FCLose.Click += (c, d) =>
+            ReplaceClick(FCLose, (c, d) =>
             {
                 HistoOpen.Visibility = ViewStates.Gone;
                 Fhisto.Visibility = ViewStates.Visible;
-            };
+            });
         }
         /// <summary>
         /// Chapter-opening layout: title from the first page's settings, two special-box images and
@@ -2323,6 +2330,20 @@ namespace IxveTor.Activities
                 default:
                     return Resource.Drawable.Hardness1;
             }
+        }
+        /// <summary>
+        /// Detaches the handler previously set on this view through this method, then attaches
+        /// the new one.
+        /// </summary>
+        private void ReplaceClick(View view, EventHandler handler)
+        {
+            EventHandler old;
+            if (clickHandlers.TryGetValue(view.Id, out old))
+            {
+                view.Click -= old;
+            }
+            clickHandlers[view.Id] = handler;
+            view.Click += handler;
         }
         /// <summary>
         /// Hides every template and every route marker, so exactly one layout shows after the page
