@@ -71,6 +71,30 @@ namespace IxveTor.Tests
 		}
 
 		[Fact]
+		public void ASecondNewTaskStartsFromThePlaceholdersAndNeedsItsOwnPicks()
+		{
+			phone.Tap("AddTask");
+			phone.Type("editTaskName", "Informe");
+			phone.Type("editTaskDescription", "Las plantas");
+			phone.View<Spinner>("spinclases").SetSelection(3);
+			phone.View<Spinner>("spincategories").SetSelection(2);
+			phone.View<Spinner>("spinpriority").SetSelection(1);
+			PickDue(new DateTime(nextYear, 3, 3), 13, 5);
+			phone.Tap("Save_Image");
+			phone.Press("OK");
+
+			phone.Tap("AddTask");
+			Assert.Equal("Clase", phone.View<Spinner>("spinclases").SelectedItem.ToString());
+			phone.Type("editTaskName", "Mapa");
+			phone.Type("editTaskDescription", "Los ríos");
+			PickDue(new DateTime(nextYear, 4, 4), 9, 0);
+			phone.Tap("Save_Image");
+
+			Assert.Equal("Faltan los siguientes campos:\n\nNo se ha elegido la clase\nNo se ha elegido la categoria\nNo se ha elegido la prioridad", phone.Dialog.Message);
+			Assert.Equal(3, Saved().Length);
+		}
+
+		[Fact]
 		public void ADueDateInThePastIsRefused()
 		{
 			phone.Tap("AddTask");

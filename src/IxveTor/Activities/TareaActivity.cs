@@ -398,7 +398,7 @@ namespace IxveTor.Activities {
             {
                 // Spinner labels still holding their placeholder count as not chosen, and an empty
                 // due date means no date was saved.
-                if (editTaskName.Text == string.Empty || editTaskDescription.Text == string.Empty || Clase.Text == "Clase" || Category.Text == "Categoria" || Priority.Text == "Prioridad" || Due.Text == string.Empty)
+                if (editTaskName.Text == string.Empty || editTaskDescription.Text == string.Empty || Clase.Text == "Clase" || Clase.Text == string.Empty || Category.Text == "Categoria" || Category.Text == string.Empty || Priority.Text == "Prioridad" || Priority.Text == string.Empty || Due.Text == string.Empty)
                 {
                     var missingfields = string.Empty;
                     AlertDialog.Builder alert = new AlertDialog.Builder(this);
@@ -413,17 +413,17 @@ namespace IxveTor.Activities {
                         missingfields = missingfields + "\nDescripcion";
                         editTaskDescription.SetHintTextColor(Android.Graphics.Color.ParseColor("#FF0000"));
                     }
-                    if (Clase.Text == "Clase")
+                    if (Clase.Text == "Clase" || Clase.Text == string.Empty)
                     {
                         missingfields = missingfields + "\nNo se ha elegido la clase";
                         Clase.SetHintTextColor(Android.Graphics.Color.ParseColor("#FF0000"));
                     }
-                    if (Category.Text == "Categoria")
+                    if (Category.Text == "Categoria" || Category.Text == string.Empty)
                     {
                         missingfields = missingfields + "\nNo se ha elegido la categoria";
                         Category.SetHintTextColor(Android.Graphics.Color.ParseColor("#FF0000"));
                     }
-                    if (Priority.Text == "Prioridad")
+                    if (Priority.Text == "Prioridad" || Priority.Text == string.Empty)
                     {
                         missingfields = missingfields + "\nNo se ha elegido la prioridad";
                         Priority.SetHintTextColor(Android.Graphics.Color.ParseColor("#FF0000"));
@@ -585,10 +585,13 @@ namespace IxveTor.Activities {
 
         /// <summary>
         /// Also clears the read-only labels, which the spinners and the date button fill while the
-        /// form is open.
+        /// form is open, and turns the spinners back to their placeholders to match.
         /// </summary>
         private void editText()
         {
+            spinme.SetSelection(0);
+            spincat.SetSelection(0);
+            spinp.SetSelection(0);
             editTaskName.Hint = "Titulo";
             editTaskName.Text = string.Empty;
             editTaskDescription.Hint = "Descripcion";
