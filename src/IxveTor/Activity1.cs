@@ -116,9 +116,12 @@ namespace IxveTor
 				// Before any profile was entered, or once it was deleted, there is none to show.
 				if (!lstProfiles.Contains(ActiveProfile))
 					return;
-				// The profile list is reloaded from disk before the book list opens. Unlike the
-				// call in OnCreate, this call is not wrapped in a try block.
-				LoadProfile();
+				// The profile list is reloaded from disk before the book list opens. As in
+				// OnCreate, a missing file is ignored and lstProfiles keeps what it held.
+				try{
+					LoadProfile();
+				}catch{
+				}
 				// The reloaded list holds new objects, so the profile last entered is found again in it.
 				Datamanager.ActiveProfile = ActiveProfile = lstProfiles.First(p => p.Id == ActiveProfile.Id && p.UserName == ActiveProfile.UserName);
 				Intent newAct = new Intent(this, typeof(Activities.MyCustomListViewActivity));
@@ -367,7 +370,7 @@ namespace IxveTor
 
 
                    // The server reads the request JSON from the q_json form field.
-                   StringContent profilecontent = new StringContent("q_json=" + JsonProfile.ToString(), System.Text.Encoding.UTF8, "application/x-www-form-urlencoded");
+                   StringContent profilecontent = new StringContent("q_json=" + WebUtility.UrlEncode(JsonProfile.ToString()), System.Text.Encoding.UTF8, "application/x-www-form-urlencoded");
                    var request = new HttpRequestMessage(HttpMethod.Post, AppWebServices.Service);
                    request.Content = profilecontent;
                    // Turning off chunked transfer makes the body go out with a Content-Length
@@ -526,11 +529,11 @@ namespace IxveTor
                                    try
                                    {
                                        HttpWebRequest headRequest = WebRequest.Create(BookUri) as HttpWebRequest;
-                                       // Each HEAD request blocks for up to 5000 ms, and covers
-                                       // are checked one after another.
+                                       // Each HEAD request waits up to 5000 ms off the UI thread,
+                                       // and covers are checked one after another.
                                        headRequest.Timeout = 5000;
                                        headRequest.Method = "HEAD";
-                                       HttpWebResponse resp = headRequest.GetResponse() as HttpWebResponse;
+                                       HttpWebResponse resp = await Task.Run(() => headRequest.GetResponse()) as HttpWebResponse;
                                        int statuscode = (int)resp.StatusCode;
                                        // Only a HEAD status from 100 to 399 counts as reachable.
                                        // In that case CoverPicture is rewritten to the local path

@@ -44,6 +44,22 @@ namespace IxveTor.Tests
 			Assert.Null(DeviceHost.OpenDialog);
 		}
 
+		[Fact]
+		public void APasswordWithSignsOfAFormStillLooksTheAccountUp()
+		{
+			server.Stop();
+			string data = Path.Combine(phone.Storage, "service");
+			Phone.Copy(PortalServer.Server.DefaultDataFolder, data);
+			string accounts = Path.Combine(data, "accounts.json");
+			File.WriteAllText(accounts, File.ReadAllText(accounts).Replace("\"secreto\"", "\"sol+luna&mar\""));
+			phone.StartPortal(data);
+			phone.Start();
+
+			phone.LookUp("ana", "sol+luna&mar");
+
+			Assert.Equal("Perfil encontrado, preparando para primer uso ", phone.Dialog.Message);
+		}
+
 		[Theory]
 		[InlineData("ana", "equivocada", "Credenciales Incorrectos")]
 		[InlineData("pedro", "clave", "ha alcanzado el numero de dispositivos maximo")]
