@@ -19,11 +19,11 @@ namespace LorraRio.Managers
        /// </summary>
        public static List<Models.Profile> LoadProfile(string path)
        {
-           StreamReader streamReader = new System.IO.StreamReader(path);
+           using StreamReader streamReader = new System.IO.StreamReader(path);
            System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(List<Models.Profile>));
            // DTDs are prohibited and the resolver is null, so the XML cannot load external
            // entities.
-           System.Xml.XmlReader xmlReader = System.Xml.XmlReader.Create(streamReader, new System.Xml.XmlReaderSettings { DtdProcessing = System.Xml.DtdProcessing.Prohibit, XmlResolver = null });
+           using System.Xml.XmlReader xmlReader = System.Xml.XmlReader.Create(streamReader, new System.Xml.XmlReaderSettings { DtdProcessing = System.Xml.DtdProcessing.Prohibit, XmlResolver = null });
            return (List<Models.Profile>)serializer.Deserialize(xmlReader);
        }
     }
