@@ -11,7 +11,7 @@ namespace LorraRio.Models
     /// Class for store all Agenda items, implemented for get the right count agenda item on the Desktop application.
     /// </summary>
 
-    public class MainPageViewModel
+    public class MainPageViewModel : INotifyPropertyChanged
     {
         /// <summary>
         /// Backing list for PageContentTextList. Changes inside the collection do not raise this
