@@ -163,6 +163,8 @@ namespace LorraRio.Models
             this.tituloParr3 = t2c;
             this.parrafo3 = pT2c;
             this.calce2 = calceImg2;
+            this.tituloParr4 = t2d;
+            this.parrafo5 = pT2e;
             // The content box fields (letter, title, text, image) are set only by this
             // constructor. The short form leaves all of them null.
             this.letraContentBox = cboxL;
