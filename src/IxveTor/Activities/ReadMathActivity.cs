@@ -1769,8 +1769,8 @@ int height = size.Y;
 
         /// <summary>
         /// Html image getter for guide text. The file is decoded and scaled by width bands that
-        /// depend on screen density. Only densities of exactly 1.0 and 2.0 get bounds; at any other
-        /// density the returned drawable has no bounds set.
+        /// depend on screen density. Only densities of exactly 1.0 and 2.0 get bands; at any other
+        /// density the image keeps its intrinsic size.
         /// </summary>
         public Drawable GetDrawable(string source)
         {
@@ -1883,6 +1883,11 @@ int height = size.Y;
                     level.SetBounds(0, 0, imgWidth, height);
                 }
 
+            }
+            else
+            {
+                level.AddLevel(0, 0, fromStream);
+                level.SetBounds(0, 0, fromStream.IntrinsicWidth, fromStream.IntrinsicHeight);
             }
             return level;
         }
