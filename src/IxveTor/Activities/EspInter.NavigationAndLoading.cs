@@ -50,64 +50,64 @@ namespace IxveTor.Activities
             LevelListDrawable drawable = new LevelListDrawable();
             Bitmap bitmap = BitmapFactory.DecodeFile(source, options);
 
-            Drawable empty = new BitmapDrawable(Resources, bitmap);
+            Drawable image = new BitmapDrawable(Resources, bitmap);
 
             // Width bands apply to IntrinsicWidth. Widths of 1501 to 2000 match no band here and
             // fall through to the unscaled else branch.
             if (dm.Density == 2.0f)
             {
-                if (empty.IntrinsicWidth <= 500)
+                if (image.IntrinsicWidth <= 500)
                 {
-                    int w = empty.IntrinsicWidth * 2;
-                    int h = empty.IntrinsicHeight * 2;
-                    drawable.AddLevel(0, 0, empty);
+                    int w = image.IntrinsicWidth * 2;
+                    int h = image.IntrinsicHeight * 2;
+                    drawable.AddLevel(0, 0, image);
                     // This band is multiplied twice, once by 2 and then by the density. For
                     // example, 400x300 at density 2 becomes 800x600 and then bounds of 1600x1200.
                     drawable.SetBounds(0, 0, (int)(w * dm.Density), (int)(h * dm.Density));
                 }
-                else if (empty.IntrinsicWidth > 500 && empty.IntrinsicWidth <= 650)
+                else if (image.IntrinsicWidth > 500 && image.IntrinsicWidth <= 650)
                 {
                     // For example, 600x400 gives bounds of 1800x1200.
-                    int w = empty.IntrinsicWidth * 3;
-                    int h = empty.IntrinsicHeight * 3;
-                    drawable.AddLevel(0, 0, empty);
+                    int w = image.IntrinsicWidth * 3;
+                    int h = image.IntrinsicHeight * 3;
+                    drawable.AddLevel(0, 0, image);
                     drawable.SetBounds(0, 0, w, h);
                 }
-                else if (empty.IntrinsicWidth > 650 && empty.IntrinsicWidth <= 800)
+                else if (image.IntrinsicWidth > 650 && image.IntrinsicWidth <= 800)
                 {
                     // The cast truncates. For example, 701x500 gives 1752x1250.
-                    int w = (int)(empty.IntrinsicWidth * 2.5);
-                    int h = (int)(empty.IntrinsicHeight * 2.5);
-                    drawable.AddLevel(0, 0, empty);
+                    int w = (int)(image.IntrinsicWidth * 2.5);
+                    int h = (int)(image.IntrinsicHeight * 2.5);
+                    drawable.AddLevel(0, 0, image);
                     drawable.SetBounds(0, 0, w, h);
                 }
-                else if (empty.IntrinsicWidth > 800 && empty.IntrinsicWidth <= 1000)
+                else if (image.IntrinsicWidth > 800 && image.IntrinsicWidth <= 1000)
                 {
-                    int w = empty.IntrinsicWidth * 2;
-                    int h = empty.IntrinsicHeight * 2;
-                    drawable.AddLevel(0, 0, empty);
+                    int w = image.IntrinsicWidth * 2;
+                    int h = image.IntrinsicHeight * 2;
+                    drawable.AddLevel(0, 0, image);
                     drawable.SetBounds(0, 0, w, h);
                 }
-                else if (empty.IntrinsicWidth > 1000 && empty.IntrinsicWidth <= 1500)
+                else if (image.IntrinsicWidth > 1000 && image.IntrinsicWidth <= 1500)
                 {
-                    int w = (int)(empty.IntrinsicWidth * 1.5);
-                    int h = (int)(empty.IntrinsicHeight * 1.5);
-                    drawable.AddLevel(0, 0, empty);
+                    int w = (int)(image.IntrinsicWidth * 1.5);
+                    int h = (int)(image.IntrinsicHeight * 1.5);
+                    drawable.AddLevel(0, 0, image);
                     drawable.SetBounds(0, 0, w, h);
                 }
-                else if (empty.IntrinsicWidth > 2000)
+                else if (image.IntrinsicWidth > 2000)
                 {
                     // Large images shrink. For example, 2400x1800 gives 1600x1200.
-                    int w = (int)(empty.IntrinsicWidth / 1.5);
-                    int h = (int)(empty.IntrinsicHeight / 1.5);
-                    drawable.AddLevel(0, 0, empty);
+                    int w = (int)(image.IntrinsicWidth / 1.5);
+                    int h = (int)(image.IntrinsicHeight / 1.5);
+                    drawable.AddLevel(0, 0, image);
                     drawable.SetBounds(0, 0, w, h);
                 }
                 else
                 {
-                    int w = empty.IntrinsicWidth;
-                    int h = empty.IntrinsicHeight;
-                    drawable.AddLevel(0, 0, empty);
+                    int w = image.IntrinsicWidth;
+                    int h = image.IntrinsicHeight;
+                    drawable.AddLevel(0, 0, image);
                     drawable.SetBounds(0, 0, w, h);
                 }
             }
@@ -115,57 +115,57 @@ namespace IxveTor.Activities
             {
                 // Widths of 500 to 1000 match no band here and are shown unscaled by the else
                 // branch.
-                if (empty.IntrinsicWidth < 500)
+                if (image.IntrinsicWidth < 500)
                 {
-                    int w = empty.IntrinsicWidth * 2;
-                    int h = empty.IntrinsicHeight * 2;
-                    drawable.AddLevel(0, 0, empty);
+                    int w = image.IntrinsicWidth * 2;
+                    int h = image.IntrinsicHeight * 2;
+                    drawable.AddLevel(0, 0, image);
                     drawable.SetBounds(0, 0, w, h);
                 }
-                else if (empty.IntrinsicWidth > 1000 && empty.IntrinsicWidth <= 1300)
+                else if (image.IntrinsicWidth > 1000 && image.IntrinsicWidth <= 1300)
                 {
                     // For example, 1200x900 gives (int)923.07 = 923 by (int)692.3 = 692.
-                    int w = (int)(empty.IntrinsicWidth / 1.3);
-                    int h = (int)(empty.IntrinsicHeight / 1.3);
-                    drawable.AddLevel(0, 0, empty);
+                    int w = (int)(image.IntrinsicWidth / 1.3);
+                    int h = (int)(image.IntrinsicHeight / 1.3);
+                    drawable.AddLevel(0, 0, image);
                     drawable.SetBounds(0, 0, w, h);
                 }
-                else if (empty.IntrinsicWidth > 1300 && empty.IntrinsicWidth <= 1500)
+                else if (image.IntrinsicWidth > 1300 && image.IntrinsicWidth <= 1500)
                 {
-                    int w = (int)(empty.IntrinsicWidth / 1.5);
-                    int h = (int)(empty.IntrinsicHeight / 1.5);
-                    drawable.AddLevel(0, 0, empty);
+                    int w = (int)(image.IntrinsicWidth / 1.5);
+                    int h = (int)(image.IntrinsicHeight / 1.5);
+                    drawable.AddLevel(0, 0, image);
                     drawable.SetBounds(0, 0, w, h);
                 }
-                else if (empty.IntrinsicWidth > 1500 && empty.IntrinsicWidth <= 2000)
+                else if (image.IntrinsicWidth > 1500 && image.IntrinsicWidth <= 2000)
                 {
                     // Both operands are int, so this is integer division before the cast. For
                     // example, 1801 gives 900.
-                    int w = (int)(empty.IntrinsicWidth / 2);
-                    int h = (int)(empty.IntrinsicHeight / 2);
-                    drawable.AddLevel(0, 0, empty);
+                    int w = (int)(image.IntrinsicWidth / 2);
+                    int h = (int)(image.IntrinsicHeight / 2);
+                    drawable.AddLevel(0, 0, image);
                     drawable.SetBounds(0, 0, w, h);
                 }
-                else if (empty.IntrinsicWidth > 2000)
+                else if (image.IntrinsicWidth > 2000)
                 {
-                    int w = (int)(empty.IntrinsicWidth / 2.5);
-                    int h = (int)(empty.IntrinsicHeight / 2.5);
-                    drawable.AddLevel(0, 0, empty);
+                    int w = (int)(image.IntrinsicWidth / 2.5);
+                    int h = (int)(image.IntrinsicHeight / 2.5);
+                    drawable.AddLevel(0, 0, image);
                     drawable.SetBounds(0, 0, w, h);
                 }
                 else
                 {
-                    int w = empty.IntrinsicWidth;
-                    int h = empty.IntrinsicHeight;
-                    drawable.AddLevel(0, 0, empty);
+                    int w = image.IntrinsicWidth;
+                    int h = image.IntrinsicHeight;
+                    drawable.AddLevel(0, 0, image);
                     drawable.SetBounds(0, 0, w, h);
                 }
             }
              
             else
             {
-                drawable.AddLevel(0, 0, empty);
-                drawable.SetBounds(0, 0, empty.IntrinsicWidth, empty.IntrinsicHeight);
+                drawable.AddLevel(0, 0, image);
+                drawable.SetBounds(0, 0, image.IntrinsicWidth, image.IntrinsicHeight);
             }
             return drawable;
         }
