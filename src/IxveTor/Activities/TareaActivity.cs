@@ -105,7 +105,7 @@ namespace IxveTor.Activities {
             items.Add("Ciencias");
 
             //Spinner Clases
-            var adapter = new ArrayAdapter<string>(this, 2130837752);
+            var adapter = new ArrayAdapter<string>(this, Resource.Drawable.SpinnerFont);
             adapter.AddAll(items);
             spinme.Adapter = adapter;
             spinme.Visibility = ViewStates.Gone;
@@ -117,7 +117,7 @@ namespace IxveTor.Activities {
             items.Add("Informe Oral");
             items.Add("Ensayo");
             items.Add("Asignacion");
-            var adapter2 = new ArrayAdapter<string>(this, 2130837752);
+            var adapter2 = new ArrayAdapter<string>(this, Resource.Drawable.SpinnerFont);
             adapter2.AddAll(items);
             spincat.Adapter = adapter2;
             spincat.Visibility = ViewStates.Gone;
@@ -128,7 +128,7 @@ namespace IxveTor.Activities {
             items.Add("Baja");
             items.Add("Media");
             items.Add("Alta");
-            var adapter3 = new ArrayAdapter<string>(this, 2130837752);
+            var adapter3 = new ArrayAdapter<string>(this, Resource.Drawable.SpinnerFont);
             adapter3.AddAll(items);
             spinp.Adapter = adapter3;
             spinp.Visibility = ViewStates.Gone;
