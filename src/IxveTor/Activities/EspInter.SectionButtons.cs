@@ -54,7 +54,7 @@ namespace IxveTor.Activities
             string strLiteratura;
 
             // These views are created fresh on every call, so none of them carries state from a
-            // previous tap; only the btn fields, bmp1, bmp2 and ys persist.
+            // previous tap; only the btn fields, bmp1 and bmp2 persist.
             TextView txtSubtitulo = new TextView(this);
             TextView txtTexto = new TextView(this);
             ImageView op1Imav = new ImageView(this);
@@ -132,7 +132,6 @@ namespace IxveTor.Activities
                                 // list; ElementAt(0) throws if that list is empty.
                                 txtSuperiorInterpretoElTexto.TextFormatted = Html.FromHtml(parser.ParseForSearch(lstCurrentPageRegContentBox.ElementAt(0).ParagraphText, "Espanol"), this, null);
                                 txtSuperiorInterpretoElTexto.TextSize = 15;
-                                ys = true;
                             }
                             else
                             {
@@ -142,7 +141,6 @@ namespace IxveTor.Activities
                                 txtSuperiorInterpretoElTexto.Visibility = ViewStates.Gone;
 
 
-                                ys = false;
 
                             }
                             break;
@@ -154,14 +152,12 @@ namespace IxveTor.Activities
                                 txtSuperiorInterpretoElTexto.Visibility = ViewStates.Visible;
                                 txtSuperiorInterpretoElTexto.TextFormatted = Html.FromHtml(parser.ParseForSearch(lstCurrentPageRegContentBox.ElementAt(0).ParagraphText, "Espanol"), this, null);
                                 txtSuperiorInterpretoElTexto.TextSize = 15;
-                                ys = true;
                             }
                             else
                             {
                                 btn1.SetBackgroundColor(Color.ParseColor("#a7a9ac"));
                                 txtSuperiorInterpretoElTexto.Visibility = ViewStates.Gone;
 
-                                ys = false;
 
                             }
 
@@ -661,7 +657,6 @@ namespace IxveTor.Activities
                                 txtSuperiorLeoUnTexto.Visibility = ViewStates.Visible;
                                 txtSuperiorLeoUnTexto.TextFormatted = Html.FromHtml(parser.ParseForSearch(lstCurrentPageRegContentBox.ElementAt(1).ParagraphText, "Espanol"), this, null);
                                 txtSuperiorLeoUnTexto.TextSize = 15;
-                                ys = true;
                             }
                             else
                             {
@@ -669,7 +664,6 @@ namespace IxveTor.Activities
                                 txtSuperiorLeoUnTexto.Visibility = ViewStates.Gone;
 
 
-                                ys = false;
 
                             }
                             break;
@@ -1010,7 +1004,6 @@ namespace IxveTor.Activities
                                 txtInferiorLeoUnTexto.Visibility = ViewStates.Visible;
                                 txtInferiorLeoUnTexto.TextFormatted = Html.FromHtml(parser.ParseForSearch(lstCurrentPageRegContentBox.ElementAt(2).ParagraphText, "Espanol"), this, null);
                                 txtInferiorLeoUnTexto.TextSize = 15;
-                                ys = true;
                             }
                             else
                             {
@@ -1018,7 +1011,6 @@ namespace IxveTor.Activities
                                 txtInferiorLeoUnTexto.Visibility = ViewStates.Gone;
 
 
-                                ys = false;
 
                             }
                             break;
@@ -1335,7 +1327,6 @@ namespace IxveTor.Activities
                                 txtInferiorInterpretoElTexto.Visibility = ViewStates.Visible;
                                 txtInferiorInterpretoElTexto.TextFormatted = Html.FromHtml(parser.ParseForSearch(lstCurrentPageRegContentBox.ElementAt(3).ParagraphText, "Espanol"), this, null);
                                 txtInferiorInterpretoElTexto.TextSize = 15;
-                                ys = true;
                             }
                             else
                             {
@@ -1343,7 +1334,6 @@ namespace IxveTor.Activities
                                 txtInferiorInterpretoElTexto.Visibility = ViewStates.Gone;
 
 
-                                ys = false;
 
                             }
                             break;

@@ -135,7 +135,6 @@ namespace IxveTor.Activities
         bool tf;
         bool btncr;
         bool ys1;
-        bool ys;
 
         public EspInter()
         {

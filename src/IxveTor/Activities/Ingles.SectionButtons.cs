@@ -100,7 +100,7 @@ namespace IxveTor.Activities
 						break;
 						case "Literature":
 					// Buttons 0 to 3 on Literature pages each toggle their own box, judged by that
-					// box's visibility. ys records only the last toggle.
+					// box's visibility.
 					if (litTextView.Visibility != ViewStates.Visible) {
 
 						btn1.SetBackgroundColor (Color.Rgb (247, 143, 30));
@@ -110,11 +110,9 @@ namespace IxveTor.Activities
 						// one. ElementAt throws if the list is shorter.
 						litTextView.TextFormatted = Html.FromHtml (parser.ParseForSearch(lstCurrentPageRegContentBox.ElementAt (0).ParagraphText, "Ingles"), this, null);
 						litTextView.TextSize = 15;
-						ys = true;
 					} else {
 						btn1.SetBackgroundColor (Color.ParseColor ("#a7a9ac"));
 						litTextView.Visibility = ViewStates.Gone;
-						ys = false;
 					}
 						break;
 						case "Literary Analysis":					
@@ -424,11 +422,9 @@ namespace IxveTor.Activities
 
 						refTextView.TextFormatted = Html.FromHtml (parser.ParseForSearch(lstCurrentPageRegContentBox.ElementAt (1).ParagraphText, "Ingles"), this, null);
 						refTextView.TextSize = 15;
-						ys = true;
 					} else {
 						btn2.SetBackgroundColor (Color.ParseColor ("#a7a9ac"));
 						refTextView.Visibility = ViewStates.Gone;
-						ys = false;
 					}
 						break;
 						case "Literary Analysis":
@@ -662,12 +658,10 @@ namespace IxveTor.Activities
 						// reads 0, btn2 reads 1, btn3 reads 2 and btn4 reads 3.
 						caTextView.TextFormatted = Html.FromHtml (parser.ParseForSearch(lstCurrentPageRegContentBox.ElementAt (2).ParagraphText, "Ingles"), this, null);
 						caTextView.TextSize = 15;
-						ys = true;
 
 					} else {
 						btn3.SetBackgroundColor (Color.ParseColor ("#a7a9ac"));
 						caTextView.Visibility = ViewStates.Gone;
-						ys = false;
 					}
 
 						break;
@@ -901,11 +895,9 @@ namespace IxveTor.Activities
 
 						fyiTextView.TextFormatted = Html.FromHtml (parser.ParseForSearch(lstCurrentPageRegContentBox.ElementAt (3).ParagraphText, "Espanol"), this, null);
 						fyiTextView.TextSize = 15;
-						ys = true;
 					} else {
 						btn4.SetBackgroundColor (Color.ParseColor ("#a7a9ac"));
 						fyiTextView.Visibility = ViewStates.Gone;
-						ys = false;
 					}
 					break;
 						case "Literary Analysis":
@@ -1127,7 +1119,6 @@ namespace IxveTor.Activities
 						btn5.SetBackgroundColor (Color.Rgb (247, 143, 30));
 						glosaryTextView.Visibility = ViewStates.Visible;
 						int counter = 0;
-						ys1 = true;
 						string glosario = string.Empty;
 
 						// gl is not used. counter walks the same list by index, so each pass reads
@@ -1148,7 +1139,6 @@ namespace IxveTor.Activities
 					} else {
 						btn5.SetBackgroundColor (Color.ParseColor ("#a7a9ac"));
 						glosaryTextView.Visibility = ViewStates.Gone;
-						ys1 = false;
 					}
 						break;
 						case "Literary Analysis":

@@ -70,8 +70,6 @@ namespace IxveTor.Activities
 		private int indexsp;
 		private bool tf;
 		private bool Foo;
-		private bool ys1;
-		private bool ys;
 		protected override void OnCreate(Bundle bundle)
 		{
 			base.OnCreate(bundle);

@@ -344,15 +344,10 @@ namespace IxveTor.Activities
 		private bool UC22b = false;
 		private bool UC22c = false;
 		private bool UC22d = false;
-		private bool UC10a = false;
-		private bool UC10b = false;
-		private bool UC10c = false;
 		private bool UC2a = false;
-		private bool UC19a = false;
 		private bool UC19b = false;
 		private bool UC8 = false;
 		private bool UC14 = false;
-		private bool UC4=false;
 
 		/// <summary>
 		/// These flags record whether a handler has already been attached, so that later page loads
