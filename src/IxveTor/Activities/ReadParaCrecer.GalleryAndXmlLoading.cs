@@ -41,7 +41,6 @@ namespace IxveTor.Activities
 
 			Arrows.Visibility = ViewStates.Gone;
 
-			int MyGalIn = In;
 			galleryCurrentIndex = In;
 			GalleryLayout.Visibility = ViewStates.Visible;
 			ImageContent tmp = lstCurrentPageImages.ElementAt(In);
@@ -89,21 +88,19 @@ namespace IxveTor.Activities
 
 				btnNextGallery.Click += (c, d) =>
 				{
-					MyGalIn = galleryCurrentIndex;
 					// Stepping past the last image wraps to index 0. With 5 images, index 4 goes
 					// to 0.
-					if (MyGalIn >= lstCurrentPageImages.Count() - 1)
+					if (galleryCurrentIndex >= lstCurrentPageImages.Count() - 1)
 					{
-						MyGalIn = 0;
+						galleryCurrentIndex = 0;
 					}
-					else if (MyGalIn < lstCurrentPageImages.Count() - 1)
+					else if (galleryCurrentIndex < lstCurrentPageImages.Count() - 1)
 					{
-						MyGalIn = MyGalIn + 1;
+						galleryCurrentIndex = galleryCurrentIndex + 1;
 					}
 
 					myParser myP = new myParser();
-					ImageContent tmp2 = lstCurrentPageImages.ElementAt(MyGalIn);
-					galleryCurrentIndex = MyGalIn;
+					ImageContent tmp2 = lstCurrentPageImages.ElementAt(galleryCurrentIndex);
 					imgdata = myP.ParseForSearch(tmp2.ImgUri, "");
 					if (tmpBmp != null)
 					{
@@ -124,20 +121,18 @@ namespace IxveTor.Activities
 
 				btnBackGallery.Click += (c, d) =>
 				{
-					MyGalIn = galleryCurrentIndex;
 					// Stepping back from index 0 wraps to the last image. With 5 images, 0 goes to
 					// 4.
-					if (MyGalIn > 0)
+					if (galleryCurrentIndex > 0)
 					{
-						MyGalIn = MyGalIn - 1;
+						galleryCurrentIndex = galleryCurrentIndex - 1;
 					}
-					else if (MyGalIn == 0)
+					else if (galleryCurrentIndex == 0)
 					{
-						MyGalIn = lstCurrentPageImages.Count() - 1;
+						galleryCurrentIndex = lstCurrentPageImages.Count() - 1;
 					}
 					myParser myP = new myParser();
-					ImageContent tmp2 = lstCurrentPageImages.ElementAt(MyGalIn);
-					galleryCurrentIndex = MyGalIn;
+					ImageContent tmp2 = lstCurrentPageImages.ElementAt(galleryCurrentIndex);
 					imgdata = myP.ParseForSearch(tmp2.ImgUri, "Ciencia");
 					if (tmpBmp != null)
 					{
