@@ -225,7 +225,7 @@ namespace Device
 		static string ImageName(ImageView image)
 		{
 			if (image.ImageBitmap != null)
-				return System.IO.Path.GetFileName(image.ImageBitmap.Path);
+				return System.IO.Path.GetFileName(image.ImageBitmap.Path) + (image.ImageBitmap.IsRecycled ? " (recycled: Android cannot draw it)" : "");
 			return DeviceHost.ResourceName("Drawable", image.ImageResource) ?? image.ImageResource.ToString();
 		}
 

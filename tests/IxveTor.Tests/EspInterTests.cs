@@ -82,6 +82,9 @@ namespace IxveTor.Tests
 
 			phone.Tap("btnNext");
 			Assert.Equal(new[] { "Escucho", "Hablo", null, null, null }, Buttons());
+			var pictures = DeviceHost.Visible(phone.View<View>("layoutContenido")).OfType<ImageView>().ToArray();
+			Assert.Equal(2, pictures.Length);
+			Assert.All(pictures, p => Assert.False(p.ImageBitmap.IsRecycled));
 			phone.Tap("btn1");
 			Assert.Equal("Escucha la leyenda que cuenta tu compañero.", phone.Texts("paginaDer")[1]);
 		}

@@ -69,6 +69,13 @@ namespace IxveTor.Activities
 
 			// InSampleSize 1 decodes each image at full resolution, with no downscaling.
 			var options = new BitmapFactory.Options{ InSampleSize = 1 };
+			// bmp1 is a field and keeps only the most recently decoded bitmap. The one left from
+			// before this page is recycled once, ahead of the loop, as the images of this page
+			// all stay on screen.
+			if (bmp1 != null) {
+				bmp1.Recycle ();
+			}
+			bmp1 = null;
 			// The first image that fails ends the loop. Images already added stay on screen, and
 			// the content boxes below are still built.
 			try{
@@ -76,12 +83,6 @@ namespace IxveTor.Activities
 				{
 					var imgView = new ImageView(this);
 					var directory = parser.ParseForSearch(img.ImgUri,string.Empty);
-					// bmp1 is a field and keeps only the most recently decoded bitmap, so the
-					// previous one is recycled before the next decode.
-					if (bmp1 != null) {
-						bmp1.Recycle ();
-					}
-					bmp1 = null;
 					bmp1 = BitmapFactory.DecodeFile(directory, options);
 					imgView.SetImageBitmap (bmp1);
 					layoutContenido.AddView (imgView);
