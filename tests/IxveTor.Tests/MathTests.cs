@@ -67,6 +67,20 @@ namespace IxveTor.Tests
 		}
 
 		[Fact]
+		public void AContentPageWithoutPicturesIsShownToo()
+		{
+			string chapter = System.IO.Path.Combine(phone.ValreTra, "Books/XML/Matematicas/G5/Esp/Texto/Libro/01.xml");
+			var xml = System.Xml.Linq.XDocument.Load(chapter);
+			xml.Root.Elements("Page").ElementAt(3).Element("PageImageContentList").RemoveNodes();
+			xml.Save(chapter);
+
+			phone.OpenTopic<ReadMathActivity>(0, 3);
+
+			Assert.Equal("Decimales", Text("RegularPageTitle"));
+			Assert.Empty(DeviceHost.Visible(phone.View<LinearLayout>("ImageLayoutRegular")).OfType<ImageView>());
+		}
+
+		[Fact]
 		public void TheLeftColumnOffersTheButtonsOfThePagesSpecialBoxes()
 		{
 			phone.OpenTopic<ReadMathActivity>(0, 2);

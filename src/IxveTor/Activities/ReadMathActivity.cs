@@ -709,8 +709,8 @@ int height = size.Y;
 
                 ImageButton FlechaButton = FindViewById<ImageButton>(Resource.Id.flechaonbook);
                 ImageButton FlechaButtonClosed = FindViewById<ImageButton>(Resource.Id.flechaclosedbook);
-                // ElementAt(0) throws if the page has no images.
-                string FocusImgUri = lstCurrentPageImages.ElementAt(0).ImgUri;
+                // A page with no images has no first image, and the uri stays null.
+                string FocusImgUri = lstCurrentPageImages.Select(i => i.ImgUri).FirstOrDefault();
 
 
 
