@@ -1282,6 +1282,7 @@ namespace IxveTor {
             public const int ScientificThinkingTitle_intro = 2131232323;
             public const int ScientificThinking_BottomBlockParagraph = 2131232324;
             public const int ScientificThinking_BottomBlock_Title = 2131232325;
+            public const int ScientificThinking_BottomBlock_Title_letter = 2131232951;
             public const int ScientificThinking_BottomBlock__Title = 2131232326;
             public const int ScientificThinking_BottomBlock__Title_letter = 2131232327;
             public const int ScientificThinkingtitleletter = 2131232328;

@@ -42,6 +42,8 @@ namespace IxveTor.Tests
 			{
 				phone.Tap("btnNextPage");
 				Assert.NotNull(phone.View<RelativeLayout>(page));
+				if (page == "ScientificPage")
+					Assert.Equal(new[] { "3", "Resultados", "Anota lo que ves.", "4", "Conclusión", "Todas tienen células." }, phone.Texts(page).Skip(10).ToArray());
 			}
 			Assert.Equal("Las plantas", Text("regularpageChapterTitle"));
 			phone.Tap("btnBackPage");

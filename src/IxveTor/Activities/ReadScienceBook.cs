@@ -2478,10 +2478,10 @@ namespace IxveTor.Activities
             TextView letterT = FindViewById<TextView>(Resource.Id.ScientificThinking_BottomBlock__Title_letter);
             TextView blockTitle = FindViewById<TextView>(Resource.Id.ScientificThinking_BottomBlock__Title);
             TextView scientificThinkingBlockBottomParagraph = FindViewById<TextView>(Resource.Id.scientificThinkingBlockBottomParagraph);
-            // The Title text goes into the view named for the letter, and LetraTitulo into the
-            // title view. Box 4 then writes its LetraTitulo into the same letter view.
-            letterT.Text = dataRg4.Title;
-            blockTitle.Text = dataRg4.LetraTitulo;
+            // As in the boxes above, LetraTitulo goes into the letter view and Title into the
+            // title view.
+            letterT.Text = dataRg4.LetraTitulo;
+            blockTitle.Text = dataRg4.Title;
             scientificThinkingBlockBottomParagraph.TextFormatted = Html.FromHtml(Parser.ParseForSearch(dataRg4.ParagraphText, "Ciencia"));
             scientificThinkingBlockBottomParagraph.SetTextIsSelectable(true);
             scientificThinkingBlockBottomParagraph.SetTypeface(FutigerityTypeface, TypefaceStyle.Normal);
@@ -2493,7 +2493,7 @@ namespace IxveTor.Activities
 
             LorraRio.Books.BookModels.RegContentBox dataRg5 = lstCurrentPageRegContentBox.ElementAt(4);
             TextView scientificThinkingBlockFoot = FindViewById<TextView>(Resource.Id.ScientificThinking_BottomBlock_Title);
-            TextView scientificThinkingBlockFootLetter = FindViewById<TextView>(Resource.Id.ScientificThinking_BottomBlock__Title_letter);
+            TextView scientificThinkingBlockFootLetter = FindViewById<TextView>(Resource.Id.ScientificThinking_BottomBlock_Title_letter);
             TextView scientificThinkingBlockFootParagraph = FindViewById<TextView>(Resource.Id.ScientificThinking_BottomBlockParagraph);
             scientificThinkingBlockFoot.Text = dataRg5.Title;
             scientificThinkingBlockFootLetter.Text = dataRg5.LetraTitulo;
