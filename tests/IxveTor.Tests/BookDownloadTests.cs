@@ -72,9 +72,20 @@ namespace IxveTor.Tests
 			Assert.Equal("username or password are empty", phone.Dialog.Message);
 		}
 
-		[Fact]
-		public void AFileThatFailsToDownloadIsToldAndNothingOfTheBookStays()
+		/// <summary>Takes the pictures out of the sample book on the service, so it is all XML.</summary>
+		void WithoutPictures()
 		{
+			foreach (string folder in Directory.GetDirectories(Path.Combine(data, "books/ciencias5/Assets")))
+				Directory.Delete(folder, true);
+		}
+
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void AFileThatFailsToDownloadIsToldAndNothingOfTheBookStays(bool withoutPictures)
+		{
+			if (withoutPictures)
+				WithoutPictures();
 			File.Delete(Path.Combine(data, "books/ciencias5/XML/02.xml"));
 			File.CreateSymbolicLink(Path.Combine(data, "books/ciencias5/XML/02.xml"), "gone.xml");
 
@@ -96,8 +107,22 @@ namespace IxveTor.Tests
 		}
 
 		[Fact]
-		public void DeletingADownloadedBookRemovesItsFilesAndAssets()
+		public void AServiceThatCannotBeReachedIsTold()
 		{
+			server.Stop();
+
+			phone.Download(0, "ana", "secreto");
+
+			Assert.Equal("Error de comunicación con el Servidor", phone.Dialog.Message);
+		}
+
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void DeletingADownloadedBookRemovesItsFilesAndAssets(bool withoutPictures)
+		{
+			if (withoutPictures)
+				WithoutPictures();
 			phone.Download(0, "ana", "secreto");
 			phone.Press("OK");
 

@@ -240,9 +240,11 @@ namespace IxveTor.Activities
                         bar.Visibility = ViewStates.Gone;
                         overallProgress.Visibility = ViewStates.Gone;
                         this.gridview.Enabled = true;
-                        // Both folders are deleted recursively. This throws if a folder was never
-                        // created or its path is still empty.
+                        // Both folders are deleted recursively. A book with only archives or only
+                        // XML leaves the other path empty, and that folder is not there to delete.
+                        if (Directory.Exists(outFolder))
                         Directory.Delete(outFolder, true);
+                        if (Directory.Exists(basePath))
                         Directory.Delete(basePath, true);
 
                         dialogMessage = message;
@@ -478,9 +480,10 @@ namespace IxveTor.Activities
                      Directory.Delete(parserWithPath, true);
 
                      // The assets sit in a parallel tree, found by replacing "/XML/" with
-                     // "/Assets/". Delete throws if that folder is missing.
+                     // "/Assets/". A book downloaded without archives has no such folder.
                      parserWithPath =parserWithPath.Replace("/XML/", "/Assets/");
 
+                     if (Directory.Exists(parserWithPath))
                      Directory.Delete(parserWithPath, true);
                      
                  });
@@ -496,16 +499,18 @@ namespace IxveTor.Activities
                  layout.FindViewById<Button>(Resource.Id.cancelBtn).Visibility = Android.Views.ViewStates.Gone;
                  layout.FindViewById<Button>(Resource.Id.removeUserBtn).Visibility = Android.Views.ViewStates.Gone;
                  layout.FindViewById<TextView>(Resource.Id.txtBlba).Text = "Confirmar usuario:";
-                 dialog.SetButton("OK", (s, d) =>
+                 dialog.SetButton("OK", async (s, d) =>
                  {
                      username = layout.FindViewById<EditText>(Resource.Id.promptUserEdt).Text;
                      passwords = layout.FindViewById<EditText>(Resource.Id.promptPasswordEdt).Text;
 
                      if (username != string.Empty && passwords != string.Empty)
                      {
-                           // The call is not awaited, so the dialog closes at once and errors
-                           // surface only through the alerts in the request method.
-                           webserviceRequest(_bm, username, passwords);
+                           // The dialog closes at once. The request is awaited, so a service
+                           // that cannot be reached, or a reply without the expected keys, is
+                           // told like any other failed answer instead of being lost.
+                           try { await webserviceRequest(_bm, username, passwords); }
+                           catch (Exception) { alertPop("Error de comunicación con el Servidor"); }
                       
                      }
                      else
