@@ -142,10 +142,12 @@ namespace IxveTor.Activities
                         if (!UC15)
                         {
                             UC15 = true;                            
+                            if (galleryViews.Add(image3_contenido15))
                             image3_contenido15.Click += delegate
                             {
                                 openGallery(img3st7index);
                             };
+                            if (galleryViews.Add(image4_contenido15))
                             image4_contenido15.Click += delegate
                             {
                                 openGallery(img4st7index);
@@ -236,17 +238,19 @@ namespace IxveTor.Activities
                        
 
                         // UC6 has its own guard even though this routine uses the same contenido15
-                        // views as UpdateContenido15Page. If both routines run, image3_contenido15
-                        // ends up with two handlers. One reads img3st7index and the other reads
-                        // the same field, so one tap opens the gallery twice.
+                        // views as UpdateContenido15Page. Slots 1 and 3 get a handler here only if
+                        // no other routine gave them one; every such handler reads the same
+                        // img1st7index or img3st7index field, so one tap opens the gallery once.
                         if (!UC6)
                         {
                             UC6 = true;
                             
+                            if (galleryViews.Add(image1_contenido6))
                             image1_contenido6.Click += delegate
                             {
                                 openGallery(img1st7index);
                             };
+                            if (galleryViews.Add(image3_contenido6))
                             image3_contenido6.Click += delegate
                             {
                                 openGallery(img3st7index);
@@ -348,6 +352,7 @@ namespace IxveTor.Activities
                         {
                             UC24 = true;
                             
+                            if (galleryViews.Add(image1_contenido24))
                             image1_contenido24.Click += delegate
                             {
                                 openGallery(img1st7index);
@@ -460,14 +465,17 @@ namespace IxveTor.Activities
                         {
                             UC11 = true;
                             
+                            if (galleryViews.Add(image1_contenido11))
                             image1_contenido11.Click += delegate
                             {
                                 openGallery(img1st7index);
                             };
+                            if (galleryViews.Add(image3_contenido11))
                             image3_contenido11.Click += delegate
                             {
                                 openGallery(img3st7index);
                             };
+                            if (galleryViews.Add(image4_contenido11))
                             image4_contenido11.Click += delegate
                             {
                                 openGallery(img4st7index);
@@ -549,9 +557,8 @@ namespace IxveTor.Activities
                         img2st6index = 1;
                         img4st6index = 2;
 
-                        // img2st6index is shared with UpdateContenido9Page, and slot 2 can carry
-                        // handlers from both routines. Both handlers read the same field, so a tap
-                        // opens the gallery once per attached handler.
+                        // img2st6index is shared with UpdateContenido9Page. Slot 2 takes the
+                        // handler of whichever routine runs first, and both read that field.
                         if (!UC12)
                         {
                             UC12 = true;
@@ -560,6 +567,7 @@ namespace IxveTor.Activities
                             {
                                 openGallery(img1st6index);
                             };
+                            if (galleryViews.Add(image2_contenido12))
                             image2_contenido12.Click += delegate
                             {
                                 openGallery(img2st6index);
@@ -619,6 +627,7 @@ namespace IxveTor.Activities
                         {
                             UC9a = true;
                             
+                            if (galleryViews.Add(image2_contenido9))
                             image2_contenido9.Click += delegate
                             {
                                 openGallery(img2st6index);
@@ -712,6 +721,7 @@ namespace IxveTor.Activities
                         {
                             UC1a = true;
                             
+                            if (galleryViews.Add(image1_contenido1))
                             image1_contenido1.Click += delegate
                             {
                                 openGallery(img1st2index);

@@ -340,6 +340,10 @@ namespace IxveTor.Activities
 		private bool UC9a = false;
 		private bool UC9b = false;
 		private bool UC1a = false;
+		// The picture views that already carry a gallery handler. The page routines that fill the
+		// same contenido15, contenido24 or contenido12 views each have their own flag, so a view
+		// they share takes a handler from the first of them only.
+		private HashSet<View> galleryViews = new HashSet<View>();
 		private bool UC22a = false;
 		private bool UC22b = false;
 		private bool UC22c = false;
